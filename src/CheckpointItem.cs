@@ -1,0 +1,10 @@
+using UnityEngine;
+using FreakData;
+
+public class CheckpointItem 
+{
+
+    
+
+
+}

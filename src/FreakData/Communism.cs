@@ -1,0 +1,139 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using FreakData;
+using System.Collections.Generic;
+
+namespace FreakData
+{
+	public class Communism: Episode
+	{		
+		/// <summary>
+		/// Terrain values are handed out as the same array each time, so a caller who changes it
+		/// changes the episode's settings.
+		/// </summary>
+		private float[] terrainSettings = new float[] {8.0f,12.00f,5f,10.0f};
+
+
+		public Communism ()
+		{
+			// The episode is built with 9 checkpoints.
+			_checkpoints = BellariaUtils.CreateBaseCheckpoints( Enums.Episode.Communism, 9 );
+			// These rewards repeat the values of CreditsReward and PremiumCreditsReward below, so
+			// both have to be changed together.
+			EpisodeRewards = new List<Reward> {
+				new VehicleReward( (int)Enums.FreakCar.Ladda ),
+				new CreditsReward( 30000 ),
+				new PremiumCreditsReward( 75 )
+			};
+		}
+		
+		public override Enums.Episode Code 
+		{ get { return Enums.Episode.Communism; } }
+		
+
+		
+		public override bool Available 
+			{ 
+				get 
+				{
+					return this._available;
+				}
+				set 
+				{
+					this._available = value;
+				}
+			}
+		
+		public override bool BossBeaten 
+		{ 
+			get 
+			{
+				return this._bossBeaten;
+			}
+			set 
+			{
+				this._bossBeaten = value;
+			}
+		}
+		
+		public override bool EndlessAvailable
+			{ get { return this._bossBeaten; } }
+		
+		
+		public override int BossStarRequirements
+			{ get { return 21; } } // 7 missions * 3 stars = 21
+		
+
+
+		public override List<CheckpointData> Checkpoints
+			{ get { return _checkpoints; }  set{ _checkpoints = value;} }
+		
+		
+		public override int CreditsReward
+		{ get { return 30000; } }
+		
+		public override int FuelCost
+		{ get { return 2; } }
+		
+		public override int PremiumCreditsReward
+		{ get { return 75; } }
+		
+		public override string LevelFolder 
+		{
+			get { return "Episodes/Communism/Levels"; }
+		}
+		
+		public override string AmbientPath 
+		{
+			get { return "Sounds/Ambience/dictator_alarm"; }
+		}
+		
+
+		public override string MusicPath 
+		{
+			get { return "Sounds/GameplayMusic/dictator"; }
+		}
+		
+		public override string BossMusicPath 
+		{
+			get { return "Sounds/GameplayMusic/dictator_boss"; }
+		}
+
+		public override string TireEffectPath 
+		{
+			get { return "Sounds/FX/suti_gravel"; }
+		}
+		
+		public override string BrakeEffectPath 
+		{
+			get { return "Sounds/FX/jarrutus_gravel"; }
+		}
+		
+		public override string ArtPath 
+		{
+			get { return "Episodes/Communism/Art"; }
+		}
+		
+		public override string MaterialPath 
+		{
+			get { return "Episodes/Communism/Materials"; }
+		}
+
+		public override string ObjectPath 
+		{
+			get { return "Episodes/Communism/Objects"; }
+		}
+		
+		public override string MapChildPath 
+		{
+			// The episode's map object in the scene is looked up under this name.
+			get { return "Map Holder/Episode 4"; }
+		}
+		
+		public override float[] TerrainSettings 
+		{
+			get { return this.terrainSettings; }
+		}
+		
+	}
+}

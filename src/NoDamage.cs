@@ -1,0 +1,5 @@
+/// <summary>
+/// An objective kind that adds nothing to the inherited completion flag.
+/// </summary>
+public class NoDamage : Objective {
+}

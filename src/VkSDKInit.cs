@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class VkSDKInit : MonoBehaviour {
+    /// <summary>
+    /// Becomes true only on success. Failure leaves it false and nothing retries.
+    /// </summary>
+    public static bool mSdkInitializeFinished = false; 
+
+	// Use this for initialization
+    void Start()
+    {
+        VkSDK.Initialize();
+        VkSDK.Instance.InitSDK(OnInitSuccess, OnInitFailed);
+    }
+
+    private void OnInitSuccess(bool flag)
+    {
+        Debug.Log("VkSDK Initialize Success!");
+        mSdkInitializeFinished = true;
+    }
+
+    private void OnInitFailed(bool flag)
+    {
+        Debug.Log("VkSDK Initialize Failed!");
+    }
+}
