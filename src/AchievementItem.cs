@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Enums;
+using static Enums;
 
 /// <summary>
 /// Shows one achievement's reward, progress bar and up to three claimed-level sprites; the

@@ -256,4 +256,9 @@ public class AiCar : MonoBehaviour
         }
     }
 
+    void FartDisabler()
+    {
+        this.IsFarting = false;
+    }
+
 }

@@ -1,4 +1,3 @@
-using Aps;
 using UnityEngine;
 
 public class Car : MonoBehaviour
@@ -533,6 +532,11 @@ public class Car : MonoBehaviour
     }
 
     void DestroyPlayer()
+    {
+        rigidbody2D.isKinematic = true;
+    }
+
+    void SetKinematic()
     {
         rigidbody2D.isKinematic = true;
     }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using PelvoNia.JSON;
-using Enums;
+using static Enums;
 
 /// <summary>
 /// Singleton bridge that turns local player progress into JSON strings for VkSDK.submit and applies

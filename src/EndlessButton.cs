@@ -1,5 +1,5 @@
 using UnityEngine;
-using Enums;
+using static Enums;
 
 /// <summary>
 /// A Button that carries the episode its endless-mode preview opens.

@@ -149,6 +149,7 @@ public class Enums {
 	public enum CutScene {
 		PreScene,
 		AfterScene,
+		Start = PreScene,
 	}
 
 	public enum Language {
@@ -232,6 +233,13 @@ public class Enums {
 		Ninth
 	}
 
+	// Vehicles named by their part in the game: the tutorial's starting car and the car the
+	// Communism episode gives.
+	public static class FreakCar {
+		public const Vehicle RedBull = Vehicle.First;
+		public const Vehicle Ladda = Vehicle.Fourth;
+	}
+
 	public enum Tab {
 		Car,
 		Character,
@@ -285,6 +293,7 @@ public class Enums {
 	}
 
 	public enum Reward {
+		None,
 		Vehicle,
 		Character,
 		Credits,
@@ -331,7 +340,8 @@ public class Enums {
 
 	public enum GraphicsQuality {
 		HD,
-		SD
+		SD,
+		Minimal
 	}
 
 	public enum NotificationType {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Enums;
+using static Enums;
 
 public class FinishLine : MonoBehaviour {
 

@@ -8,6 +8,11 @@ public class GraphicsInitializer : MonoBehaviour
     #region public variables
     public static bool Initialized = false;
     public static Enums.GraphicsQuality GraphicsQuality;
+
+    public static class GameGraphicsQuality
+    {
+        public const Enums.GraphicsQuality Minimal = Enums.GraphicsQuality.Minimal;
+    }
     #endregion
 
     #region accessors

@@ -4,10 +4,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using FreakData;
-using EJS;
 using System;
 
-using EJS.MiniJSON;
 
 
 public class MenuEvents : MonoBehaviour

@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Enums;
-using BellariaHelpers;
+using static Enums;
 
 public class RalvarexGenerator : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Lazily found on first access and cached; returns null if no active ShareDialog is in the scene.

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Object = UnityEngine.Object;
-using DG.Tweening;
 using FreakData;
 
 public class Shop

@@ -27,7 +27,7 @@ public class SplashScene : MonoBehaviour {
         }
         else
         {
-            Logo.GetComponent<SplashFadeIn>().IsFading = false;
+            Logo.GetComponent<FadeIn>().IsFading = false;
             Application.LoadLevel("MenuScene");
         }
     }

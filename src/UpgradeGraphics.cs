@@ -1,5 +1,5 @@
 using UnityEngine;
-using Enums;
+using static Enums;
 using FreakData;
 
 public class UpgradeGraphics : MonoBehaviour

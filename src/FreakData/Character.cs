@@ -52,7 +52,7 @@ namespace FreakData
 		// ability description
 		
 		public abstract int BasePrice {get; } // set Base price,
-		public abstract FreakData.Enums.CreditType CreditType {get; } // set credit type
+		public abstract Enums.CreditType CreditType {get; } // set credit type
 		
 		public abstract Dictionary<int, int> 	UpgradePrice { get; } // set all prices for upgrade
 		

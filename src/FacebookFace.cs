@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A friend's face shown on the radar.
+/// </summary>
+public class FacebookFace : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+// Stand-in for FMODAsset (FMOD Studio Unity integration): the asset naming one Studio event by its path.
+using UnityEngine;
+
+public class FMODAsset : ScriptableObject
+{
+	public string path;
+}

@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.Color (Unity 4.6): an RGBA colour of floats in 0..1.
+using System;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+	[Serializable, JsonObject(MemberSerialization.Fields)]
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+
+		public static Color white => new Color(1f, 1f, 1f);
+		public static Color black => new Color(0f, 0f, 0f);
+		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
+		public static Color red => new Color(1f, 0f, 0f);
+		public static Color green => new Color(0f, 1f, 0f);
+
+		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
+		public static bool operator !=(Color x, Color y) => !(x == y);
+		public override bool Equals(object o) => o is Color c && this == c;
+		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
+	}
+}
