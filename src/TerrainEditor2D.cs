@@ -27,7 +27,8 @@ public class TerrainEditor2D : MonoBehaviour {
 	public static GameObject InstantiateTerrain2D (Vector2 position) {
 		GameObject go = new GameObject("New Terrain2D");
 		go.tag = "terrain";
-		go.layer = LayerMask.NameToLayer("Ground");
+		// A ground layer of its own: the tires' ray skips every named layer, "Terrain" too.
+		go.layer = 23;
 		go.transform.position = position;
 		go.AddComponent<EdgeCollider2D>();
 		go.AddComponent<TerrainEditor2D>();

@@ -29,12 +29,12 @@ namespace UnityEngine
 
 		public static Vector2 gravity { get { return V(world.Gravity); } set { world.Gravity = A(value); } }
 
+		/// <summary>The project's layer collision matrix (Unity keeps it in the project settings; the host sets it).</summary>
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
 		{
 			if (ignore) { ignored[layer1] |= 1 << layer2; ignored[layer2] |= 1 << layer1; }
 			else { ignored[layer1] &= ~(1 << layer2); ignored[layer2] &= ~(1 << layer1); }
 		}
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return (ignored[layer1] & 1 << layer2) != 0; }
 
 		internal static AVector2 A(Vector2 v) { return new AVector2(v.x, v.y); }
 		internal static Vector2 V(AVector2 v) { return new Vector2(v.X, v.Y); }

@@ -117,7 +117,6 @@ namespace UnityEngine
 
 		internal void AfterStep()
 		{
-			if (body == null || body.BodyType == BodyType.Static || !body.Awake) return;
 			transform.position = new Vector3(body.Position.X, body.Position.Y, lastPosition.z);
 			transform.rotation = Quaternion.Euler(0f, 0f, body.Rotation * Mathf.Rad2Deg);
 			lastPosition = transform.position;

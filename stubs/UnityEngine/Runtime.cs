@@ -32,7 +32,7 @@ namespace UnityEngine
 			roots.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroy.Clear(); nextFrame.Clear(); deferred.Clear(); Errors.Clear();
 			Resources.assets.Clear(); Resources.factories.Clear(); Application.scenes.Clear(); Application.pending.Clear();
 			deferAwake = 0; fixedAccumulator = 0; QuitRequested = false; BuildingAsset = false;
-			Time.Reset(); Input.Reset();
+			Time.Reset(); Input.Reset(); Physics2D.Reset();
 		}
 
 		/// <summary>Builds objects without waking them; they wake in order when the outermost batch ends (scene load, Instantiate).</summary>
