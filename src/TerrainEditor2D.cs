@@ -4,15 +4,15 @@ using UnityEngine;
 /// <summary>
 /// One piece of ground, WIDTH units wide from its position, with an EdgeCollider2D along its
 /// points (no mesh is drawn). Every piece starts at the height the previous one ended at
-/// (lastVertexPoint). A piece takes COUNT units of a block: 2 * COUNT points, which are laid
-/// evenly over its width. So RalvarexGenerator.Length, which counts Width of a drawn block
-/// (2 points per unit), Width / 2 of a hill (1 point per unit) and 202 for the start and
-/// checkpoint pieces, comes to COUNT per piece up to the checkpoint, which stands at the end of
-/// its piece.
+/// (lastVertexPoint). A piece takes 2 * COUNT points of a block (COUNT units of a drawn block,
+/// 2 * COUNT of a hill), laid evenly over its width. RalvarexGenerator.Length counts a drawn
+/// block's Width, half a hill's and 202 for the start and checkpoint pieces, so with drawn widths
+/// in steps of COUNT and hill widths in steps of 2 * COUNT it is COUNT per piece up to the
+/// checkpoint, which stands at the end of its piece.
 /// </summary>
 public class TerrainEditor2D : MonoBehaviour {
-	public const float WIDTH = 100f;
-	public const int COUNT = 101;
+	const float WIDTH = 100f;
+	const int COUNT = 101;
 
 	public Material MainMaterial;
 	public Material CapMaterial;
