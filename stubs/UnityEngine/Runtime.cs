@@ -393,7 +393,6 @@ namespace UnityEngine
 					Time.timeSinceLevelLoad = 0f;
 				}
 				Engine.Batch(scenes[name]);
-				foreach (GameObject root in Engine.roots.ToList()) if (root.activeInHierarchy) root.SendMessage("OnLevelWasLoaded", loadedLevel, SendMessageOptions.DontRequireReceiver);
 				if (next.Value != null) next.Value.loaded = true;
 			}
 		}

@@ -4,6 +4,9 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
+// One engine and one game state per process: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// A fresh start of the program for each test: the game's static state as a new process has it, a new
 /// data folder (or a given one, for a second run), and the host booted on it.
