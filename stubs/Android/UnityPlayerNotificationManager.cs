@@ -7,12 +7,13 @@ namespace Android
 	{
 		public class Notification { public int id; public string title, message; public int delay; }
 
-		// Scheduled holds the notifications still pending; Cancelled the ids cancelled, in order.
+		// Scheduled holds the notifications still pending (a new one replaces the one of the same id); Cancelled the ids cancelled, in order.
 		public static List<Notification> Scheduled = new List<Notification>();
 		public static List<int> Cancelled = new List<int>();
 
 		public static void ScheduleNotification(string title, string message, int timeInSeconds, int id, string icon, string sound, bool showWhenPosted, bool loop, string bigImageUrl)
 		{
+			Scheduled.RemoveAll(n => n.id == id);
 			Scheduled.Add(new Notification { id = id, title = title, message = message, delay = timeInSeconds });
 		}
 
