@@ -42,4 +42,11 @@ public static class Player
 		foreach (string c in commands) screen = Host.Run(c);
 		return screen;
 	}
+
+	/// <summary>The prologue and the menu tutorials as done (their prefabs are not set up yet).</summary>
+	public static void TutorialsDone()
+	{
+		PlayerProgression.TutorialCompleted = PlayerProgression.CharacterTutorialCompleted = true;
+		PlayerProgression.AchievementTutorialCompleted = PlayerProgression.ShopTutorialCompleted = true;
+	}
 }

@@ -31,7 +31,7 @@ public class StartTests
 
 		Player.Start();
 		Player.Do("wait 12");
-		TutorialsDone();
+		Player.TutorialsDone();
 		string screen = Player.Do("tap Play Button", "wait 2");
 		Assert.Contains("[MenuScene]", screen);
 		Assert.Contains("UI/Bottom Bar/Next Button/Next Text", screen);
@@ -77,7 +77,7 @@ public class StartTests
 		Player.Do("wait 12");
 		Assert.False(GameInfo.MusicEnabled);
 		Assert.Equal(PLAYBACK_STATE.STOPPED, MusicState());
-		TutorialsDone();
+		Player.TutorialsDone();
 		// The day's first main menu opens the sign-in panel; back closes it.
 		Player.Do("tap Play Button", "wait 3", "key escape", "tap Options Button");
 		Assert.False(Shown("UI/Options Panel/Options Container/SFX Button/SFX Sprite/Disabled"));
@@ -95,7 +95,7 @@ public class StartTests
 	{
 		Player.Start();
 		Player.Do("wait 12");
-		TutorialsDone();
+		Player.TutorialsDone();
 		// The first escape closes the sign-in panel the day's first main menu opens.
 		Player.Do("tap Play Button", "wait 3", "key escape");
 		Assert.Contains("UI/Exit Confirmation Dialog/Exit Button", Player.Do("key escape"));
@@ -209,12 +209,6 @@ public class StartTests
 		PlayerProgression.Fuel = 3;
 		BellariaUtils.InitFuel();
 		Assert.Equal(3, PlayerProgression.Fuel);
-	}
-
-	static void TutorialsDone()
-	{
-		PlayerProgression.TutorialCompleted = PlayerProgression.CharacterTutorialCompleted = true;
-		PlayerProgression.AchievementTutorialCompleted = PlayerProgression.ShopTutorialCompleted = true;
 	}
 
 	static bool Shown(string path) { return GameObject.Find(path).GetComponent<SpriteRenderer>().enabled; }
