@@ -323,10 +323,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time, deltaTime, unscaledDeltaTime, unscaledTime, realtimeSinceStartup, timeSinceLevelLoad;
-		public static float timeScale = 1f, fixedDeltaTime = 0.02f, maximumDeltaTime = 0.333f;
+		public static float timeScale = 1f, fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedTime { get { return time; } }
 		internal static void Reset() { time = deltaTime = unscaledDeltaTime = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f; timeScale = 1f; frameCount = 0; }
 	}
 
@@ -341,13 +339,7 @@ namespace UnityEngine
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isLoadingLevel { get { return pending.Count > 0; } }
-		public static int levelCount { get { return sceneOrder.Count; } }
-		public static string version = "1.0";
 		public static string dataPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "Assets"); } }
 		public static string persistentDataPath
 		{
@@ -370,7 +362,6 @@ namespace UnityEngine
 		public static void LoadLevelAdditive(int index) { Queue(NameOf(index), null, true); }
 		public static AsyncOperation LoadLevelAsync(string name) { AsyncOperation op = new AsyncOperation(); Queue(name, op, false); return op; }
 		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(NameOf(index)); }
-		public static AsyncOperation LoadLevelAdditiveAsync(string name) { AsyncOperation op = new AsyncOperation(); Queue(name, op, true); return op; }
 		static void Queue(string name, AsyncOperation op, bool additive)
 		{
 			if (name == null || !scenes.ContainsKey(name)) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
@@ -449,8 +440,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled = true;
-		public static Vector3 acceleration;
 		internal static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
 		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		static bool pressRequested, releaseRequested, held, down, up;
@@ -483,7 +472,6 @@ namespace UnityEngine
 				Send(mouseOver, "OnMouseEnter");
 				Send(mouseDownOn, "OnMouseDown");
 			}
-			else if (held) Send(mouseDownOn, "OnMouseDrag");
 			else if (up)
 			{
 				GameObject was = mouseDownOn;
@@ -502,16 +490,13 @@ namespace UnityEngine
 		}
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static Touch[] touches { get { return current.ToArray(); } }
 		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key) && !keysUp.Contains(key); }
 		public static bool GetKeyDown(string name) { KeyCode key; return Enum.TryParse(name, true, out key) && GetKeyDown(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key) && !keysDown.Contains(key); }
-		public static float GetAxis(string axisName) { return 0f; }
 	}
 
 	// Sprite bundles are not built here: a WWW of a missing file ends with an error, as in Unity.
