@@ -19,12 +19,26 @@ public static partial class Scenes
 		Application.RegisterScene("SpinWheelScene", () => SpinWheelScene());
 		Application.RegisterScene("CutScene", () => CutScene());
 		Resources.Register(CurtainPanelPrefab, Curtain);
+		RegisterMenuPrefabs();
+		RegisterMenuProgressPrefabs();
+		RegisterRacePrefabs();
+		RegisterBossEndlessPrefabs();
+		RegisterSpinDailyPrefabs();
 	}
 
 	static partial void GameScene();
 	static partial void DailyScene();
 	static partial void SpinWheelScene();
 	static partial void CutScene();
+	// What the boss, endless, prologue and ghost jobs add to the GameScene set-up (called at its end).
+	static partial void GameSceneExtras();
+	// What the menu's progress jobs add to the MenuScene set-up (called at its end).
+	static partial void MenuProgress(UIManagerMenu m, GameObject ui);
+	static partial void RegisterMenuPrefabs();
+	static partial void RegisterMenuProgressPrefabs();
+	static partial void RegisterRacePrefabs();
+	static partial void RegisterBossEndlessPrefabs();
+	static partial void RegisterSpinDailyPrefabs();
 
 	// SplashScreen shows its images one after another, then lets the MenuScene it loads activate.
 	static void SplashScene()

@@ -90,6 +90,7 @@ public static partial class Scenes
 		m.notificationBox = Obj("Notification Box", ui, null, false).AddComponent<NotificationBox>();
 		m.notificationBox.Header = Translated("Header", m.notificationBox.gameObject);
 		m.notificationBox.Description = Translated("Description", m.notificationBox.gameObject);
+		MenuProgress(m, ui);
 	}
 
 	// "<Kind> Button" with its "<Kind> Icon Sprite" and "<Kind> Text".
