@@ -38,6 +38,7 @@ public static partial class Scenes
 		Text("Fuel Text", m.FuelContainer);
 		SpriteObj("Fuel Icon", m.FuelContainer).AddComponent<FuelNotification>();
 		SpriteObj("Fuel Progress Bar", m.FuelContainer);
+		Btn("Fuel Button", m.FuelContainer, "fuel_button");
 		m.StatsContainer = Obj("Stats Container", m.TopBar);
 		Text("Level Text", m.StatsContainer);
 		SpriteObj("Progress Bar", m.StatsContainer);
@@ -90,6 +91,7 @@ public static partial class Scenes
 		m.notificationBox = Obj("Notification Box", ui, null, false).AddComponent<NotificationBox>();
 		m.notificationBox.Header = Translated("Header", m.notificationBox.gameObject);
 		m.notificationBox.Description = Translated("Description", m.notificationBox.gameObject);
+		MenuShop(m, ui);
 		MenuProgress(m, ui);
 	}
 

@@ -232,6 +232,7 @@ public class UIManagerMenu : MonoBehaviour
 	{
 		GameInfo.CurrentWindow = Enums.Window.EpisodeSelector;
 		this.EpisodePanel.SetActive(true);
+		CheckIfDailyIsReady();
 	}
 
 	/// <summary>
