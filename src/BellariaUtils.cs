@@ -456,10 +456,18 @@ public class BellariaUtils : ScriptableObject {
     static void MergeTestData(SerializablePlayerData newData) { }
 
     public static void SaveGhostCar(GhostCarData ghostCar, int episode, int checkpoint) {
+        fsData data;
+        new fsSerializer().TrySerialize(ghostCar.GetType(), ghostCar, out data).AssertSuccess();
+        Directory.CreateDirectory(Application.persistentDataPath + Constants.GHOST_CAR_PATH);
+        File.WriteAllText(GetGhostCarPath(episode, checkpoint), fsJsonPrinter.CompressedJson(data));
     }
 
     public static GhostCarData LoadGhostCar(int episode, int checkpoint) {
-        return null;
+        if (!File.Exists(GetGhostCarPath(episode, checkpoint))) return null;
+        object deserialized = null;
+        serializer.TryDeserialize(fsJsonParser.Parse(File.ReadAllText(GetGhostCarPath(episode, checkpoint))), typeof(GhostCarData), ref deserialized).AssertSuccess();
+        ghostCarData = deserialized as GhostCarData;
+        return ghostCarData;
     }
 
     /// <summary>

@@ -464,6 +464,8 @@ public class CutSceneManager : MonoBehaviour
             Invoke("ShowFifthStrip", prologueInterval[5]);
             Invoke("ShowSixthStrip", prologueInterval[6]);
         }
+        // The scene ends three seconds after its last panel.
+        Invoke("EndScene", (GameInfo.CurrentEpisodeData.Code != Enums.Episode.Prologue ? bossInterval[2] : prologueInterval[6]) + 3f);
     }
 
     void ShowFirstStrip()
@@ -496,6 +498,24 @@ public class CutSceneManager : MonoBehaviour
     void ShowSixthStrip()
     {
         SixthStrip.SetActive(true);
+    }
+
+    /// <summary>
+    /// A boss pre-scene goes on to its race; every other cut scene goes back to the menu, with the
+    /// boss race over. Both go through the PreloaderScene behind the closed curtain.
+    /// </summary>
+    void EndScene()
+    {
+        GameInfo.BossBattle = GameInfo.BossBattle && GameInfo.CutScene == Enums.CutScene.PreScene;
+        GameInfo.NextScene = GameInfo.BossBattle ? Enums.Scene.Game : Enums.Scene.Menu;
+        if (curtainOpen)
+            CurtainPanel.instance.Toggle();
+        Invoke("LoadPreloader", 0.75f);
+    }
+
+    void LoadPreloader()
+    {
+        Application.LoadLevel("PreloaderScene");
     }
 
     void SlideAway()

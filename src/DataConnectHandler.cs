@@ -465,7 +465,7 @@ public class DataConnectHandler : MonoBehaviour
         mSdkAllSettingEnd = true;
     }
 
-    private void getAllSettingEvent(bool flag, JSONObject noticeData, JSONArray giftsData)
+    public void getAllSettingEvent(bool flag, JSONObject noticeData, JSONArray giftsData)
     {
         if (flag)
         {

@@ -17,6 +17,7 @@ public class VkSDKInit : MonoBehaviour {
     {
         Debug.Log("VkSDK Initialize Success!");
         mSdkInitializeFinished = true;
+        VkSDK.Instance.getAllSetting(DataConnectHandler.Instance.getAllSettingEvent);
     }
 
     private void OnInitFailed(bool flag)

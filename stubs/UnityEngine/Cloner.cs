@@ -33,6 +33,9 @@ namespace UnityEngine
 				clone.name = source.name + "(Clone)";
 				clone.transform.localPosition = position ?? source.transform.position;
 				clone.transform.localRotation = rotation ?? source.transform.rotation;
+				// A zero quaternion (new Quaternion()) is normalized to identity, as Unity's transform does.
+				Quaternion q = clone.transform.localRotation;
+				if (q.x == 0f && q.y == 0f && q.z == 0f && q.w == 0f) clone.transform.localRotation = Quaternion.identity;
 				clone.transform.localScale = source.transform.localScale;
 				if (!was)
 				{

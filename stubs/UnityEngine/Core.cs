@@ -147,6 +147,17 @@ namespace UnityEngine
 					if (g != null) return g;
 				}
 			}
+			// Without a leading '/', the path may start below a root, as Unity's does.
+			if (name.Contains("/") && !name.StartsWith("/"))
+			{
+				int slash = name.IndexOf('/');
+				string first = name.Substring(0, slash), rest = name.Substring(slash + 1);
+				foreach (GameObject g in Engine.AllGameObjects().Where(x => x.name == first && x.activeInHierarchy && x.transform.parent != null))
+				{
+					Transform t = g.transform.Find(rest);
+					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				}
+			}
 			return null;
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }

@@ -58,9 +58,11 @@ namespace UnityEngine
 			if (body == null) return;
 			if (mode == ForceMode2D.Impulse) body.ApplyLinearImpulse(Physics2D.A(force)); else body.ApplyForce(Physics2D.A(force));
 		}
+		/// <summary>Unity 4's 2D torque is given in degrees, as its angular velocity is: it reaches the body in radians.</summary>
 		public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
 		{
 			if (body == null) return;
+			torque *= Mathf.Deg2Rad;
 			if (mode == ForceMode2D.Impulse) body.ApplyAngularImpulse(torque); else body.ApplyTorque(torque);
 		}
 		/// <summary>Turns the body to the angle (degrees) in the next physics step.</summary>
@@ -150,8 +152,11 @@ namespace UnityEngine
 				Physics2D.Sync();
 				if (fixtures.Count == 0) return new Bounds(transform.position, Vector3.zero);
 				AABB box = new AABB(new AVector2(float.MaxValue, float.MaxValue), new AVector2(float.MinValue, float.MinValue)), child;
+				// From the body's placement now: the broad-phase boxes of a static body moved by code wait for the next step.
+				nkast.Aether.Physics2D.Common.Transform xf;
+				attached.GetTransform(out xf);
 				foreach (Fixture f in fixtures)
-					for (int i = 0; i < f.Shape.ChildCount; i++) { f.GetAABB(out child, i); box.Combine(ref child); }
+					for (int i = 0; i < f.Shape.ChildCount; i++) { f.Shape.ComputeAABB(out child, ref xf, i); box.Combine(ref child); }
 				return new Bounds(new Vector3(box.Center.X, box.Center.Y, transform.position.z), new Vector3(box.Width, box.Height, 0f));
 			}
 		}

@@ -153,17 +153,23 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go != null)
 			{
-				foreach (Transform c in go.transform.children.ToList()) DestroyNow(c.gameObject);
-				bool wasActive = go.activeInHierarchy;
-				foreach (Component c in go.components.ToList()) DestroyComponent(c, wasActive);
-				go.destroyed = true;
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform); else roots.Remove(go);
+				// As Unity: the whole hierarchy gets OnDisable while it is still intact, then it is destroyed.
+				if (go.activeInHierarchy)
+					foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>()) if (b.awoken && b.enabled) Call(b, "OnDisable");
+				DestroyTree(go);
 				return;
 			}
 			Component comp = obj as Component;
 			if (comp is Transform) { DestroyNow(comp.gameObject); return; }
 			if (comp != null) { DestroyComponent(comp, comp.gameObject.activeInHierarchy); comp.gameObject.components.Remove(comp); return; }
 			obj.destroyed = true;
+		}
+		static void DestroyTree(GameObject go)
+		{
+			foreach (Transform c in go.transform.children.ToList()) DestroyTree(c.gameObject);
+			foreach (Component c in go.components.ToList()) DestroyComponent(c, false);
+			go.destroyed = true;
+			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform); else roots.Remove(go);
 		}
 		static void DestroyComponent(Component c, bool wasActive)
 		{
@@ -389,7 +395,9 @@ namespace UnityEngine
 		}
 
 		public static void Quit() { Engine.QuitRequested = true; }
-		public static void OpenURL(string url) { }
+		/// <summary>The addresses OpenURL was asked to open, in order (no browser here).</summary>
+		public static readonly List<string> OpenedURLs = new List<string>();
+		public static void OpenURL(string url) { OpenedURLs.Add(url); }
 		public static void CaptureScreenshot(string filename, int superSize = 0) { }
 	}
 
@@ -462,13 +470,15 @@ namespace UnityEngine
 			else if (up) current = new[] { new Touch { position = mousePosition, phase = TouchPhase.Ended, tapCount = 1 } };
 			else current = new Touch[0];
 		}
-		/// <summary>OnMouse* messages to the MonoBehaviours of the pressed object, when it has an enabled Collider2D.</summary>
+		/// <summary>OnMouse* messages to the MonoBehaviours of the pressed object, when it has an enabled Collider2D;
+		/// a click on an active, enabled, interactable UI Button invokes its onClick.</summary>
 		internal static void DeliverMouse()
 		{
 			if (down)
 			{
 				Collider2D col = pressTarget != null && pressTarget.activeInHierarchy ? pressTarget.GetComponent<Collider2D>() : null;
 				mouseOver = mouseDownOn = col != null && col.enabled ? pressTarget : null;
+				uiButtonDown = pressTarget != null && pressTarget.activeInHierarchy ? pressTarget.GetComponent<UI.Button>() : null;
 				Send(mouseOver, "OnMouseEnter");
 				Send(mouseDownOn, "OnMouseDown");
 			}
@@ -481,8 +491,12 @@ namespace UnityEngine
 				if (col != null && col.enabled && was.activeInHierarchy) Send(was, "OnMouseUpAsButton");
 				Send(mouseOver, "OnMouseExit");
 				mouseOver = null;
+				UI.Button button = uiButtonDown;
+				uiButtonDown = null;
+				if (button != null && button.enabled && button.interactable && button.gameObject.activeInHierarchy) button.onClick.Invoke();
 			}
 		}
+		static UI.Button uiButtonDown;
 		static void Send(GameObject go, string message)
 		{
 			if (go == null) return;

@@ -18,7 +18,8 @@ public class MenuRulesTests
 		Player.Start();
 		Player.Do("wait 12");
 		Player.TutorialsDone();
-		string screen = Player.Do("tap Play Button", "wait 2");
+		// Closing the settings' notice the run's first main menu shows opens the day's sign-in.
+		string screen = Player.Do("tap Play Button", "wait 2", "key escape");
 		Assert.Contains("UI/Signin Panel/Sign Button", screen);
 		int credits = PlayerProgression.Credits;
 

@@ -78,7 +78,7 @@ public class StartTests
 		Assert.False(GameInfo.MusicEnabled);
 		Assert.Equal(PLAYBACK_STATE.STOPPED, MusicState());
 		Player.TutorialsDone();
-		// The day's first main menu opens the sign-in panel; back closes it.
+		// The run's first main menu shows the settings' notice; back closes it and the day's sign-in panel opens.
 		Player.Do("tap Play Button", "wait 3", "key escape", "tap Options Button");
 		Assert.False(Shown("UI/Options Panel/Options Container/SFX Button/SFX Sprite/Disabled"));
 		Assert.True(Shown("UI/Options Panel/Options Container/Music Button/Music Sprite/Disabled"));
@@ -96,8 +96,8 @@ public class StartTests
 		Player.Start();
 		Player.Do("wait 12");
 		Player.TutorialsDone();
-		// The first escape closes the sign-in panel the day's first main menu opens.
-		Player.Do("tap Play Button", "wait 3", "key escape");
+		// The first escapes close the settings' notice and the sign-in panel the day's first main menu opens.
+		Player.Do("tap Play Button", "wait 3", "key escape", "key escape");
 		Assert.Contains("UI/Exit Confirmation Dialog/Exit Button", Player.Do("key escape"));
 		Player.Do("tap Exit Button");
 		Assert.True(Engine.QuitRequested);
@@ -128,7 +128,8 @@ public class StartTests
 		Assert.IsType<FreakData.HillbillyCar>(PlayerProgression.Vehicles.Single(v => v.Bought));
 		Assert.Same(PlayerProgression.Episodes[0].Checkpoints[0], PlayerProgression.Episodes.SelectMany(e => e.Checkpoints).Single(c => c.Unlocked));
 		Assert.Equal(Enums.FreakItem.Boost, PlayerProgression.FreakItems.Single(i => i.Bought).ID);
-		Assert.Equal(new[] { 1002, 1003 }, PlayerProgression.GiftPacks.Keys);
+		// The base data's packs, then the event packs of the SDK's settings answer.
+		Assert.Equal(new[] { 1002, 1003, 2001, 2002 }, PlayerProgression.GiftPacks.Keys);
 
 		PlayerProgression.Credits = 500;
 		BellariaUtils.SavePlayerData();

@@ -1,0 +1,238 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests
+{
+	// A checkpoint race as the map's play button starts it: the GameInfo fields it sets, then the PreloaderScene.
+	static void Race(int episode, int checkpoint, System.Action before = null)
+	{
+		Player.Start();
+		Player.Do("wait 3");
+		Player.TutorialsDone();
+		if (before != null) before();
+		GameInfo.CurrentEpisode = episode;
+		GameInfo.CurrentEpisodeData = PlayerProgression.Episodes[episode - 1];
+		GameInfo.CurrentCheckpoint = checkpoint;
+		GameInfo.CurrentCheckpointData = GameInfo.CurrentEpisodeData.Checkpoints[checkpoint - 1];
+		GameInfo.BossBattle = GameInfo.EndlessLevel = GameInfo.Tutorial = false;
+		GameInfo.NextScene = Enums.Scene.Game;
+		GameInfo.CurrentWindow = Enums.Window.Game;
+		Application.LoadLevel("PreloaderScene");
+		Player.Do("wait 2");
+	}
+
+	static bool Shown(string path) { GameObject go = GameObject.Find(path); return go != null && go.activeInHierarchy; }
+	static float CarX { get { return Car.instance.transform.position.x; } }
+
+	[Fact]
+	public void StartingARaceLoadsTheLevelSpawnsCarAndDriverAndBuildsTerrainAhead()
+	{
+		Race(1, 2);
+		Assert.Equal("[GameScene]", Player.Do("screen").Split('\n')[0]);
+		GameObject car = GameObject.FindGameObjectWithTag("Car Container");
+		Assert.Equal(GameInfo.CurrentVehicle.PrefabName, car.name);
+		Assert.NotNull(car.transform.FindChild("Body").GetComponentInChildren<IngameCharacterController>());
+		Assert.Equal(2, Object.FindObjectOfType<RalvarexGenerator>().Checkpoint);
+		int pieces = Object.FindObjectsOfType<TerrainEditor2D>().Length;
+		Assert.True(pieces >= 3);
+		Player.Do("hold Gas 6");
+		Assert.True(Object.FindObjectsOfType<TerrainEditor2D>().Length > pieces);
+		Assert.Contains("Startpoint/Caravan/Sign/Episode Text: Map.Hillbilly 2", Player.Do("screen"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void GasDrivesTheCarAlongTheTerrainAndBrakeSlowsIt()
+	{
+		Race(1, 1);
+		float start = CarX;
+		Player.Do("hold Gas 3");
+		Assert.True(GameManager.IsRunning);
+		Assert.True(CarX - start > 20f);
+		float speed = CarInfo.Speed;
+		Assert.True(speed > 5f);
+		Player.Do("hold Break 1.5");
+		Assert.True(CarInfo.Speed < speed);
+		Assert.False(GameManager.IsDead);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ReachingTheCheckpointShowsVictoryUnlocksTheNextAndKeepsTheBestTime()
+	{
+		Race(1, 1);
+		string screen = Player.Do("hold Gas 18", "wait 2");
+		Assert.Equal(Enums.Window.Victory, GameInfo.CurrentWindow);
+		Assert.Contains("GUI/Victory Panel/Next Button/Label: NEXT", screen);
+		Assert.Contains("Victory Panel/Challenge Container/Challenge 2/Challenge Text: Challenge.BeatTime 1:30", screen);
+		CheckpointData done = PlayerProgression.Episodes[0].Checkpoints[0];
+		Assert.True(done.BestTime > 5f && done.BestTime < 30f);
+		Assert.True(done.Objectives.All(o => o.Done));
+		Assert.True(PlayerProgression.Episodes[0].Checkpoints[1].Unlocked);
+		Assert.Equal(2, PlayerProgression.LastActiveCheckpoint);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void PauseResumeNextSpendsFuelAndExitSavesTheProgress()
+	{
+		Race(1, 1);
+		Player.Do("key escape");
+		Assert.True(Shown("GUI/Pause Panel"));
+		Assert.Equal(0f, Time.timeScale);
+		Player.Do("tap SFX Button");
+		Assert.False(GameInfo.SFXEnabled);
+		Player.Do("tap Resume Button");
+		Assert.False(Shown("GUI/Pause Panel"));
+		Assert.Equal(1f, Time.timeScale);
+
+		Player.Do("hold Gas 18", "wait 2");
+		int fuel = PlayerProgression.Fuel;
+		Assert.Contains("[GameScene]", Player.Do("tap Next Button", "wait 2"));
+		Assert.Equal(2, GameInfo.CurrentCheckpoint);
+		Assert.Equal(fuel - GameInfo.CurrentEpisodeData.FuelCost, PlayerProgression.Fuel);
+		Assert.Equal(2, Object.FindObjectOfType<RalvarexGenerator>().Checkpoint);
+
+		Player.Do("tap Pause Button");
+		string dir = Application.persistentDataPath;
+		Assert.Contains("[MenuScene]", Player.Do("tap Exit Button", "wait 3"));
+		Player.Do("quit");
+		Player.Start(dir);
+		Player.Do("wait 3");
+		Assert.True(PlayerProgression.Episodes[0].Checkpoints[0].BestTime > 0f);
+		Assert.True(PlayerProgression.Episodes[0].Checkpoints[1].Unlocked);
+	}
+
+	[Fact]
+	public void TokensAddCreditsTimesTheMagnificationAndTheMagnetPullsThem()
+	{
+		Race(1, 1, () => GameInfo.GetFreakItem(Enums.FreakItem.Magnet).Buy = true);
+		GameManager.TokenMagnification = 2f;
+		int credits = PlayerProgression.Credits;
+		Player.Do("hold Gas 8");
+		Assert.True(Shown("Body/Dude(Clone)/Head/Magnet") || Object.FindObjectOfType<Head>().Magnet.activeSelf);
+		int gained = PlayerProgression.Credits - credits;
+		Assert.True(gained > 0);
+		Assert.Equal(gained, GameEvents.instance.TokenCount);
+		Assert.Equal(0, gained % 2);
+		Assert.Contains("GUI/Top Bar/Coins Text: " + PlayerProgression.Credits, Player.Do("screen"));
+	}
+
+	[Fact]
+	public void BoostAndSpringSpendTheirCountsAndGreyTheirButtons()
+	{
+		Race(1, 1, () =>
+		{
+			GameInfo.GetFreakItem(Enums.FreakItem.Boost).Buy = true;
+			GameInfo.BoostCount = 2;
+			GameInfo.GetFreakItem(Enums.FreakItem.Spring).Buy = true;
+			GameInfo.SpringCount = 1;
+		});
+		Player.Do("hold Gas 1");
+		Player.Do("tap Boost");
+		Assert.True(Car.instance.IsFarting);
+		Assert.Equal(1, GameInfo.BoostCount);
+		Assert.False(GameObject.Find("Bottom Bar/Boost").GetComponent<Collider2D>().enabled);
+		Player.Do("tap Spring");
+		Assert.Equal(0, GameInfo.SpringCount);
+		Assert.Contains("GUI/Bottom Bar/Spring/amount: 0", Player.Do("wait 6"));
+		Assert.False(GameObject.Find("Bottom Bar/Spring").GetComponent<Collider2D>().enabled);
+		Assert.True(GameObject.Find("Bottom Bar/Boost").GetComponent<Collider2D>().enabled);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void HeadHitsCostTheHelmetThenHealthThenTheCarExplodesAndGameOverShows()
+	{
+		Race(1, 1, () => GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Buy = true);
+		// Dropped on its roof: the head meets the road.
+		Transform container = Car.instance.transform.parent;
+		container.position = Car.instance.transform.position;
+		Car.instance.transform.localPosition = Vector3.zero;
+		container.rotation = Quaternion.Euler(0f, 0f, 180f);
+		container.position += new Vector3(0f, 2f, 0f);
+		Player.Do("hold Gas 1", "wait 6");
+		Assert.False(GameInfo.HelmetEnabled);
+		Assert.True(GameManager.IsDead);
+		Assert.True(Car.instance.rigidbody2D.isKinematic);
+		string screen = Player.Do("wait 4");
+		Assert.Equal(Enums.Window.Dead, GameInfo.CurrentWindow);
+		Assert.Contains("GUI/Game Over Panel/Episode Text: Map.Hillbilly 1", screen);
+		Assert.Contains("GUI/Game Over Panel/Restart Button/Restart Sprite/Fuel Text: " + GameInfo.CurrentEpisodeData.FuelCost, screen);
+	}
+
+	[Fact]
+	public void TheTorchCatchesACarThatStops()
+	{
+		Race(1, 1);
+		Player.Do("hold Gas 3.5", "hold Break 2");
+		Assert.True(GameManager.DynamiteRunning);
+		Assert.False(GameManager.IsDead);
+		Player.Do("wait 10");
+		Assert.True(GameManager.IsDead);
+	}
+
+	[Fact]
+	public void InGameShopAndAdsAnswerUnpaidAndNoAds()
+	{
+		Race(1, 1, () => BellariaUtils.SetCredits(0));
+		// Over the time limit: two stars, so a vehicle is offered.
+		Player.Do("hold Gas 2");
+		GameManager.AscendingTimer = 500f;
+		string screen = Player.Do("hold Gas 16", "wait 2");
+		Assert.Contains("NotBoughtVehicle/buy-button/price-text", screen);
+		FreakData.Vehicle offered = GameEvents.instance.VehicleToBuy;
+		Player.Do("tap Victory Panel/Right Container/NotBoughtVehicle/buy-button");
+		Assert.False(offered.Bought);
+		Assert.True(Shown("GUI/Shop Panel"));
+		Assert.True(Shown("GUI/Shop Panel/Credits/Out Of Order"));
+		Player.Do("tap Gem AD Button");
+		Assert.True(Shown("GUI/No AD Dialog"));
+		Player.Do("tap No AD Dialog/Close Button");
+		Assert.False(Shown("GUI/No AD Dialog"));
+		Player.Do("tap Shop Panel/Close Button");
+		Assert.False(Shown("GUI/Shop Panel"));
+		Assert.Equal(Enums.Window.Victory, GameInfo.CurrentWindow);
+		Assert.Equal(0, PlayerProgression.PremiumCredits);
+	}
+
+	// ---- rules under the jobs ----
+
+	[Fact]
+	public void CarSettingsScaleFromMinToMaxWithTheUpgrades()
+	{
+		FreakData.DolanCar dolan = new FreakData.DolanCar();
+		Car.CarSettings s = new Car.CarSettings();
+		dolan.CarSettings.GetSettings(ref s, dolan);
+		Assert.Equal(-4000f + -6000f / 7f, s.torque, 2);
+		Assert.Equal(0.5f + 0.5f / 7f, s.balance, 4);
+		dolan.TopSpeedUpgrades = dolan.SuspensionUpgrades = 7;
+		dolan.CarSettings.GetSettings(ref s, dolan);
+		Assert.Equal(-10000f, s.torque, 2);
+		Assert.Equal(0.25f, s.bodyGrip, 4);
+	}
+
+	[Fact]
+	public void RetryWithTooLittleFuelShowsTheOutOfFuelPanel()
+	{
+		Race(1, 1);
+		PlayerProgression.Fuel = GameInfo.CurrentEpisodeData.FuelCost - 1;
+		Player.Do("tap Pause Button", "tap Pause Panel/Restart Button", "wait 2");
+		Assert.True(Shown("GUI/Out Of Fuel Panel"));
+		Assert.Equal(Enums.Window.OutOfFuel, GameInfo.CurrentWindow);
+		Assert.Equal(GameInfo.CurrentEpisodeData.FuelCost - 1, PlayerProgression.Fuel);
+	}
+
+	[Fact]
+	public void TheGeneratorLaysItsBlocksInOrderEndingAtTheCheckpoint()
+	{
+		Race(1, 1);
+		// Ramp (101 points) and half the hill (202) before the start and checkpoint pieces (202).
+		Assert.Equal(101 + 101 + 202, RalvarexGenerator.Length);
+		Player.Do("hold Gas 8");
+		Transform checkpoint = Object.FindObjectOfType<Checkpoint>().transform;
+		Assert.Equal(400f, checkpoint.position.x);
+		Assert.Equal(5, Object.FindObjectsOfType<TerrainEditor2D>().Count(t => t.GetComponent<EdgeCollider2D>().points.Length > 2 || t.transform.position.x <= 400f));
+	}
+}
