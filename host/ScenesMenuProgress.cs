@@ -159,7 +159,7 @@ public static partial class Scenes
 	static partial void RegisterMenuProgressPrefabs()
 	{
 		Resources.Register("Tutorial/CharacterTutorial", () => Tutorial<TutorialCharacterManager>("CharacterTutorial",
-			"TAP CHARACTERS", "LEVEL UP", "CLOSE"));
+			"TAP CHARACTERS", "CHOOSE", "LEVEL UP", "CLOSE"));
 		Resources.Register("Tutorial/AchievementTutorial", () => Tutorial<TutorialAchievementManager>("AchievementTutorial",
 			"TAP STATS", "CLAIM YOUR REWARD", "CLOSE"));
 		Resources.Register("Tutorial/ShopTutorial", () => {

@@ -162,12 +162,14 @@ public class MenuProgressTests
 		PlayerProgression.TutorialCompleted = GameInfo.NaivePack = true; // back from the prologue
 		Assert.Contains("CharacterTutorial(Clone)/Step 1/Hint: TAP CHARACTERS", Player.Do("tap Play Button", "wait 2"));
 		Assert.Contains("CharacterTutorial(Clone)/Step 2/", Player.Do("tap Characters Button"));
-		Assert.Contains("CharacterTutorial(Clone)/Step 3/", Player.Do("tap UI/Character Panel/Close Button"));
-		Player.Do("tap Characters Button");
+		// The first driver is bought for nothing and levelled up once for free.
+		Assert.Contains("CharacterTutorial(Clone)/Step 3/", Player.Do("tap Character Info/Choose Button"));
+		Assert.Contains("CharacterTutorial(Clone)/Step 4/", Player.Do("tap Upgrade Credits Button"));
+		Assert.Equal(2, PlayerProgression.Characters[0].CurrentLevel);
+		string screen = Player.Do("tap UI/Character Panel/Close Button");
 		Assert.True(PlayerProgression.CharacterTutorialCompleted);
 		Assert.Null(GameObject.Find("CharacterTutorial(Clone)"));
 
-		string screen = Player.Do("tap UI/Character Panel/Close Button");
 		Assert.Contains("AchievementTutorial(Clone)/Step 1/Hint: TAP STATS", screen);
 		Assert.Contains("AchievementTutorial(Clone)/Step 2/", Player.Do("tap Stats Button"));
 		Assert.Contains("AchievementTutorial(Clone)/Step 3/", Player.Do("tap Reclaim Button"));
