@@ -117,14 +117,14 @@ public class wheelController : MonoBehaviour
         }
 
         Random.seed = System.DateTime.Now.Millisecond;
-        // Picks value in 0 to total-1 and subtracts weights until it is 0 or below. With weights
+        // Picks value in 0 to total-1 and subtracts weights until it is below 0. With weights
         // 5, 3, 2: value 4 gives sector 0, and value 7 gives 2 then -1, so sector 1. Index 6 is
-        // returned only if the loop never reaches 0.
+        // returned only if the loop never goes below 0.
         int value = Random.Range(0, totalProperbility);
         for ( var i = 0; i < sectors.Count ; ++i)
         {
             value -= sectors[i].reward.properbility;
-            if (value <= 0)
+            if (value < 0)
             {
                 return sectors[i];
             }

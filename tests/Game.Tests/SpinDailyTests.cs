@@ -42,7 +42,8 @@ public class SpinDailyTests
 		List<sector> sectors = SpinWheelEvent.instance.wheel.sectors;
 		foreach (sector s in sectors) s.reward.properbility = 0;
 		sector chosen = sectors[4];
-		chosen.reward.properbility = 100000;
+		// The only weighted sector is landed every time, even with the lowest weight; sectors of weight 0 never are.
+		chosen.reward.properbility = 1;
 		Assert.Equal(Enums.Reward.Spring, chosen.reward.Type);
 
 		Player.Do("tap Free Spin Button", "wait 4");
