@@ -18,6 +18,11 @@ public static partial class Scenes
 	const float TireRadius = 0.7f, BodyMass = 10f, TireMass = 1f, HeadMass = 0.5f;
 	static readonly Vector2 HeadOffset = new Vector2(0f, 1f);
 
+	// Episode 5's load on the Escobar car: three sacks in a basket on the body's back, behind the driver.
+	static readonly Vector2 BasketCentre = new Vector2(-1.45f, 0.6f), BasketSize = new Vector2(1.1f, 0.2f), SackSize = new Vector2(0.3f, 0.3f);
+	const int SackNumber = 3;
+	const float BasketWallHeight = 1f, SackMass = 0.5f;
+
 	static partial void RegisterRacePrefabs()
 	{
 		List<FreakData.Episode> episodes = BellariaUtils.CreateBaseEpisodes();
@@ -139,7 +144,45 @@ public static partial class Scenes
 		body.AddComponent<CarBody>();
 		body.AddComponent<MeshPenetration>();
 		body.AddComponent<HingeJoint2D>().anchor = new Vector2(-0.3f, 0.5f) + HeadOffset;
+		if (v is FreakData.EscobarCar) SackLoad(body);
 		return root;
+	}
+
+	// The basket (PickupBasket: floor and two walls on the body), the SackCounter's trigger over it (BackCounterArea) and the
+	// sacks beside the body, each a "Middlesack" with Sacks, its ground check at its bottom and the body it rides on.
+	static void SackLoad(GameObject body)
+	{
+		GameObject basket = Obj("Basket", body);
+		basket.layer = LayerMask.NameToLayer("PickupBasket");
+		BoxCollider2D floor = basket.AddComponent<BoxCollider2D>();
+		floor.size = BasketSize;
+		floor.center = BasketCentre;
+		foreach (float side in new[] { -1f, 1f })
+		{
+			BoxCollider2D wall = basket.AddComponent<BoxCollider2D>();
+			wall.size = new Vector2(0.1f, BasketWallHeight);
+			wall.center = BasketCentre + new Vector2(side * BasketSize.x / 2f, BasketWallHeight / 2f);
+		}
+		GameObject area = Obj("Sack Counter", body);
+		area.layer = LayerMask.NameToLayer("BackCounterArea");
+		BoxCollider2D trigger = area.AddComponent<BoxCollider2D>();
+		trigger.isTrigger = true;
+		trigger.size = new Vector2(BasketSize.x, BasketWallHeight);
+		trigger.center = BasketCentre + new Vector2(0f, BasketWallHeight / 2f);
+		area.AddComponent<SackCounter>();
+		for (int i = 0; i < SackNumber; i++)
+		{
+			GameObject sack = Obj("Middlesack", body.transform.parent.gameObject);
+			sack.layer = LayerMask.NameToLayer("Sacks");
+			sack.transform.localPosition = BasketCentre + new Vector2((i - 1) * (SackSize.x + 0.05f), (BasketSize.y + SackSize.y) / 2f);
+			sack.AddComponent<Rigidbody2D>().mass = SackMass;
+			sack.AddComponent<BoxCollider2D>().size = SackSize;
+			Sacks s = sack.AddComponent<Sacks>();
+			s.groundCheck = Obj("Ground Check", sack).transform;
+			s.groundCheck.localPosition = new Vector3(0f, -SackSize.y / 2f, 0f);
+			s.whatIsBasket = LayerMask.GetMask("PickupBasket");
+			s.carBodyT = body.transform;
+		}
 	}
 
 	static bool IsSixWheel(FreakData.Vehicle v)

@@ -136,6 +136,22 @@ public class BossEndlessTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// A flip in an endless run waters the torch (RadarScript.PlayerTricks): it moves back while wet.
+	[Fact]
+	public void AFlipInAnEndlessRunWatersTheTorch()
+	{
+		FromMenu(1, 1, endless: true);
+		Player.Do("wait 2", "hold Gas 6");
+		Transform torch = GameObject.Find("Top Bar/Radar/Torch Icon").transform;
+		Assert.True(GameManager.DynamiteRunning);
+		float lit = torch.localPosition.x;
+		// Thrown up, the car spins round in the air under the brake.
+		Car.instance.transform.parent.position += new Vector3(0f, 40f, 0f);
+		Assert.Contains("GUI/Top Bar/Spin Score: ", Player.Do("hold Break 2.5"));
+		Assert.True(torch.localPosition.x < lit);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// The endless generator keeps at most ten pieces: the oldest go as new ones are made ahead.
 	[Fact]
 	public void EndlessGeneratorDeletesTheOldestPieces()

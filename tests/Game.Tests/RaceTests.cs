@@ -197,6 +197,53 @@ public class RaceTests
 		Assert.Equal(0, PlayerProgression.PremiumCredits);
 	}
 
+	// A jump: the balloon opens by itself as the car falls, and the landing turns the air score into experience and a
+	// level-up.
+	[Fact]
+	public void AJumpOpensTheBalloonAndTheLandingGivesExperienceAndALevelUp()
+	{
+		Race(1, 1, () => GameInfo.GetFreakItem(Enums.FreakItem.ballon).Buy = true);
+		FreakData.Character driver = GameInfo.CurrentCharacter;
+		driver.CurrentExp = driver.ExpForUpgrade[driver.CurrentLevel - 1] - 1;
+		int level = driver.CurrentLevel;
+		Player.Do("hold Gas 2");
+		Car.instance.transform.parent.position += new Vector3(0f, 25f, 0f);
+		float gravity = Car.instance.rigidbody2D.gravityScale;
+		Player.Do("wait 0.5");
+		Assert.False(Car.instance.transform.FindChild("Ballon").gameObject.activeSelf);
+		Player.Do("wait 0.5");
+		Assert.True(Car.instance.transform.FindChild("Ballon").gameObject.activeSelf);
+		Assert.Equal(gravity / 5f, Car.instance.rigidbody2D.gravityScale);
+		string screen = Player.Do("wait 4");
+		Assert.False(Car.instance.transform.FindChild("Ballon").gameObject.activeSelf);
+		Assert.Equal(gravity, Car.instance.rigidbody2D.gravityScale);
+		Assert.True(GameEvents.instance.ExperienceCount > 0);
+		Assert.Equal(level + 1, driver.CurrentLevel);
+		Assert.Contains("GUI/Top Bar/Level Text: " + (level + 1), screen);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Episode 5: the Escobar car's sacks are counted by the SackCounter over its basket; the checkpoint judges the
+	// BallSack objective by that count.
+	[Fact]
+	public void Episode5SackObjectiveIsJudgedByTheSacksStillInTheBasket()
+	{
+		Race(5, 3, () =>
+		{
+			GameInfo.CurrentVehicle = PlayerProgression.Vehicles.First(v => v is FreakData.EscobarCar);
+			GameInfo.CurrentVehicle.Bought = true;
+		});
+		Assert.Contains("GUI/Top Bar/Left Corner/Stars/Special Delivery Text: 3/3", Player.Do("hold Gas 1"));
+		GameObject.Find("Middlesack").transform.position += new Vector3(-10f, 5f, 0f);
+		Assert.Contains("GUI/Top Bar/Left Corner/Stars/Special Delivery Text: 2/3", Player.Do("wait 0.5"));
+		string screen = Player.Do("hold Gas 20", "wait 2");
+		Assert.Contains("Victory Panel/Challenge Container/Challenge 3/Challenge Text: Challenge.DeliverThreeSacks", screen);
+		CheckpointData done = PlayerProgression.Episodes[4].Checkpoints[2];
+		Assert.True(done.Objectives[0].Done);
+		Assert.False(done.Objectives.OfType<BallSack>().Single().Done);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// ---- rules under the jobs ----
 
 	[Fact]
