@@ -136,9 +136,9 @@ public static partial class Scenes
 		Car car = body.AddComponent<Car>();
 		car.centerOfMass = Obj("Center Of Mass", body).transform;
 		PhysicsMaterial2D tire = new PhysicsMaterial2D("Tire");
-		Wheel(body, "Front Tire", "front_tire", TireOffset, tire);
-		Wheel(body, "Rear Tire", "rear_tire", new Vector2(-TireOffset.x, TireOffset.y), tire);
-		if (IsSixWheel(v)) Wheel(body, "Middle Tire", null, new Vector2(0f, TireOffset.y), tire);
+		Wheel<Tire>(body, "Front Tire", "front_tire", TireOffset, tire, "Wheel");
+		Wheel<Tire>(body, "Rear Tire", "rear_tire", new Vector2(-TireOffset.x, TireOffset.y), tire, "Wheel");
+		if (IsSixWheel(v)) Wheel<Tire>(body, "Middle Tire", null, new Vector2(0f, TireOffset.y), tire, "Wheel");
 		body.AddComponent<DownForce>();
 		body.AddComponent<StatsCounter>();
 		body.AddComponent<CarBody>();
@@ -192,17 +192,18 @@ public static partial class Scenes
 		return s.carType == Enums.CarType.SixWheelDrive;
 	}
 
-	// A tire beside the body, joined to it by a WheelJoint2D on the body (front first, then rear, then middle).
-	static void Wheel(GameObject body, string name, string tag, Vector2 offset, PhysicsMaterial2D material)
+	// A tire (Tire, or AiTire for a boss) beside the body, joined to it by a WheelJoint2D on the body (front first, then
+	// rear, then middle).
+	static void Wheel<T>(GameObject body, string name, string tag, Vector2 offset, PhysicsMaterial2D material, string layer) where T : Component
 	{
 		GameObject tire = Obj(name, body.transform.parent.gameObject, tag);
-		tire.layer = LayerMask.NameToLayer("Wheel");
-		tire.transform.localPosition = offset;
+		tire.layer = LayerMask.NameToLayer(layer);
+		tire.transform.localPosition = (Vector2)body.transform.localPosition + offset;
 		tire.AddComponent<Rigidbody2D>().mass = TireMass;
 		CircleCollider2D circle = tire.AddComponent<CircleCollider2D>();
 		circle.radius = TireRadius;
 		circle.sharedMaterial = material;
-		tire.AddComponent<Tire>();
+		tire.AddComponent<T>();
 		WheelJoint2D joint = body.AddComponent<WheelJoint2D>();
 		joint.anchor = offset;
 		joint.connectedBody = tire.GetComponent<Rigidbody2D>();

@@ -98,12 +98,15 @@ public static partial class Scenes
 	}
 
 	// A button: its sprite, the collider clicks come through, Button, the tag that picks its action and a label.
-	static GameObject Btn(string name, GameObject parent, string tag, string label = null)
+	static GameObject Btn(string name, GameObject parent, string tag, string label = null) { return Btn<Button>(name, parent, tag, label); }
+
+	// The same with another handler (InGameButton in races).
+	static GameObject Btn<T>(string name, GameObject parent, string tag, string label = null) where T : Component
 	{
 		GameObject go = SpriteObj(name, parent);
 		go.tag = tag;
 		go.AddComponent<BoxCollider2D>();
-		go.AddComponent<Button>();
+		go.AddComponent<T>();
 		if (label != null) Text("Label", go, label);
 		return go;
 	}

@@ -176,15 +176,7 @@ public static partial class Scenes
 	}
 
 	// An in-game button: sprite, collider, InGameButton and the tag that picks its GameEvents handler.
-	static GameObject GameButton(string name, GameObject parent, string tag, string label = null)
-	{
-		GameObject go = SpriteObj(name, parent);
-		go.tag = tag;
-		go.AddComponent<BoxCollider2D>();
-		go.AddComponent<InGameButton>();
-		if (label != null) Text("Label", go, label);
-		return go;
-	}
+	static GameObject GameButton(string name, GameObject parent, string tag, string label = null) { return Btn<InGameButton>(name, parent, tag, label); }
 
 	// "Restart Button/Restart Sprite/Fuel Text|Fuel Icon", as the pause and game-over panels show the retry fuel.
 	static void RestartButton(GameObject panel)

@@ -7,10 +7,10 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Boss layout: body box, tire offset and radius, masses; the generator sets the boss's root 5 below the road, so its
-	// parts sit BossLift above the root.
+	// Boss layout: body box, tire offset, body mass (tires as the cars'); the generator sets the boss's root 5 below the
+	// road, so its parts sit BossLift above the root.
 	static readonly Vector2 BossBodySize = new Vector2(4f, 1f), BossTireOffset = new Vector2(1.5f, -0.9f);
-	const float BossTireRadius = 0.7f, BossBodyMass = 10f, BossTireMass = 1f, BossLift = 7f;
+	const float BossBodyMass = 10f, BossLift = 7f;
 
 	// Endless ground: the master's slow swell, then two noise layers ("EndlessTerrain") added in parallel.
 	const float EndlessAmplitude = 0.1f, EndlessFrequency = 10f;
@@ -90,8 +90,8 @@ public static partial class Scenes
 		body.AddComponent<BoxCollider2D>().size = BossBodySize;
 		body.AddComponent<AiCarBody>();
 		PhysicsMaterial2D tire = new PhysicsMaterial2D("Boss Tire");
-		BossWheel(body, "Front Tire", "front_tire_ai", BossTireOffset, tire);
-		BossWheel(body, "Rear Tire", "rear_tire_ai", new Vector2(-BossTireOffset.x, BossTireOffset.y), tire);
+		Wheel<AiTire>(body, "Front Tire", "front_tire_ai", BossTireOffset, tire, "AiWheel");
+		Wheel<AiTire>(body, "Rear Tire", "rear_tire_ai", new Vector2(-BossTireOffset.x, BossTireOffset.y), tire, "AiWheel");
 		body.AddComponent<AiCar>().centerOfMass = Obj("Center Of Mass", body).transform;
 		body.AddComponent<AiBossBase>();
 
@@ -108,21 +108,6 @@ public static partial class Scenes
 		aiHead.hitParticle.AddComponent<ParticleSystem>();
 		if (episode == Enums.Episode.Escobar) Obj("Harvester", root).layer = LayerMask.NameToLayer("AiFrame");
 		return root;
-	}
-
-	static void BossWheel(GameObject body, string name, string tag, Vector2 offset, PhysicsMaterial2D material)
-	{
-		GameObject tire = Obj(name, body.transform.parent.gameObject, tag);
-		tire.layer = LayerMask.NameToLayer("AiWheel");
-		tire.transform.localPosition = (Vector2)body.transform.localPosition + offset;
-		tire.AddComponent<Rigidbody2D>().mass = BossTireMass;
-		CircleCollider2D circle = tire.AddComponent<CircleCollider2D>();
-		circle.radius = BossTireRadius;
-		circle.sharedMaterial = material;
-		tire.AddComponent<AiTire>();
-		WheelJoint2D joint = body.AddComponent<WheelJoint2D>();
-		joint.anchor = offset;
-		joint.connectedBody = tire.GetComponent<Rigidbody2D>();
 	}
 
 	// An endless level: a generator that drops pieces left behind, with one EndlessGeneratorMaster and its noise layers.

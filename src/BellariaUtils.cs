@@ -463,9 +463,10 @@ public class BellariaUtils : ScriptableObject {
     }
 
     public static GhostCarData LoadGhostCar(int episode, int checkpoint) {
-        if (!File.Exists(GetGhostCarPath(episode, checkpoint))) return null;
+        string path = GetGhostCarPath(episode, checkpoint);
+        if (!File.Exists(path)) return null;
         object deserialized = null;
-        serializer.TryDeserialize(fsJsonParser.Parse(File.ReadAllText(GetGhostCarPath(episode, checkpoint))), typeof(GhostCarData), ref deserialized).AssertSuccess();
+        serializer.TryDeserialize(fsJsonParser.Parse(File.ReadAllText(path)), typeof(GhostCarData), ref deserialized).AssertSuccess();
         ghostCarData = deserialized as GhostCarData;
         return ghostCarData;
     }
