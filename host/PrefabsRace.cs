@@ -117,14 +117,15 @@ public static partial class Scenes
 		return go;
 	}
 
-	// "Car Container" root; "Body" (Player) with Car, its joints and the children Car reads; tires tagged front_tire / rear_tire.
+	// "Car Container" root; "Body" (Player) with Car, its joints and the children Car reads; its collider tagged Body, tires
+	// front_tire / rear_tire (the finish line and checkpoints take these as the player's car).
 	static GameObject Vehicle(FreakData.Vehicle v)
 	{
 		GameObject root = Obj(v.PrefabName, null, "Car Container");
 		GameObject body = Obj("Body", root, "Player");
 		body.layer = LayerMask.NameToLayer("Frame");
 		body.AddComponent<Rigidbody2D>().mass = BodyMass;
-		GameObject colliders = Obj("Body Colliders", body);
+		GameObject colliders = Obj("Body Colliders", body, "Body");
 		colliders.layer = body.layer;
 		BoxCollider2D box = colliders.AddComponent<BoxCollider2D>();
 		box.size = BodySize;

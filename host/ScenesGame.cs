@@ -248,9 +248,17 @@ public static partial class Scenes
 		m.StarContainer = Obj("Star Container", panel);
 		for (int i = 1; i <= 3; i++) Obj("Particle", SpriteObj("Star " + i, m.StarContainer, false)).AddComponent<ParticleSystem>();
 		GameButton("Retry Button", panel, "retry_button", "RETRY");
-		GameButton("Next Button", panel, "next_button", "NEXT");
+		GameButton("Next Button", panel, NextIsBoss() ? "boss_button" : "next_button", "NEXT");
 		GameButton("Exit Button", panel, "exit_button", "EXIT");
 		return panel;
+	}
+
+	// NEXT is the boss button (InGameButton's boss_button) in a checkpoint race whose next checkpoint is the boss.
+	static bool NextIsBoss()
+	{
+		if (GameInfo.Tutorial || GameInfo.EndlessLevel || GameInfo.BossBattle || GameInfo.CurrentEpisode < 1) return false;
+		System.Collections.Generic.List<CheckpointData> checkpoints = PlayerProgression.Episodes[GameInfo.CurrentEpisode - 1].Checkpoints;
+		return GameInfo.CurrentCheckpoint < checkpoints.Count && checkpoints[GameInfo.CurrentCheckpoint].Boss;
 	}
 
 	// The in-game shop: gem offers from the store (none while unpaid, so "Out Of Order"), the ad buttons and close.

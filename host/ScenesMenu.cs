@@ -93,7 +93,14 @@ public static partial class Scenes
 		m.notificationBox.Description = Translated("Description", m.notificationBox.gameObject);
 		MenuShop(m, ui);
 		MenuProgress(m, ui);
+		foreach (Transform dialog in ui.transform)
+			if (System.Array.IndexOf(DialogTags, dialog.tag) >= 0) Btn("Mask", dialog.gameObject, "mask");
 	}
+
+	// The dialogs MenuEvents.OnCloseButtonClick closes; each has its "Mask" (tag mask), which closes it as its close button does.
+	static readonly string[] DialogTags = { "shop_window", "options_window", "checkpoint_window", "endless_window", "boss_window",
+		"stats_window", "fuel_window", "out_of_coins_window", "buy_more_gems_dialog", "exit_confirmation_dialog", "event_panel",
+		"character_panel", "sign_in_panel", "reward_panel", "curtain_option_panel", "notice_dialog", "no_ad_dialog", "menu_share_dialog" };
 
 	// "<Kind> Button" with its "<Kind> Icon Sprite" and "<Kind> Text".
 	static GameObject BarButton(GameObject bar, string kind, string tag)
@@ -132,6 +139,7 @@ public static partial class Scenes
 		Btn("Option Button", curtain.BottomRight, "curtain_option_button", "OPTIONS");
 		curtain.OptionPanel = Obj("Option Panel", go, "curtain_option_panel", false);
 		OptionButtons(curtain.OptionPanel);
+		Btn("Mask", curtain.OptionPanel, "mask");
 		curtain.Tips = Obj("Tips", go, null, false);
 		curtain.tipTexts = new List<GameObject>();
 		foreach (string tip in Constants.Tips)

@@ -243,6 +243,7 @@ public class GameEvents : MonoBehaviour {
 	void Restart()
 	{		
 		BellariaUtils.SavePlayerData();
+		GameInfo.CurrentWindow = Enums.Window.Game;
 		
 		Application.LoadLevel("GameScene");
 	}

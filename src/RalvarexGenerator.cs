@@ -203,8 +203,8 @@ public class RalvarexGenerator : MonoBehaviour
 				if(currentTerrainBlock < BlockTypes.Length)
 					CreateNextTerrain2D(new Vector2 (_lastTargetPos, 0));
 			}
-		} else {
-			// BossRaces
+		} else if(bossTarget != null) {
+			// BossRaces (none while a plain race is left for the boss race)
 			if(target.transform.position.x > _lastTargetPos - 100f || bossTarget.transform.position.x > _lastTargetPos - 100f)
 			{
 				_lastTargetPos += 100f;

@@ -74,7 +74,8 @@ public class BossEndlessTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// FinishLine: whoever reaches it first decides, once; the boss is told by its root's name.
+	// FinishLine: whoever reaches it first decides, once; the boss is told by its root's name, the player's car by the
+	// tags of its tires, head and body.
 	[Fact]
 	public void FinishLineGoesToWhoeverReachesItFirst()
 	{
@@ -86,7 +87,7 @@ public class BossEndlessTests
 		Assert.False(PlayerProgression.Episodes[0].BossBeaten);
 
 		BossRace();
-		Reach(GameObject.Find("FinishLine"), "front_tire");
+		Reach(GameObject.Find("FinishLine"), "Body");
 		Assert.False(GameManager.IsDead);
 		Assert.True(PlayerProgression.Episodes[0].BossBeaten);
 		Assert.Equal(Enums.CutScene.AfterScene, GameInfo.CutScene);

@@ -94,7 +94,9 @@ public class RaceTests
 		Assert.Equal(fuel - GameInfo.CurrentEpisodeData.FuelCost, PlayerProgression.Fuel);
 		Assert.Equal(2, Object.FindObjectOfType<RalvarexGenerator>().Checkpoint);
 
-		Player.Do("tap Pause Button");
+		// The back key pauses a race started by Next or Retry too.
+		Player.Do("key escape", "tap Pause Panel/Restart Button", "wait 2", "key escape");
+		Assert.True(Shown("GUI/Pause Panel"));
 		string dir = Application.persistentDataPath;
 		Assert.Contains("[MenuScene]", Player.Do("tap Exit Button", "wait 3"));
 		Player.Do("quit");
@@ -102,6 +104,21 @@ public class RaceTests
 		Player.Do("wait 3");
 		Assert.True(PlayerProgression.Episodes[0].Checkpoints[0].BestTime > 0f);
 		Assert.True(PlayerProgression.Episodes[0].Checkpoints[1].Unlocked);
+	}
+
+	// Checkpoint 5's NEXT is the boss button: the boss race with its countdown.
+	[Fact]
+	public void TheVictoryPanelBeforeTheBossLeadsToTheBossRace()
+	{
+		Race(1, 5);
+		Player.Do("hold Gas 18", "wait 2");
+		Assert.Equal("boss_button", GameObject.Find("Victory Panel/Next Button").tag);
+		string screen = Player.Do("tap Next Button", "wait 2");
+		Assert.Contains("GUI/Top Bar/Countdown: ", screen);
+		Assert.Equal(6, GameInfo.CurrentCheckpoint);
+		Assert.True(GameInfo.BossBattle);
+		Assert.NotNull(AiCar.instance);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
