@@ -97,10 +97,11 @@ public static partial class Scenes
 			if (System.Array.IndexOf(DialogTags, dialog.tag) >= 0) Btn("Mask", dialog.gameObject, "mask");
 	}
 
-	// The dialogs MenuEvents.OnCloseButtonClick closes; each has its "Mask" (tag mask), which closes it as its close button does.
+	// The menu's dialogs that MenuEvents.OnCloseButtonClick closes (the curtain's option panel gets its mask in Curtain); each
+	// has its "Mask" (tag mask), which closes it as its close button does.
 	static readonly string[] DialogTags = { "shop_window", "options_window", "checkpoint_window", "endless_window", "boss_window",
 		"stats_window", "fuel_window", "out_of_coins_window", "buy_more_gems_dialog", "exit_confirmation_dialog", "event_panel",
-		"character_panel", "sign_in_panel", "reward_panel", "curtain_option_panel", "notice_dialog", "no_ad_dialog", "menu_share_dialog" };
+		"character_panel", "sign_in_panel", "reward_panel", "notice_dialog", "no_ad_dialog", "menu_share_dialog" };
 
 	// "<Kind> Button" with its "<Kind> Icon Sprite" and "<Kind> Text".
 	static GameObject BarButton(GameObject bar, string kind, string tag)
