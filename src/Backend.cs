@@ -39,6 +39,7 @@ public class Backend : MonoBehaviour {
 	void Awake(){
 		// The first Backend to wake survives scene loads; any later one is destroyed at once.
 		if (_instance == null) {
+			_instance = this;
 			DontDestroyOnLoad (gameObject); 
 		} else {
 			DestroyImmediate(gameObject);

@@ -111,6 +111,7 @@ public class BellariaUtils : ScriptableObject {
         PlayerProgression.FreeSpinCount = gameData.FreeSpinCount;
         PlayerProgression.ADSpinCount = gameData.ADSpinCount;
         PlayerProgression.ShareFinished = gameData.ShareFinished;
+        PlayerProgression.GotComment = gameData.GotComment;
         // New data
         PlayerProgression.NextOneYuanFullFuelRefreshTime = gameData.NextOneYuanFullFuelRefreshTime;
         PlayerProgression.GiftPacks = gameData.GiftPacks;

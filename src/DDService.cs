@@ -46,8 +46,12 @@ public class DDService {
             if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
                 PlayerProgression.Fuel = PlayerProgression.MaxFuel;
             }
-            UIManagerMenu.instance.SetLoadingMask(false, "Facebook.Processing");
-            UIManagerMenu.instance.UpdateStats();
+            if (UIManagerMenu.instance != null) {
+                UIManagerMenu.instance.SetLoadingMask(false, "Facebook.Processing");
+                UIManagerMenu.instance.UpdateStats();
+            } else if (UIManagerGame.instance != null) {
+                UIManagerGame.instance.SetLoadingMask(false, "Facebook.Processing");
+            }
             // Only an item whose Type is "1fullfuel" sets the once-a-day refresh time; a plain
             // "fullfuel" item skips this.
             if (GameInfo.CurrentIapHandler.PurchasableItems.Find(x => x.ID.Equals(id)).Type.Equals("1fullfuel")) {
@@ -70,8 +74,12 @@ public class DDService {
             if (PlayerProgression.FuelADTimes > 0) {
                 PlayerProgression.FuelADTimes -= 1;
             }
-            UIManagerMenu.instance.SetLoadingMask(false, "Facebook.Processing");
-            UIManagerMenu.instance.UpdateStats();
+            if (UIManagerMenu.instance != null) {
+                UIManagerMenu.instance.SetLoadingMask(false, "Facebook.Processing");
+                UIManagerMenu.instance.UpdateStats();
+            } else if (UIManagerGame.instance != null) {
+                UIManagerGame.instance.SetLoadingMask(false, "Facebook.Processing");
+            }
         }
         BellariaUtils.SavePlayerData();
     }

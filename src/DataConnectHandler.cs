@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using PelvoNia.JSON;
 using static Enums;
 
@@ -484,21 +485,21 @@ public class DataConnectHandler : MonoBehaviour
 
     void HandleGifts(JSONArray jsonArray)
     {
-        // ST/ET and CS/CE are parsed with Convert.ToDateTime under the current culture. A string
-        // it cannot parse throws and stops the rest of the list.
+        // ST/ET and CS/CE are parsed with Convert.ToDateTime under the invariant culture, whatever the
+        // device's region. A string it cannot parse throws and stops the rest of the list.
         foreach (JSONValue val in jsonArray)
         {
             var giftObj = val.Obj;
             int id = (int)giftObj.GetNumber("ID");
             string st_String = giftObj.GetString("ST");
-            DateTime st= Convert.ToDateTime(st_String);
+            DateTime st= Convert.ToDateTime(st_String, CultureInfo.InvariantCulture);
             string et_String = giftObj.GetString("ET");
-            DateTime et = Convert.ToDateTime(et_String);
+            DateTime et = Convert.ToDateTime(et_String, CultureInfo.InvariantCulture);
             int type = (int)giftObj.GetNumber("CT");
             string cs_String = giftObj.GetString("CS");
-            DateTime cs = Convert.ToDateTime(cs_String);
+            DateTime cs = Convert.ToDateTime(cs_String, CultureInfo.InvariantCulture);
             string ce_String = giftObj.GetString("CE");
-            DateTime ce = Convert.ToDateTime(ce_String);
+            DateTime ce = Convert.ToDateTime(ce_String, CultureInfo.InvariantCulture);
             //礼品包已领取过一次
             if (PlayerProgression.GiftPacks.ContainsKey(id))
             {

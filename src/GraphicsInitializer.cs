@@ -41,10 +41,11 @@ public class GraphicsInitializer : MonoBehaviour
     #region custom modes
     void Awake()
     {
-        // Memory is only checked once Initialized is already true and only on Android; otherwise
-        // the quality keeps its current value.
-        if (Initialized == true &&  Application.platform == RuntimePlatform.Android)
+        // Memory is checked once, on the first wake, and only on Android; otherwise the quality
+        // keeps its current value.
+        if (Initialized == false &&  Application.platform == RuntimePlatform.Android)
         {
+            Initialized = true;
             // Devices reporting 512 MB or less get standard definition; 513 MB and above get HD.
             if (SystemInfo.systemMemorySize < 513)
             {

@@ -55,9 +55,8 @@ public class SplashScene : MonoBehaviour {
             {
                 ProgressBar.transform.localScale = new Vector3(timer, 0.05f, 1f);
             }
-            // Yielding the operation waits for the load to finish, so this loop body normally runs
-            // only once.
-            yield return operation;
+            // One pass a frame until the load is done.
+            yield return null;
         }
     }
 }

@@ -100,6 +100,14 @@ public class VkIOSSDK : MonoBehaviour {
                 currentWatchAdCallback = null;
                 break;
             case AD_SHOW_FAIL:
+                if (MenuSoundManager.instance != null) {
+                    MenuSoundManager.instance.ToggleMusicForAD(true);
+                } 
+
+                if (GameSoundManager.instance != null) {
+                    GameSoundManager.instance.TogglePause(false);
+                }        
+                
                 if (currentWatchAdCallback != null){
                     currentWatchAdCallback(false);
                 }

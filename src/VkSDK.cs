@@ -280,7 +280,7 @@ public class VkSDK : MonoBehaviour {
 
                 if (responseJson.ContainsKey(FC_SILENT))
                 {
-                    IsMusicEnabled = responseJson.GetBoolean(FC_SILENT);
+                    IsMusicEnabled = !responseJson.GetBoolean(FC_SILENT);
                     GameInfo.SFXEnabled = IsMusicEnabled;
                     MenuSoundManager.instance.ToggleSFX(Enums.Window.MainMenu);
                     GameInfo.MusicEnabled = IsMusicEnabled;

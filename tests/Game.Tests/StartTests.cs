@@ -49,6 +49,7 @@ public class StartTests
 		PlayerProgression.Vehicles[1].Bought = true;
 		PlayerProgression.FreakItems.First(i => i.ID == Enums.FreakItem.Magnet).Bought = true;
 		PlayerProgression.Episodes[0].Checkpoints[1].Unlocked = true;
+		PlayerProgression.GotComment = true;
 		Player.Do("quit");
 
 		Player.Start(dir);
@@ -56,6 +57,7 @@ public class StartTests
 		Assert.True(PlayerProgression.Vehicles[1].Bought);
 		Assert.True(PlayerProgression.FreakItems.First(i => i.ID == Enums.FreakItem.Magnet).Bought);
 		Assert.True(PlayerProgression.Episodes[0].Checkpoints[1].Unlocked);
+		Assert.True(PlayerProgression.GotComment);
 	}
 
 	[Fact]
@@ -87,6 +89,12 @@ public class StartTests
 		Assert.Equal("TRUE", PlayerPrefs.GetString("MUSIC_ENABLED"));
 		Assert.False(Shown("UI/Options Panel/Options Container/Music Button/Music Sprite/Disabled"));
 		Assert.Equal(PLAYBACK_STATE.PLAYING, MusicState());
+
+		// An SDK that asks for silence at init turns music and sound off.
+		VkSDK.Instance.SendMessage("onFinish", "{\"errCode\":100,\"gameSilent\":true}");
+		Assert.False(GameInfo.MusicEnabled);
+		Assert.False(GameInfo.SFXEnabled);
+		Assert.Equal(PLAYBACK_STATE.STOPPED, MusicState());
 		Assert.Empty(Engine.Errors);
 	}
 
