@@ -23,6 +23,7 @@ public class Button : MonoBehaviour {
 	private GameObject pressedButton;
 	private float distanceScrolled;
 	private Vector2 dragStart;
+	private bool scrolled;
 	
 
 	
@@ -109,7 +110,7 @@ public class Button : MonoBehaviour {
 		// began the press.
 		MenuEvents.instance.PressedButton = this.gameObject;
 		dragStart = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint (dragStart);
+		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 
 		isDragging = true;
 
@@ -127,7 +128,9 @@ public class Button : MonoBehaviour {
 	
 	void OnMouseUp () {
 
-		// Clears drag state and the shared scrolling flag on every release.
+		// Clears drag state and the shared scrolling flag on every release; whether the press became
+		// a scroll is kept for OnMouseUpAsButton, which Unity calls after this.
+		scrolled = MenuEvents.IsScrolling;
 		Reset ();
 
 		MenuEvents.OldMouseWP = MenuEvents.MouseWP;
@@ -182,7 +185,7 @@ public class Button : MonoBehaviour {
 		}
 		
 		// A press that became a scroll plays no sound and runs no action.
-		if (!MenuEvents.IsScrolling) {
+		if (!scrolled) {
 			// Branches may change the sound, either directly or by ref inside the handler.
 			UISounds sound = UISounds.Default;
 			if (this.collider2D.CompareTag ("play_button")) {

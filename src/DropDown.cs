@@ -58,7 +58,7 @@ public class DropDown : MonoBehaviour
         if (Visible)
         {
             //set final position
-            tempPosition = new Vector3(myTransform.localPosition.x, myTransform.localPosition.y + OffSet, myTransform.localPosition.z);
+            tempPosition = new Vector3(startPoint.x, startPoint.y + OffSet, startPoint.z);
         }
         else
         {

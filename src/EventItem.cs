@@ -37,6 +37,7 @@ public class EventItem : MonoBehaviour {
 
 			if(eventData.canClaim){
 				transform.FindChild("text_buy").GetComponent<TextMesh>().text = Translatable.GetTranslation("Achievement.Reclaim");
+				transform.FindChild("button").GetComponent<SpriteRenderer>().color = Color.white;
 				m_collider.enabled = true;
 			}else{
 				transform.FindChild("text_buy").GetComponent<TextMesh>().text = Translatable.GetTranslation("Event.NotComplete");

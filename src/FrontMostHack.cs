@@ -8,7 +8,9 @@ public class FrontMostHack : MonoBehaviour {
 	public float ZValue;
 	private Vector3 startPosition = Vector3.zero;
 	void OnDisable() {
-		transform.localPosition = startPosition;
+		// Before the first Set there is no start position to restore.
+		if (startPosition != Vector3.zero)
+			transform.localPosition = startPosition;
 	}
 	
 	public void Set(bool value) {

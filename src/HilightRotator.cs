@@ -28,16 +28,15 @@ public class HilightRotator : MonoBehaviour {
 			float angle = Mathf.SmoothDampAngle(transform.eulerAngles.z, target, ref velocity, 0.15f);
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle);
 			
-			// Because z lies in 0 to 360, angles near 335 already satisfy >= 24.99, so this test
-			// can flip early on the way back.
-			if (transform.eulerAngles.z >= target - 0.01) {
+			// z lies in 0 to 360, so the distance to the target is taken as a signed angle.
+			if (Mathf.DeltaAngle(transform.eulerAngles.z, target) <= 0.01f) {
 				movingBack = false;
 			}
 		} else {
 			float angle = Mathf.SmoothDampAngle(transform.eulerAngles.z, target2, ref velocity, 0.15f);
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, angle);
 			
-			if (transform.eulerAngles.z <= target2 - 0.01) {
+			if (Mathf.DeltaAngle(target2, transform.eulerAngles.z) <= 0.01f) {
 				movingBack = true;
 			}		
 		}

@@ -47,9 +47,10 @@ public class HorizontalScroll<T> : MonoBehaviour where T : HorizontalScroll<T> {
 		
 		startPosition = ScrollTransform.transform.position;
 		
-		// Every object tagged snap_point in the scene is collected, not just those under this
-		// container.
-		snapPoints = new List<GameObject>(GameObject.FindGameObjectsWithTag("snap_point"));
+		// Unless the subclass has already built its list, every object tagged snap_point in the
+		// scene is collected, not just those under this container.
+		if (snapPoints == null)
+			snapPoints = new List<GameObject>(GameObject.FindGameObjectsWithTag("snap_point"));
 		
 		Init();
 	}
@@ -59,6 +60,8 @@ public class HorizontalScroll<T> : MonoBehaviour where T : HorizontalScroll<T> {
 	}
 
 	protected virtual void Update () {
+		// An empty list has nothing to ease toward.
+		if (snapPoints.Count == 0) return;
 		CheckCurrentSnapPoint();
 		// Drags while a touch begins or moves during either a vertical or horizontal scroll
 		// gesture.
@@ -97,10 +100,8 @@ public class HorizontalScroll<T> : MonoBehaviour where T : HorizontalScroll<T> {
 			newPos.z = startPosition.z;
 			ScrollTransform.transform.position = newPos;
 
-			// This is the signed difference, so any position left of the target also counts as
-			// stopped.
 			float diff = newPos.x - (ScrollTransform.position - closestSnapPoint.transform.position + new Vector3(centerX, 0, ScrollTransform.position.z)).x;
-			if (diff < 0.05f) {
+			if (Mathf.Abs(diff) < 0.05f) {
 				OnStopMoving();
 			}
 		} else {

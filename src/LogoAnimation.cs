@@ -63,9 +63,8 @@ public class LogoAnimation : MonoBehaviour {
 	
 	public void Toggle() {
 		isAnimating = true;
-		// throwBack is set true here, so the overshoot branch is skipped and the logo goes
-		// straight to startPosition.
-		throwBack = true;
+		// Showing starts with the overshoot to tempPosition.
+		throwBack = false;
 		
 		// Animation runs for a fixed 3 seconds, then Flag stops it and flips the visible state.
 		Invoke("Flag", 3);

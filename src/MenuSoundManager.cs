@@ -223,8 +223,8 @@ public class MenuSoundManager : MonoBehaviour
             if (GameInfo.MusicEnabled)
             {
                 LoadMusic(GameInfo.CurrentWindow);
-                ToggleSFX(GameInfo.CurrentWindow);
             }
+            ToggleSFX(GameInfo.CurrentWindow);
         }
         else
         {

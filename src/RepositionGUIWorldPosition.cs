@@ -37,10 +37,7 @@ public class RepositionGUIWorldPosition : MonoBehaviour
             transform.localScale *= Scale;
         }
 
-        // World size is read only once here; later changes arrive through repositionListener.
-        halfWidth = GameInfo.GetWorldWidth() * 0.5f;
-        halfHeight = GameInfo.GetWorldHeight() * 0.5f;
-
+        // Later changes of the world size arrive through repositionListener.
         GameInfo.repositionListener += Reposition;
 
         Reposition();
@@ -60,6 +57,9 @@ public class RepositionGUIWorldPosition : MonoBehaviour
 	/// </summary>
 	private void Reposition()
     {
+        halfWidth = GameInfo.GetWorldWidth() * 0.5f;
+        halfHeight = GameInfo.GetWorldHeight() * 0.5f;
+
         Vector2 margin = Margin;
         if (useScale)
         {

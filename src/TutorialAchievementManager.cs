@@ -21,6 +21,7 @@ public class TutorialAchievementManager : BaseTutorialManager <TutorialAchieveme
         PlayerProgression.AchievementTutorialCompleted = true;
         // container is set in ShowTutorial, so this must run after it.
         container.GetComponent<BoxCollider2D>().enabled = true;
+        container.FindChild("Achievements Holder/Achievement Item/Reclaim Button").GetComponent<Button>().Scrollable = true;
         base.TutorialEnd();
     }
 }

@@ -850,7 +850,7 @@ public class UIManagerMenu : MonoBehaviour
 
 		// Closing stats starts the shop tutorial if it is unfinished. The prefab is instantiated
 		// before Instance is used, because Instance is only available once the prefab exists.
-		if (!PlayerProgression.ShopTutorialCompleted)
+		if (!PlayerProgression.ShopTutorialCompleted && BaseTutorialManager<TutorialShopManager>.Instance == null)
 		{
             GameObject tutorialManager = (GameObject)Instantiate(Resources.Load("Tutorial/ShopTutorial"));
             BaseTutorialManager<TutorialShopManager>.Instance.ShowTutorial();

@@ -71,9 +71,8 @@ public class baseEvent {
 			BellariaUtils.AddPremiumCredits(premiumCredits);
 			BellariaUtils.AddCredits(credits);
 			GameInfo.GetFreakItem(Enums.FreakItem.Boost).Count += boosts;
-			// The helmet is marked as bought whenever any reward is claimed, even if the helmet
-			// count is 0.
-			GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Buy = true;
+			if(helmet > 0)
+				GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Buy = true;
 		}
 	}
 }

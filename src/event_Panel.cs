@@ -44,7 +44,8 @@ public class event_Panel : MonoBehaviour {
 			}
 		}
 
-		ShowEventContent(event_contents[0].Parameter);
+		if(event_contents.Count > 0)
+			ShowEventContent(event_contents[0].Parameter);
 	}
 
 	public void ShowEventContent(int id)

@@ -34,7 +34,10 @@ public class event_tabs_scroll : HorizontalScroll<event_tabs_scroll>
 	void Awake ()
 	{
 		allTabs = ScrollContainer.GetComponentsInChildren<Button>();
-		allSnaps = GameObject.FindGameObjectsWithTag("snap_point");
+		// Each tab's first child is its snap point, so the snaps keep the tabs' order.
+		allSnaps = new GameObject[allTabs.Length];
+		for(int i=0; i < allTabs.Length; i++)
+			allSnaps[i] = allTabs[i].transform.GetChild(0).gameObject;
 
 	}
 	
@@ -78,6 +81,13 @@ public class event_tabs_scroll : HorizontalScroll<event_tabs_scroll>
 			
 		this.mode = ScrollMode.Button;
 		amount = this.snapPoints.Count;
+		// With no open pack there is no tab to centre, nor one for either arrow to go to.
+		if(amount == 0)
+		{
+			PreviousButton.SetActive(false);
+			nextButton.SetActive(false);
+			return;
+		}
 
 		this.closestSnapPoint = this.snapPoints[0];
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using Parse;
@@ -20,7 +21,12 @@ public class MenuProgressTests
 	[Fact]
 	public void TheSettingsAnswerBringsTheEventPacksAndANoticeShownOnce()
 	{
-		string screen = MainMenu();
+		// A region whose calendar counts other years reads the server's dates as sent.
+		CultureInfo region = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		string screen;
+		try { screen = MainMenu(); } finally { CultureInfo.CurrentCulture = region; }
+		Assert.Equal(new DateTime(2066, 2, 2), GameInfo.getGiftPack(2001).endTime);
 		Assert.Equal(4, GameInfo.getGiftPack(2001).maxReclaim);
 		Assert.Equal(5, GameInfo.getGiftPack(2002).maxReclaim);
 		Assert.Contains("UI/Notice Dialog/Title: Notice", screen);
@@ -100,6 +106,20 @@ public class MenuProgressTests
 		Player.Do("tap Level Complete Event");
 		Assert.Equal(1, GameInfo.getGiftPack(2001).reclaimed);
 		Assert.Contains("Events_BUTTON/Amount Text: 1", Player.Do("key escape"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void WithEveryPackOverTheEventsPanelOpensOnNoPageAndCloses()
+	{
+		MainMenu();
+		foreach (GiftPack pack in PlayerProgression.GiftPacks.Values) pack.endTime = DateTime.Now.AddDays(-1);
+		string screen = Player.Do("key escape", "key escape", "tap Events_button", "wait 0.5");
+		Assert.True(UIManagerMenu.instance.EventPanel.activeSelf);
+		Assert.DoesNotContain("UI/Event Panel/Contents/", screen);
+		Assert.Contains("no active object Next Tab Button", Player.Do("tap Next Tab Button"));
+		Player.Do("key escape");
+		Assert.Equal(Enums.Window.MainMenu, GameInfo.CurrentWindow);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -243,6 +263,8 @@ public class MenuProgressTests
 		Assert.Equal(gems + 8, PlayerProgression.PremiumCredits);
 		Assert.Equal(credits + 8000, PlayerProgression.Credits);
 		Assert.Equal(boosts + 2, GameInfo.GetFreakItem(Enums.FreakItem.Boost).Count);
+		// That step pays no helmet.
+		Assert.False(GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Bought);
 	}
 
 	[Fact]

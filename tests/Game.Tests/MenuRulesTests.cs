@@ -56,6 +56,35 @@ public class MenuRulesTests
 	}
 
 	[Fact]
+	public void AHighlightRocksBothWaysAndACornerElementFollowsTheWorldSize()
+	{
+		Player.Start();
+		Player.Do("wait 3");
+		Transform highlight = new GameObject("Highlight").AddComponent<HilightRotator>().transform;
+		RepositionGUIWorldPosition corner = new GameObject("Corner").AddComponent<RepositionGUIWorldPosition>();
+		corner.Position = Enums.GUIPosition.TopRight;
+		corner.Margin = new Vector2(1f, 1f);
+		float low = 0f, high = 0f;
+		for (int i = 0; i < 40; i++)
+		{
+			Player.Do("wait 0.1");
+			float z = Mathf.DeltaAngle(0f, highlight.eulerAngles.z);
+			low = Mathf.Min(low, z);
+			high = Mathf.Max(high, z);
+		}
+		Assert.True(high > 24.9f && low < -24.9f, low + " .. " + high);
+
+		// A 4:3 screen narrows the world when the game works out its size.
+		float wide = GameInfo.GetWorldWidth();
+		Assert.Equal(wide / 2f - 1f, corner.transform.position.x, 3);
+		UnityEngine.Screen.width = 960;
+		GameInfo.Init();
+		Assert.True(GameInfo.GetWorldWidth() < wide - 4f);
+		Assert.Equal(GameInfo.GetWorldWidth() / 2f - 1f, corner.transform.position.x, 3);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void LoadingMaskHidesItselfWhenItsTimeoutRunsOut()
 	{
 		Player.Start();

@@ -148,7 +148,20 @@ public class MenuShopTests
 		Assert.True(GameInfo.GetFreakItem(Enums.FreakItem.Helmet).Bought);
 		Assert.True(GameObject.Find("UI/Tuning Panel/Character Holder/Character 1/Helmet").activeSelf);
 		Assert.False(GameObject.Find("UI/Tuning Panel/Tab Container/Tab 3 Content/Items/Helmet Item").GetComponent<BoxCollider2D>().enabled);
-		int boost = GameInfo.GetFreakItem(Enums.FreakItem.Boost).Count;
+		int boost = GameInfo.GetFreakItem(Enums.FreakItem.Boost).Count, gems = PlayerProgression.PremiumCredits;
+
+		// A finger that drags the list on an item and lifts over it scrolls: nothing is bought.
+		GameObject item = GameObject.Find("UI/Tuning Panel/Tab Container/Tab 3 Content/Items/Boost Item");
+		item.GetComponent<Button>().Scrollable = true; // as the list's items are once the shop tutorial is over
+		item.GetComponent<Button>().ScrollDirection = Enums.ScrollDirection.Vertical;
+		Engine.Press(item);
+		Player.Do("wait 0.1");
+		Input.mousePosition += new Vector3(0f, 20f, 0f);
+		Player.Do("wait 0.1");
+		Engine.Release();
+		Player.Do("wait 0.2");
+		Assert.Equal(boost, GameInfo.GetFreakItem(Enums.FreakItem.Boost).Count);
+		Assert.Equal(gems, PlayerProgression.PremiumCredits);
 		Assert.Contains("Boost Item/Shots Count: " + (boost + 1), Player.Do("tap Boost Item"));
 		Assert.Equal(15, PlayerProgression.PremiumCredits);
 		Assert.Equal(2, PlayerProgression.Stats.FreakStuffCount);
