@@ -72,10 +72,10 @@ public partial class AiBossBaseNew : MonoBehaviour
         if (!AiCarInfo.isAir)
         {
             if (transform.rotation.eulerAngles.z > 50 && transform.rotation.eulerAngles.z < 200 && !rayDownCheck)
-                carController.Direction = 1;
+                carController.Direction = -1;
 
             else
-                carController.Direction = -1;
+                carController.Direction = 1;
         }
         else
         {

@@ -66,11 +66,11 @@ public class BaseTutorialManager<T> : MonoBehaviour where T : BaseTutorialManage
 
     protected virtual void Update()
     {
-        // Runs before ShowTutorial too, with index 0.
-        if (tutorialObjects[currentTutorialIndex].clickToNext)
+        // Only once ShowTutorial has run.
+        if (isActiveTutorial && tutorialObjects[currentTutorialIndex].clickToNext)
         {
-            // A held, still touch keeps advancing every frame it stays stationary.
-            if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Stationary)
+            // A touch advances once, on the frame it begins.
+            if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
             {
                 ChangeState();
             }

@@ -68,6 +68,12 @@ public class CutSceneSoundManager : MonoBehaviour
 
     public void LoadMusic()
     {
+        // An earlier event is stopped and released before the new one is fetched.
+        if (music != null)
+        {
+            music.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            music.release();
+        }
 
         // Picks one event from the episode and whether the cutscene comes before or after it.
         switch (GameInfo.CurrentEpisodeData.Code)
@@ -131,14 +137,13 @@ public class CutSceneSoundManager : MonoBehaviour
                 }
                 break;
             case Enums.Episode.NorvaVel:
-                // NorvaVel uses the Hillbilly events; its own assets are not read here.
                 switch (GameInfo.CutScene)
                 {
                     case Enums.CutScene.PreScene:
-                        music = FMOD_StudioSystem.instance.GetEvent(HillbillyPreMusic);
+                        music = FMOD_StudioSystem.instance.GetEvent(NorvaVelPreMusic);
                         break;
                     case Enums.CutScene.AfterScene:
-                        music = FMOD_StudioSystem.instance.GetEvent(HillbillyMusic);
+                        music = FMOD_StudioSystem.instance.GetEvent(NorvaVelMusic);
                         break;
                 }
                 break;
@@ -178,7 +183,8 @@ public class CutSceneSoundManager : MonoBehaviour
     public void StopMusic()
     {
 
-        // Stops at once without release; the event is released only in OnDisable.
+        // Stops at once without release; the event is released when new music loads or in
+        // OnDisable.
         music.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
     }
 
@@ -206,7 +212,6 @@ public class CutSceneSoundManager : MonoBehaviour
      */
     public void StartMusic()
     {
-        // Fetches a new event each time without stopping the old one.
         LoadMusic();
     }
 

@@ -63,6 +63,14 @@ public class DailySoundManager : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (headHit != null)
+        {
+            headHit.release();
+        }
+    }
+
     void LoadSFX()
     {
         headHit = FMOD_StudioSystem.instance.GetEvent(HeadHitAsset);

@@ -248,6 +248,8 @@ public class RadarScript : MonoBehaviour
 			reverseTorch = true;
 			waterDrippingParticle.Play();
 			smallWaterSplashParticle.Play();
+			if(wateringCoroutine != null)
+				StopCoroutine(wateringCoroutine);
 			wateringCoroutine = WateringTorch(3f, 3f);
 			StartCoroutine(wateringCoroutine);
 			break;
@@ -255,6 +257,8 @@ public class RadarScript : MonoBehaviour
 			reverseTorch = true;
 			waterDrippingParticle.Play();
 			smallWaterSplashParticle.Play();
+			if(wateringCoroutine != null)
+				StopCoroutine(wateringCoroutine);
 			wateringCoroutine = WateringTorch(2f, 2f);
 			StartCoroutine(wateringCoroutine);
 			break;
@@ -307,6 +311,8 @@ public class RadarScript : MonoBehaviour
 		if(GameManager.DynamiteRunning && !GameManager.IsDead)
 		{
 			reverseTorch = true;
+			if(wateringCoroutine != null)
+				StopCoroutine(wateringCoroutine);
 			wateringCoroutine = WateringTorch(3f, 5f);
 			StartCoroutine(wateringCoroutine);
 		}

@@ -83,7 +83,7 @@ public class SmoothCameraDailyBonus : MonoBehaviour
 
         }
 
-        else {
+        else if (Target != null) {
             /* Option #3 smooth*/
             point = camera.WorldToViewportPoint(Target.position);
             delta = Target.position - camera.ViewportToWorldPoint(new Vector3(0.5f, 0.25f, point.z));

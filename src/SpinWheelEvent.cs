@@ -231,9 +231,9 @@ public class SpinWheelEvent : MonoBehaviour
                 Quit();
             }
         }
-        if (Input.GetKeyDown(KeyCode.S))
+        if (Input.GetKeyDown(KeyCode.S) && !isSpining && !waiting)
         {
-            StartSpin(1);
+            StartSpinFreeClicked();
         }
     }
 

@@ -177,8 +177,8 @@ public class TutorialManager : MonoBehaviour
                 AnimationState state = (AnimationState)states[i];
                 state.weight = 1f;
                 state.enabled = true;
-                // Spin plays forward for the brake step (-1) and backward for the gas step (1);
-                // both branches advance time the same way and wrap to 0 past the clip length.
+                // Spin plays forward for the brake step (-1), wrapping to 0 past the clip length,
+                // and backward for the gas step (1), wrapping to the clip length below 0.
                 if (spinDirection == -1)
                 {
                     state.speed = 1;
@@ -193,15 +193,15 @@ public class TutorialManager : MonoBehaviour
                 else
                 {
                     state.speed = -1;
-                    state.time += Time.realtimeSinceStartup - lastRealTime;
-                    if (state.time > state.length)
+                    state.time -= Time.realtimeSinceStartup - lastRealTime;
+                    if (state.time < 0)
                     {
-                        state.time = 0;
+                        state.time = state.length;
                     }
                 }
             }
             // Only refreshed while the arrow is visible, so the first frame after it reappears
-            // adds the whole time it was hidden; the wrap check then sets that time back to 0.
+            // steps the whole time it was hidden; the wrap check then sets that time back to an end.
             lastRealTime = Time.realtimeSinceStartup;
         }
     }

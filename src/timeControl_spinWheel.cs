@@ -30,12 +30,13 @@ public class timeControl_spinWheel : MonoBehaviour {
 		SetTimeText(Seconds);
 		float deltaTime = 0f;
 		while (Seconds > 0) {
-            // Steps down one second each time more than one second of frame time has built up.
+            // Steps down one second each time more than one second of frame time has built up,
+            // keeping the excess and this frame's time.
             if (deltaTime > 1f)
             {
                 --Seconds;
                 SetTimeText(Seconds);
-                deltaTime = 0f;
+                deltaTime += Time.deltaTime - 1f;
             }
             else
             {

@@ -34,6 +34,8 @@ public class wheelController : MonoBehaviour
 
 
         List<sector> reward_sectors = new List<sector>();
+        // Seeded once per spin, so the picks of one spin are not all the same.
+        Random.seed = System.DateTime.Now.Millisecond;
         for (int i = 0; i < count; ++i )
         {
             sector rewardSector = GetRandomRewardSector();
@@ -116,7 +118,6 @@ public class wheelController : MonoBehaviour
             CaculateAllProperbility();
         }
 
-        Random.seed = System.DateTime.Now.Millisecond;
         // Picks value in 0 to total-1 and subtracts weights until it is below 0. With weights
         // 5, 3, 2: value 4 gives sector 0, and value 7 gives 2 then -1, so sector 1. Index 6 is
         // returned only if the loop never goes below 0.

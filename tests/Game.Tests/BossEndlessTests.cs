@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using FMOD.Studio;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +62,58 @@ public class BossEndlessTests
 		Player.Do("wait 8");
 		Assert.False(GameManager.IsPaused);
 		Assert.True(AiCar.instance.transform.position.x > x + 50f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// AiBossBaseNew, steering in AiBossBase's place, drives the boss forward from its start on level ground.
+	[Fact]
+	public void TheNewBossDriverDrivesForwardOnLevelGround()
+	{
+		FromMenu(1, 6, boss: true);
+		Assert.Contains("[GameScene]", Player.Do("wait 11"));
+		GameObject body = AiCar.instance.gameObject;
+		body.GetComponent<AiBossBase>().enabled = false;
+		body.AddComponent<AiBossBaseNew>();
+		float x = body.transform.position.x;
+		Player.Do("wait 3");
+		Assert.True(body.transform.position.x > x + 10f);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The cut scene's music: the episode's own (here the last episode's pre-scene); music started again stops and
+	// releases the one before.
+	[Fact]
+	public void APreScenePlaysItsEpisodesMusicAndARestartEndsTheEarlierOne()
+	{
+		FromMenu(6, 5, boss: true);
+		Assert.Contains("[CutScene]", Player.Do("wait 2.2"));
+		Assert.True(Active("Cutscene Container/Strip 1"));
+		FieldInfo field = typeof(CutSceneSoundManager).GetField("music", BindingFlags.NonPublic | BindingFlags.Instance);
+		EventInstance first = (EventInstance)field.GetValue(CutSceneSoundManager.instance);
+		Assert.Equal("event:/CutScene/NorvaVelPre", typeof(EventInstance).GetField("path", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(first));
+		CutSceneSoundManager.instance.StartMusic();
+		Assert.NotSame(first, field.GetValue(CutSceneSoundManager.instance));
+		Assert.False(first.isValid());
+		Assert.Empty(Engine.Errors);
+	}
+
+	// A click-to-next step of a menu tutorial moves on once per touch, however long it is held, and only once the
+	// tutorial is shown.
+	[Fact]
+	public void AClickToNextTutorialStepMovesOnOncePerTouchOnceShown()
+	{
+		Player.Start();
+		Player.Do("wait 12");
+		PlayerProgression.TutorialCompleted = GameInfo.NaivePack = true;
+		Assert.Contains("CharacterTutorial(Clone)/Step 1/", Player.Do("tap Play Button", "wait 2"));
+		TutorialCharacterManager shown = TutorialCharacterManager.Instance;
+		TutorialAchievementManager notShown = ((GameObject)Object.Instantiate(Resources.Load("Tutorial/AchievementTutorial"))).GetComponent<TutorialAchievementManager>();
+		foreach (TutorialObject step in shown.tutorialObjects.Concat(notShown.tutorialObjects)) step.clickToNext = true;
+
+		string screen = Player.Do("hold CharacterTutorial(Clone)/Step 1 1");
+		Assert.Contains("CharacterTutorial(Clone)/Step 2/", screen);
+		Assert.DoesNotContain("AchievementTutorial(Clone)/Step", screen);
+		Assert.False(PlayerProgression.CharacterTutorialCompleted || PlayerProgression.AchievementTutorialCompleted);
 		Assert.Empty(Engine.Errors);
 	}
 

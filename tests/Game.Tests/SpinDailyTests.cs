@@ -14,6 +14,8 @@ public class SpinDailyTests
 		Player.Do("tap Free Spin Button");
 		Assert.Equal(2, PlayerProgression.FreeSpinCount);
 		Assert.True(SpinWheelEvent.instance.isSpining);
+		// The S key mid-spin starts no second spin.
+		Engine.PressKey(KeyCode.S);
 		string screen = Player.Do("wait 4");
 		Reward won = Assert.Single(SpinWheelEvent.instance.rewards);
 		Assert.False(SpinWheelEvent.instance.isSpining);
@@ -53,6 +55,18 @@ public class SpinDailyTests
 		Assert.All(sectors.Where(s => s != chosen), s => Assert.NotInRange(s.transform.eulerAngles.z, 345f, 360f));
 		Assert.True(GameInfo.GetFreakItem(Enums.FreakItem.Spring).Bought);
 		Assert.Equal(1, GameInfo.SpringCount);
+	}
+
+	// A spin of several sectors picks each one afresh.
+	[Fact]
+	public void ASpinOfSeveralSectorsPicksEachAfresh()
+	{
+		OpenSpinWheel();
+		SpinWheelEvent spin = SpinWheelEvent.instance;
+		spin.StartCoroutine(spin.wheel.DoSpin(0.5f, 12, false));
+		Player.Do("wait 16");
+		Assert.Equal(12, spin.rewards.Count);
+		Assert.True(spin.rewards.Distinct().Count() > 1);
 	}
 
 	// Gems and coins add up; a booster or spring not yet bought is only bought (a spring with one shot), later ones add their amount; None grants nothing.
@@ -95,6 +109,13 @@ public class SpinDailyTests
 		Assert.Contains("Tip Text: spinWheel.Spined", screen);
 		Assert.Matches(@"Wait Time/Time Text: 0[12] : \d\d : \d\d", screen);
 		Assert.False(SpinWheelEvent.instance.isSpining);
+		// Nor does the S key; the countdown keeps pace with the time waited.
+		Engine.PressKey(KeyCode.S);
+		TimeSpan left = Countdown();
+		Player.Do("wait 60");
+		Assert.False(SpinWheelEvent.instance.isSpining);
+		Assert.Empty(SpinWheelEvent.instance.rewards);
+		Assert.InRange((left - Countdown()).TotalSeconds, 59, 61);
 		Player.Do("quit");
 
 		Player.Start(dir);
@@ -155,6 +176,11 @@ public class SpinDailyTests
 		Assert.Equal(2f, Vector3.Distance(magnet.position, player.position), 3);
 		Player.Do("tap Daily Button");
 		Assert.Equal(Vector3.one, GameObject.Find("Daily Button").transform.localScale);
+		// Without a target the camera holds its place.
+		SmoothCameraDailyBonus.instance.setNewTarget(null);
+		Vector3 held = camera.position;
+		Player.Do("wait 0.5");
+		Assert.Equal(held, camera.position);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -173,6 +199,8 @@ public class SpinDailyTests
 		PlayerProgression.FreeSpinCount = PlayerProgression.ADSpinCount = 0;
 		PlayerProgression.NextRefreshSpinWheelTime = refresh;
 	}
+
+	static TimeSpan Countdown() { return TimeSpan.Parse(GameObject.Find("Wait Time/Time Text").GetComponent<UnityEngine.UI.Text>().text.Replace(" ", "")); }
 
 	static int[] Holdings() { return new[] { PlayerProgression.Credits, PlayerProgression.PremiumCredits, GameInfo.BoostCount }; }
 }
