@@ -17,8 +17,8 @@ public class DownForce : MonoBehaviour {
         // Force is applied only on the ground and within 0.05 s of airtime, so it never pulls the
         // car down mid-jump.
         if (!CarInfo.isAir && CarInfo.airTime < 0.05f) {
-            float vSpeed = TargetRigidbody.velocity.x;
-            // The force scales with signed x velocity, so driving left flips its direction.
+            float vSpeed = Mathf.Abs(TargetRigidbody.velocity.x);
+            // The force scales with x speed in either direction.
             // Example: vx 20, downForce 10 gives 20*10*0.05 = 10 along -up.
             TargetRigidbody.AddForce(-transform.up*vSpeed*downForce*0.05f, ForceMode2D.Force);
         }

@@ -190,7 +190,7 @@ public class GameInit : MonoBehaviour
         PlayerProgression.FreakItems = BellariaUtils.CreateFreakItems();
         #region GameinfoStatements
         if (ralvarex == null) {
-            ralvarex = Instantiate(Resources.Load("Episodes/Hillbilly/" + 1)) as RalvarexGenerator;
+            ralvarex = (Instantiate(Resources.Load("Episodes/Hillbilly/Levels/" + 1)) as GameObject).GetComponent<RalvarexGenerator>();
         }
         GameInfo.EndlessLevel = ralvarex.EndlessLevel;
         GameInfo.CurrentVehicle = BellariaUtils.CreateVehicle(ralvarex.Car);

@@ -254,13 +254,13 @@ public class GameManager : MonoBehaviour
             // Unscaled time is used because scaled time slows, and stops at zero, with the effect
             // itself.
             bulletTimer -= Time.unscaledDeltaTime * multiplier;
-            if (bulletTimer > 0f)
+            if (bulletTimer > minimum)
             {
                 Time.timeScale = bulletTimer;
             }
             else
             {
-                Time.timeScale = 0f;
+                Time.timeScale = minimum;
             }
             yield return null;
         }

@@ -471,13 +471,12 @@ public class GameSoundManager : MonoBehaviour
                 {
 
                     // Only landings after more than half a second in the air play the tire hit;
-                    // shorter bumps reset nothing and keep adding on the next jump.
+                    // every landing starts the next jump's count from zero.
                     if (tireTimer > 0.5f)
                     {
                         PlayTireHitEffect(tireTimer * 0.75f);
-
-                        tireTimer = 0;
                     }
+                    tireTimer = 0;
 
                     // After landing, excitement decays at half the rate it rose, then snaps to
                     // zero below the 0.25 floor.
@@ -642,6 +641,8 @@ public class GameSoundManager : MonoBehaviour
             music.setPaused(!GameInfo.MusicEnabled);
             engine.setPaused(!GameInfo.SFXEnabled);
             jumpEffect.setPaused(!GameInfo.SFXEnabled);
+            // The next step unpauses the screech and brake loops again if they still sound.
+            isScreeching = isBraking = false;
         }
     }
 

@@ -24,7 +24,7 @@ public class GhostCarScript : MonoBehaviour {
     private void Start()
     {
         // Without initialized progression the script disables itself. The lists then stay null,
-        // and OnDisable would save null lists.
+        // and OnDisable saves nothing.
         if (PlayerProgression.Initialized) {
             GhostCarData ghostCarData = BellariaUtils.LoadGhostCar(GameInfo.CurrentEpisode, GameInfo.CurrentCheckpoint);
             currentPositions = new List<BellariaVector3>();
@@ -75,6 +75,7 @@ public class GhostCarScript : MonoBehaviour {
     private void OnDisable()
     {
         // Every disable overwrites the saved ghost with this run, whether it finished or not.
+        if (currentPositions == null) return;
         BellariaUtils.SaveGhostCar(new GhostCarData { Positions = currentPositions, Rotations = currentRotations }, GameInfo.CurrentEpisode, GameInfo.CurrentCheckpoint);
     }
 }

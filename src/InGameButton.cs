@@ -156,9 +156,7 @@ public class InGameButton : MonoBehaviour
 		GameEvents.instance.PressedButton = this.gameObject;
 		dragStart 					= gui_camera.ScreenToWorldPoint(Input.mousePosition);
 
-		// dragStart is already a world point and is converted again here, so MouseWP does not
-		// equal dragStart.
-		GameEvents.MouseWP 			= gui_camera.ScreenToWorldPoint(dragStart);
+		GameEvents.MouseWP 			= dragStart;
 		isDragging 					= true;
 
 		currentSize = new Vector3(originalSize.x, originalSize.y, originalSize.z);
@@ -179,7 +177,7 @@ public class InGameButton : MonoBehaviour
 	{
 		//Resetting all parameters so that the buttons produce the desired response
 		Reset();
-		GameEvents.OldMouseWP 			= MenuEvents.MouseWP;
+		GameEvents.OldMouseWP 			= GameEvents.MouseWP;
 		GameEvents.instance.PressedButton = null;
 		if(Rescale)
 			ButtonSpriteObject.transform.localScale = originalSize;

@@ -148,6 +148,7 @@ public class IngameCharacterController : MonoBehaviour {
     }
 
     private void DeadFace() {
+        CancelInvoke("DefaultFace");
         Mouth.sprite = dudeGraphics.faces[2];
     }
 

@@ -86,7 +86,7 @@ public class RalvarexGenerator : MonoBehaviour
 		
 	void Start () {
 		if(!PlayerProgression.Initialized){
-			GameInfo.CurrentCheckpoint = int.Parse (gameObject.name);
+			GameInfo.CurrentCheckpoint = BellariaUtils.ParseNumber (gameObject.name);
 			
 			if(!GameInfo.Tutorial){
 				GameInfo.CurrentEpisodeData = BellariaUtils.CreateEpisode(CurrentEpisode);

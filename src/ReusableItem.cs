@@ -27,11 +27,11 @@ public class ReusableItem : MonoBehaviour {
         bool isOverlapping = false;
         Collider2D[] colliders =
             Physics2D.OverlapCircleAll(transform.position, this.overlapCheckRadius, this.layerToCheck);
-        // Each collider overwrites the result, so only the last one in the returned list decides
-        // it.
+        // Any board or milestone in the returned list counts as overlapping.
         foreach(Collider2D collider in colliders) {
             if (collider.CompareTag("board") || collider.CompareTag("milestone")) {
                 isOverlapping = true;
+                break;
             } else {
                 isOverlapping = false;
             }

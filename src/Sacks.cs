@@ -44,12 +44,11 @@ public class Sacks : MonoBehaviour {
         if (inBasket == true) {
             // anti stuck on wall
             if (carBodyT.rigidbody2D.velocity.magnitude > 1) {
-                // Car tilted between 70 and 120 degrees pushes the sack right; this check is
-                // separate from the chain below, so that range also gets the downward force.
+                // Car tilted between 70 and 120 degrees pushes the sack right, as 250 to 290
+                // pushes it left.
                 if (carBodyT.rotation.eulerAngles.z > 70 && carBodyT.rotation.eulerAngles.z < 120) {
                     this.rigidbody2D.AddForce(new Vector2(basketForce, 0));
-                }
-                if (carBodyT.rotation.eulerAngles.z > 250 && carBodyT.rotation.eulerAngles.z < 290) {
+                } else if (carBodyT.rotation.eulerAngles.z > 250 && carBodyT.rotation.eulerAngles.z < 290) {
                     this.rigidbody2D.AddForce(new Vector2(-basketForce, 0));
                 } else if (carBodyT.rotation.eulerAngles.z >= 120 && carBodyT.rotation.eulerAngles.z <= 250) {
                     this.rigidbody2D.AddForce(new Vector2(0, basketForce));

@@ -15,7 +15,7 @@ public class Silhouette : MonoBehaviour {
         transform.FindChild("Silhouette Sprite").GetComponent<SpriteRenderer>().sprite = sprites[(int)GameInfo.CurrentCharacter.ID];
         TrailSmoke.Play();
         transform.parent = Camera.main.transform;
-        Vector3 newLocalPosition = new Vector3(0, 40, transform.position.z);
+        Vector3 newLocalPosition = new Vector3(0, 40, transform.localPosition.z);
         transform.localPosition = newLocalPosition;
 
 	}

@@ -110,14 +110,15 @@ public class SmoothCamera2D : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Creates a new spot object on every call and snaps the camera and history onto the target so
+	/// Creates the spot object on the first call and snaps the camera and history onto the target so
 	/// the first lerp starts from rest.
 	/// </summary>
 	public void SetTarget(Transform newTarget)
 	{
 		target = newTarget;
 		
-		cameraSpot = Instantiate(CameraSpot) as GameObject;
+		if(cameraSpot == null)
+			cameraSpot = Instantiate(CameraSpot) as GameObject;
 		cameraSpot.transform.position = target.position;
 		transform.position = target.position;
 		oldCameraPosition = transform.position;

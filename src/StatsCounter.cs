@@ -44,6 +44,7 @@ public class StatsCounter : MonoBehaviour
         stats = PlayerProgression.Stats;
         myTransform = transform;
         startPosition = myTransform.position.x;
+        lastPosition = startPosition;
         lastForward = myTransform.right;
         InvokeRepeating("UpdateAchievementsInvoke", 0f, 1f);
     }
@@ -98,7 +99,7 @@ public class StatsCounter : MonoBehaviour
                 spinScore += SPIN_SCORE;
                 GameEvents.instance.SpinScoreTrigger(true);
                 GameEvents.instance.SpinScoreTrigger(spinScore);
-                spin = 90f;
+                spin = spin > 0 ? -90f : 90f;
                 Scoring = true;
             }
             if (!airTimerEnabled)

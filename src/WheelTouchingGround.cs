@@ -37,7 +37,7 @@ public class WheelTouchingGround : MonoBehaviour
 			Debug.DrawRay(transform.position, -carController.frame.transform.up, Color.green);
 		}
 		RaycastHit2D[] array = Physics2D.RaycastAll(transform.position, -carController.frame.transform.up, wheelSize + 0.2f);
-		if (array.Length > 2)
+		if (array.Length > 1)
 		{
 			for(int i = 1; i < array.Length; i++){
 				RaycastHit2D hit2 = array[i];
@@ -74,7 +74,7 @@ public class WheelTouchingGround : MonoBehaviour
 			Debug.DrawRay(transform.position, direction, Color.green);
 		}
 		RaycastHit2D[] array = Physics2D.RaycastAll(transform.position, direction, distance);
-		if (array.Length > 2)
+		if (array.Length > 1)
 		{
 			for(int i = 1; i < array.Length; i++){
 				RaycastHit2D hit2 = array[i];

@@ -1,13 +1,13 @@
 /*
- * Catalogue entry that reuses the sixth vehicle's ID, language keys, RPM range and engine sound,
- * with its own prefab, path and settings. It does not override the skill members, so activation
- * keeps the base no-op and the skill description key is empty.
+ * Catalogue entry that reuses the sixth vehicle's ID, language keys, upgrade prices, RPM range and
+ * engine sound, with its own prefab, path and settings. It does not override the skill members, so
+ * activation keeps the base no-op and the skill description key is empty.
  */
 using System.Collections.Generic;
 
 namespace FreakData {
 	public class DolanCar : Vehicle {
-		private KeyValuePair<Enums.CreditType, float>[] upgradePrices;
+		private KeyValuePair<Enums.CreditType, float>[] upgradePrices = new BatManCar ().UpgradePrices;
 
 		public override KeyValuePair<Enums.CreditType, float>[] UpgradePrices {
 			get {

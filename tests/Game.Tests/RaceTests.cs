@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -172,8 +173,8 @@ public class RaceTests
 		Player.Do("hold Gas 1", "wait 6");
 		Assert.False(GameInfo.HelmetEnabled);
 		Assert.True(GameManager.IsDead);
-		Assert.True(Car.instance.rigidbody2D.isKinematic);
 		string screen = Player.Do("wait 4");
+		Assert.True(Car.instance.rigidbody2D.isKinematic);
 		Assert.Equal(Enums.Window.Dead, GameInfo.CurrentWindow);
 		Assert.Contains("GUI/Game Over Panel/Episode Text: Map.Hillbilly 1", screen);
 		Assert.Contains("GUI/Game Over Panel/Restart Button/Restart Sprite/Fuel Text: " + GameInfo.CurrentEpisodeData.FuelCost, screen);
@@ -261,7 +262,86 @@ public class RaceTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Two whole front flips in one jump score two flips on the HUD.
+	[Fact]
+	public void EachWholeTurnInTheAirCountsOneFlip()
+	{
+		Race(1, 1);
+		Player.Do("hold Gas 1");
+		Transform body = Car.instance.transform;
+		Vector3 air = body.position + new Vector3(0f, 30f, 0f);
+		float angle = body.eulerAngles.z;
+		string screen = null;
+		// 750 degrees forward, 30 a step.
+		for (int step = 1; step <= 25; step++)
+		{
+			body.position = air;
+			body.rotation = Quaternion.Euler(0f, 0f, angle - 30f * step);
+			screen = Player.Do("wait 0.02");
+		}
+		Assert.Contains("GUI/Top Bar/Spin Score: 1000-", screen);
+	}
+
+	// The GameScene played directly, before any progression: the level's generator seeds the session, and the ghost
+	// saved for its checkpoint stays.
+	[Fact]
+	public void ALevelPlayedDirectlySeedsTheSessionFromItsGeneratorAndKeepsTheSavedGhost()
+	{
+		Player.Start();
+		Player.Do("wait 3");
+		BellariaUtils.SaveGhostCar(new GhostCarData
+		{
+			Positions = new List<BellariaVector3> { new BellariaVector3(Vector3.one) },
+			Rotations = new List<BellariaQuaternion> { new BellariaQuaternion(Quaternion.identity) },
+		}, 1, 1);
+		PlayerProgression.Initialized = false;
+		Application.LoadLevel("GameScene");
+		Player.Do("wait 2");
+		Assert.Single(BellariaUtils.LoadGhostCar(1, 1).Positions);
+		RalvarexGenerator generator = Object.FindObjectOfType<RalvarexGenerator>();
+		Assert.NotNull(generator);
+		Assert.Equal(generator.SpeedUpgrades, GameInfo.CurrentVehicle.TopSpeedUpgrades);
+		Assert.Equal(generator.Checkpoint, GameInfo.CurrentCheckpoint);
+		Assert.Empty(Engine.Errors);
+	}
+
 	// ---- rules under the jobs ----
+
+	// Checks whose hits start with the object's own collider: a boss's big front tire and small rear tire on the road are
+	// grounded, by their own rays or the fallback rays, and a token over a board is placed elsewhere.
+	[Fact]
+	public void ChecksThatMeetTheirOwnColliderStillSeeTheTerrainOrBoardBesideIt()
+	{
+		Race(1, 1);
+		Vector3 far = new Vector3(0f, 500f, 0f);
+		EdgeCollider2D road = new GameObject("Terrain").AddComponent<EdgeCollider2D>();
+		road.points = new[] { new Vector2(-10f, 0f), new Vector2(10f, 0f) };
+		road.transform.position = far;
+		AiCarController ai = new GameObject("Boss Frame").AddComponent<AiCarController>();
+		ai.enabled = false;
+		ai.frame = ai.transform;
+		foreach (float radius in new[] { 1.6f, 0.5f })
+		{
+			GameObject tire = new GameObject(radius > 1f ? "Front Tire" : "Rear Tire");
+			tire.transform.position = far + new Vector3(radius > 1f ? 3f : -3f, radius, 0f);
+			tire.AddComponent<CircleCollider2D>().radius = radius;
+			tire.AddComponent<WheelTouchingGround>().carController = ai;
+		}
+		Player.Do("wait 0.1");
+		Assert.True(ai.fWheelDown);
+		Assert.True(ai.rWheelDown);
+		// Upside down the frame's rays point away from the road; the straight-down fallback meets it.
+		ai.frame.rotation = Quaternion.Euler(0f, 0f, 180f);
+		Player.Do("wait 0.1");
+		Assert.True(ai.rWheelDown);
+
+		TokenCollect token = Object.FindObjectOfType<TokenCollect>();
+		GameObject board = new GameObject("Board");
+		board.tag = "board";
+		board.AddComponent<BoxCollider2D>();
+		board.transform.position = token.transform.position = far + new Vector3(50f, 0f, 0f);
+		Assert.True(token.CheckOverlapping());
+	}
 
 	[Fact]
 	public void CarSettingsScaleFromMinToMaxWithTheUpgrades()
@@ -275,6 +355,10 @@ public class RaceTests
 		dolan.CarSettings.GetSettings(ref s, dolan);
 		Assert.Equal(-10000f, s.torque, 2);
 		Assert.Equal(0.25f, s.bodyGrip, 4);
+		// The next upgrade is priced as the sixth vehicle's.
+		dolan.Bought = true;
+		PlayerProgression.Credits = 10000;
+		Assert.True(Shop.CanUpgrade(dolan));
 	}
 
 	[Fact]
