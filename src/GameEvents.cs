@@ -100,12 +100,12 @@ public class GameEvents : MonoBehaviour {
 			}
 		}
 		
-		// instant win for test
-		if (Input.GetKeyUp(KeyCode.F)){
+		// instant win for test, in debug builds only
+		if (Debug.isDebugBuild && Input.GetKeyUp(KeyCode.F)){
 			FinishLevel(GameObject.FindObjectOfType<Car>().transform);	
 		}
-		// instant finish boss battle for test
-		if (Input.GetKeyUp(KeyCode.W)){
+		// instant finish boss battle for test, in debug builds only
+		if (Debug.isDebugBuild && Input.GetKeyUp(KeyCode.W)){
 			OnBossVictory();
 		}
 	}

@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+		// The host plays a release build.
+		public static bool isDebugBuild { get { return false; } }
 		// Pauses the editor; a player runs on.
 		public static void Break() { }
 	}

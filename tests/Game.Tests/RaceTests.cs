@@ -79,6 +79,11 @@ public class RaceTests
 	public void PauseResumeNextSpendsFuelAndExitSavesTheProgress()
 	{
 		Race(1, 1);
+		// The test builds' keys for an instant win do nothing in a release build.
+		Engine.PressKey(KeyCode.F);
+		Engine.PressKey(KeyCode.W);
+		Player.Do("wait 1");
+		Assert.Equal(Enums.Window.Game, GameInfo.CurrentWindow);
 		Player.Do("key escape");
 		Assert.True(Shown("GUI/Pause Panel"));
 		Assert.Equal(0f, Time.timeScale);
