@@ -81,8 +81,7 @@ public class AiCar : MonoBehaviour
         this.tire = GameObject.FindGameObjectWithTag("front_tire_ai").collider2D.sharedMaterial;
         this.carSettings = new AiCar.CarSettings();
 
-        var p = new BaseCarSettings();
-        p.GetBossSettings(ref this.carSettings, GameInfo.CurrentEpisodeData.Code);
+        new BaseCarSettings().GetBossSettings(ref this.carSettings, GameInfo.CurrentEpisodeData.Code);
 
         AiCarInfo.MaxRPM = carSettings.maxTorque;
         AiCarInfo.MaxSpeed = carSettings.maxSpeed;
@@ -118,13 +117,13 @@ public class AiCar : MonoBehaviour
             
             if (AiCarInfo.isAir || AiCarInfo.isRearAir || AiCarInfo.isFrontAir)
             {
-                this.myRigidBody2D.AddTorque(this.carSettings.spinMultiplier * 3.14159274f * this.Direction, ForceMode2D.Impulse);
+                this.myRigidBody2D.AddTorque(this.carSettings.spinMultiplier * Mathf.PI * this.Direction, ForceMode2D.Impulse);
             }
             else
             {
-                float num = Mathf.Lerp(this.carSettings.speedMultiplier, 0f, Mathf.Abs(this.myRigidBody2D.velocity.x) / this.carSettings.speedMultiplier);
-                this.myRigidBody2D.AddForce(Vector2.right * this.Direction * num);
-                rigidbody2D.AddTorque(carSettings.stabilizer * 3.14159274f * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Impulse);
+                float driveForce = Mathf.Lerp(this.carSettings.speedMultiplier, 0f, Mathf.Abs(this.myRigidBody2D.velocity.x) / this.carSettings.speedMultiplier);
+                this.myRigidBody2D.AddForce(Vector2.right * this.Direction * driveForce);
+                rigidbody2D.AddTorque(carSettings.stabilizer * Mathf.PI * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Impulse);
             }
             
         }
@@ -132,7 +131,7 @@ public class AiCar : MonoBehaviour
         if (IsFarting)
         {
             this.myRigidBody2D.AddForce(transform.right * 500f + Vector3.up * 350f);
-            this.myRigidBody2D.AddTorque(this.carSettings.spinMultiplier * 3.14159274f * this.Direction * 0.5f, ForceMode2D.Impulse);
+            this.myRigidBody2D.AddTorque(this.carSettings.spinMultiplier * Mathf.PI * this.Direction * 0.5f, ForceMode2D.Impulse);
         }
 
         if (this.Direction > 0f)
