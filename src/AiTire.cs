@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class AiTire : MonoBehaviour
@@ -10,10 +9,6 @@ public class AiTire : MonoBehaviour
     private string currentTire;
 
     private bool inAir;
-
-    private static Dictionary<string, int> dc;
-
-    private static Dictionary<string, int> dd;
 
     // Use this for initialization
     void Start()
