@@ -36,20 +36,20 @@ public class EndlessGeneratorMaster : TerrainBlock {
 		float minusOffset = 0;
 		
 		if(ChildsInParallel){
-			foreach(Transform obj in this.transform){
-				if(obj.gameObject.activeInHierarchy){
+			foreach(Transform child in this.transform){
+				if(child.gameObject.activeInHierarchy){
 				
-					if(obj.name == "EndlessTerrain" && childPoints == null){
-						childPoints = obj.GetComponent<EndlessGeneratorTerrain>().GetChildPoints(Width, firstChildTerrain_LastVertexPoint);
-						minusOffset += obj.GetComponent<EndlessGeneratorTerrain>().Amplitude;
+					if(child.name == "EndlessTerrain" && childPoints == null){
+						childPoints = child.GetComponent<EndlessGeneratorTerrain>().GetChildPoints(Width, firstChildTerrain_LastVertexPoint);
+						minusOffset += child.GetComponent<EndlessGeneratorTerrain>().Amplitude;
 						
 						if(minusOffset < 0)
 							minusOffset = 0;
 						
 						firstChildTerrain_LastVertexPoint = childPoints[childPoints.Length-1];
 						firstChildTerrain_LastVertexPoint.x += 1;
-					} else if (obj.name == "EndlessTerrain" && childPoints != null){
-						Vector2[] otherChildPoints = obj.GetComponent<EndlessGeneratorTerrain>().GetChildPoints(Width, secondChildTerrain_LastChildVertexPoint);
+					} else if (child.name == "EndlessTerrain" && childPoints != null){
+						Vector2[] otherChildPoints = child.GetComponent<EndlessGeneratorTerrain>().GetChildPoints(Width, secondChildTerrain_LastChildVertexPoint);
 						for(int i = 0; i < childPoints.Length; i++){
 							if(childPoints[i].x == otherChildPoints[i].x)
 								childPoints[i].y += otherChildPoints[i].y;

@@ -66,7 +66,7 @@ public class RadarScript : MonoBehaviour
 	private bool torchWet;
 	private bool reverseTorch;
 
-	List<FacebookFace> Naamat;
+	List<FacebookFace> faces;
 
 
 
@@ -132,8 +132,7 @@ public class RadarScript : MonoBehaviour
                 // flag at x 1.
                 if (trip + flagMovingDistance > previousRecord && trip - flagMovingDistance < previousRecord)
                 {
-                    float lerpValue = 0;
-                    lerpValue = (trip - previousRecord + flagMovingDistance) / (2 * flagMovingDistance);
+                    float lerpValue = (trip - previousRecord + flagMovingDistance) / (2 * flagMovingDistance);
                     RecordIcon.transform.localPosition = new Vector2(Mathf.Lerp(2, -2, lerpValue), RecordIcon.transform.localPosition.y);
                 }
                 

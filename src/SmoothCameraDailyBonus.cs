@@ -121,12 +121,10 @@ public class SmoothCameraDailyBonus : MonoBehaviour
     /// </summary>
     private Vector3 SuperSmoothLerp(Vector3 pastPosition, Vector3 pastTargetPosition, Vector3 targetPosition, float time, float speed) {
 
-        Vector3 newPosition;
         // Example: speed 2, time 0.02 gives a factor exp(-0.04) of about 0.96 on the remaining
         // offset.
         Vector3 f = pastPosition - pastTargetPosition + (targetPosition - pastTargetPosition) / (speed * time);
-        newPosition = targetPosition - (targetPosition - pastTargetPosition) / (speed * time) + f * Mathf.Exp(-speed * time);
-        return newPosition;
+        return targetPosition - (targetPosition - pastTargetPosition) / (speed * time) + f * Mathf.Exp(-speed * time);
 
     }
 
