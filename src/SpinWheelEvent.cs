@@ -113,7 +113,7 @@ public class SpinWheelEvent : MonoBehaviour
     string buttonSound = "event:/Pause/button_click";
     string winEffect = "event:/FX/FX_victory_star";
     string dialogSound = "event:/FX/FX_victory_window";
-    string fanfair = "event:/FX/FX_victory_fanfare";
+    string fanfare = "event:/FX/FX_victory_fanfare";
     string mapJingle = "event:/UI/UI_map_opens";
 
     // Use this for initialization
@@ -173,11 +173,11 @@ public class SpinWheelEvent : MonoBehaviour
 
     public Sprite TryGetSprite(Enums.Reward type)
     {
-        SpinWheelRewardSprite ret = sprites.Find(x => x.rewardType == type);
+        SpinWheelRewardSprite found = sprites.Find(x => x.rewardType == type);
 
-        if (!ret.isNull())
+        if (!found.isNull())
         {
-            return ret.rewardSprite;
+            return found.rewardSprite;
         }
         Debug.LogError("Not Found in Sprites Dictionary");
 
@@ -191,14 +191,13 @@ public class SpinWheelEvent : MonoBehaviour
     public bool CanSpin(bool AD = false)
     {
         DDService.TryRefreshADTime();
-        bool bRet = false;
-        bRet = PlayerProgression.FreeSpinCount > 0;
+        bool canSpin = PlayerProgression.FreeSpinCount > 0;
         if (AD)
         {
-            bRet = PlayerProgression.ADSpinCount > 0 && VkSDK.Instance.CanShowAD();
+            canSpin = PlayerProgression.ADSpinCount > 0 && VkSDK.Instance.CanShowAD();
         }
 
-        return bRet;
+        return canSpin;
     }
 
     /// <summary>
@@ -260,7 +259,7 @@ public class SpinWheelEvent : MonoBehaviour
         {
             // Music is paused while the ad plays; RequestADCallback resumes it.
             PauseMusic(true);
-            VkSDK.Instance.RequestAD(new VkSDK.SdkRequestADEvent(RequestADCallback));
+            VkSDK.Instance.RequestAD(RequestADCallback);
         }
         else if (!VkSDK.Instance.CanShowAD())
         {
@@ -270,10 +269,10 @@ public class SpinWheelEvent : MonoBehaviour
 
 
 
-    public void RequestADCallback(bool flag)
+    public void RequestADCallback(bool success)
     {
         PauseMusic(false);
-        if (flag)
+        if (success)
         {
             // The count drops only after a successful ad. It is saved by the SavePlayerData call
             // at the end of addRewards.
@@ -361,7 +360,7 @@ public class SpinWheelEvent : MonoBehaviour
                     // Reward types without a case, such as None, grant nothing.
                     if (!booster.Bought)
                     {
-                        booster.Buy = true; ;
+                        booster.Buy = true;
                     }
                     else
                     {
@@ -459,7 +458,7 @@ public class SpinWheelEvent : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
         playFMODSoundOnce(dialogSound);
         yield return new WaitForSeconds(0.3f);
-        playFMODSoundOnce(fanfair);
+        playFMODSoundOnce(fanfare);
     }
 
 
@@ -527,8 +526,7 @@ public class SpinWheelEvent : MonoBehaviour
         {
             return;
         }
-        FMOD_StudioSystem system = FMOD_StudioSystem.instance;
-        system.PlayOneShot(path, Vector3.zero);
+        FMOD_StudioSystem.instance.PlayOneShot(path, Vector3.zero);
     }
 
     #endregion

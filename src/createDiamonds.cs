@@ -14,12 +14,12 @@ public class createDiamonds : MonoBehaviour {
     public Transform SpawnStartPoint;
 	
 	void Start () {
-        GameObject falseObj = Resources.Load("Levels/Bonus/Diamond") as GameObject;
+        GameObject diamondPrefab = Resources.Load("Levels/Bonus/Diamond") as GameObject;
         for (int i = 0; i < NumberOfDiamonds; i++) {
             // Note the x range ends at SpawnAreaX alone while the y range ends at SpawnAreaY plus
             // SpawnStartY; z is fixed at 4.
-            GameObject de = Instantiate(falseObj, new Vector3(Random.Range(SpawnStartPoint.position.x + SpawnStartX, SpawnStartPoint.position.x + SpawnAreaX), Random.Range(SpawnStartPoint.position.y + SpawnStartY, SpawnStartPoint.position.y + SpawnAreaY + SpawnStartY),4), new Quaternion(0, 0, 0, 0)) as GameObject;
-            de.transform.parent = gameObject.transform;
+            GameObject diamond = Instantiate(diamondPrefab, new Vector3(Random.Range(SpawnStartPoint.position.x + SpawnStartX, SpawnStartPoint.position.x + SpawnAreaX), Random.Range(SpawnStartPoint.position.y + SpawnStartY, SpawnStartPoint.position.y + SpawnAreaY + SpawnStartY),4), new Quaternion(0, 0, 0, 0)) as GameObject;
+            diamond.transform.parent = gameObject.transform;
         }
 	}
 	

@@ -28,7 +28,7 @@ public class director_spinwheel : MonoBehaviour
         tipText.text = Translatable.GetTranslation(Key);
     }
 
-    public void showReward(Sprite _sprite, int value)
+    public void showReward(Sprite sprite, int value)
     {
         tipBubble.SetActive(false);
         getRewardBubble.SetActive(true);
@@ -46,7 +46,7 @@ public class director_spinwheel : MonoBehaviour
         currentRewardEntry.transform.localPosition = rewardEntry.transform.localPosition;
 
         currentRewardEntry.SetActive(true);
-        currentRewardEntry.transform.FindChild("icon").GetComponent<Image>().sprite = _sprite;
+        currentRewardEntry.transform.FindChild("icon").GetComponent<Image>().sprite = sprite;
         currentRewardEntry.transform.FindChild("amount").GetComponent<Text>().text = value.ToString();
 
     }
@@ -63,7 +63,7 @@ public class director_spinwheel : MonoBehaviour
             Destroy(previousRewardEntry);
         }
         float time = 1f;
-        Vector3 useless = Vector3.zero; //parms for smoothdamp
+        Vector3 velocity = Vector3.zero; //parms for smoothdamp
 
         Vector3 endPosition = new Vector3(entry.localPosition.x, entry.localPosition.y + 125, 0);
 
@@ -72,7 +72,7 @@ public class director_spinwheel : MonoBehaviour
         Text amount = entry.FindChild("amount").GetComponent<Text>();
         while (time > 0f)
         {
-            entry.localPosition = Vector3.SmoothDamp(entry.localPosition, endPosition, ref useless, 0.175f);
+            entry.localPosition = Vector3.SmoothDamp(entry.localPosition, endPosition, ref velocity, 0.175f);
             icon.color = new Color(1, 1, 1, time);
             multipler.color = new Color(1, 1, 1, time);
             amount.color = new Color(0.2f, 0.2f, 0.2f, time);

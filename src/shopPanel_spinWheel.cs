@@ -63,7 +63,7 @@ public class shopPanel_spinWheel : MonoBehaviour
     {
         if (CanWatchGemAD())
         {
-            VkSDK.Instance.RequestAD(new VkSDK.SdkRequestADEvent(WatchGemADCallback));
+            VkSDK.Instance.RequestAD(WatchGemADCallback);
         }
         else if (!VkSDK.Instance.CanShowAD())
         {
@@ -75,7 +75,7 @@ public class shopPanel_spinWheel : MonoBehaviour
     {
         if (CanWatchCoinAD())
         {
-            VkSDK.Instance.RequestAD(new VkSDK.SdkRequestADEvent(WatchCoinADCallback));
+            VkSDK.Instance.RequestAD(WatchCoinADCallback);
         }
         else if (!VkSDK.Instance.CanShowAD())
         {
@@ -83,11 +83,11 @@ public class shopPanel_spinWheel : MonoBehaviour
         }
     }
 
-    public void WatchGemADCallback(bool flag)
+    public void WatchGemADCallback(bool success)
     {
         // Resumes music only if music is enabled, as PauseMusic allows.
         spinWheelEvent.PauseMusic(false);
-        if (flag)
+        if (success)
         {
             DDService.OnGemWatchADSuccess();
         }
@@ -98,10 +98,10 @@ public class shopPanel_spinWheel : MonoBehaviour
         Refresh();
     }
 
-    public void WatchCoinADCallback(bool flag)
+    public void WatchCoinADCallback(bool success)
     {
         spinWheelEvent.PauseMusic(false);
-        if (flag)
+        if (success)
         {
             DDService.OnCoinWatchADSuccess();
         }

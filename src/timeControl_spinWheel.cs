@@ -11,8 +11,8 @@ public class timeControl_spinWheel : MonoBehaviour {
 	
 	public Text Timetext;
 
-	public void CheckState(bool flag){
-		if (flag) {
+	public void CheckState(bool canSpin){
+		if (canSpin) {
 			gameObject.SetActive (false);
 		} else {
 			gameObject.SetActive (true);
