@@ -73,8 +73,8 @@ public class TutorialManager : MonoBehaviour
         // loop, so a touch only counts on a frame where Unity also reports a mouse press.
         if (tutorialState != 0 && Input.GetMouseButtonDown(0))
         {
-            Touch[] my_Touches = Input.touches;
-            if (my_Touches.Length > 0)
+            Touch[] touches = Input.touches;
+            if (touches.Length > 0)
             {
                 for (var i = 0; i < Input.touchCount; i++)
                 {
@@ -83,7 +83,7 @@ public class TutorialManager : MonoBehaviour
                     {
                         // Zero-length ray from the GUI camera's world point; it hits whichever
                         // pedal collider lies under the finger.
-                        RaycastHit2D hit = Physics2D.Raycast(GUICamera.ScreenToWorldPoint(my_Touches[i].position), Vector2.zero);
+                        RaycastHit2D hit = Physics2D.Raycast(GUICamera.ScreenToWorldPoint(touches[i].position), Vector2.zero);
                         if (hit.collider != null)
                         {
                             if (hit.collider.name == "Break" && tutorialState == 2)
@@ -162,11 +162,9 @@ public class TutorialManager : MonoBehaviour
                 // 315 degrees, showing the player to switch pedals.
                 Vector2 tutorialStartArrowPos = (Vector2)BrakePedal.position + new Vector2(2f, 2f);
                 Vector2 tutorialEndArrowPos = (Vector2)GasPedal.position + new Vector2(-1.8f, 2f);
-                Vector2 tempArrowPos = Vector2.Lerp(tutorialStartArrowPos, tutorialEndArrowPos, t);
-                arrow.transform.position = tempArrowPos;
+                arrow.transform.position = Vector2.Lerp(tutorialStartArrowPos, tutorialEndArrowPos, t);
                 arrow.transform.localScale = Vector3.one;
-                float gazEulerZ = Mathf.Lerp(225, 315, t);
-                arrow.transform.eulerAngles = new Vector3(0, 0, gazEulerZ);
+                arrow.transform.eulerAngles = new Vector3(0, 0, Mathf.Lerp(225, 315, t));
             }
         }
 
@@ -222,10 +220,10 @@ public class TutorialManager : MonoBehaviour
 
     public IEnumerator SlideGasPedalCoroutine()
     {
-        CircleCollider2D m_collider = GasPedal.GetComponent<CircleCollider2D>();
+        CircleCollider2D gasPedalCollider = GasPedal.GetComponent<CircleCollider2D>();
         // Collider stays off while the pedal slides in, so it cannot be tapped before the prompt
         // is ready.
-        m_collider.enabled = false;
+        gasPedalCollider.enabled = false;
 
         Vector3 gasPedalStartPosition = GasPedal.position;
         UIManagerGame.instance.ShowItem(GasPedal.gameObject);
@@ -257,7 +255,7 @@ public class TutorialManager : MonoBehaviour
             states.Add(state);
         }
 
-        m_collider.enabled = true;
+        gasPedalCollider.enabled = true;
 
         // Requires a Resources prefab that has children named Spotlight and TipText; otherwise
         // FindChild returns null and the next line throws.
@@ -302,9 +300,9 @@ public class TutorialManager : MonoBehaviour
         Time.timeScale = 0;
 
         arrow.transform.position = (Vector2)BoostPedal.position + new Vector2(2.1f, 1.5f);
-        Quaternion rotBrake = new Quaternion();
-        rotBrake.eulerAngles = new Vector3(0, 0, 225);
-        arrow.transform.rotation = rotBrake;
+        Quaternion arrowRotation = new Quaternion();
+        arrowRotation.eulerAngles = new Vector3(0, 0, 225);
+        arrow.transform.rotation = arrowRotation;
         // Negative Y scale mirrors the arrow so it points down at the pedal.
         arrow.transform.localScale = new Vector3(1, -1, 1);
         arrow.SetActive(true);
@@ -386,7 +384,7 @@ public class TutorialManager : MonoBehaviour
 
     private void ReturnGravity()
     {
-        Physics2D.gravity = new Vector2(0, -9.81f);
+        Physics2D.gravity = new Vector2(0, Constants.NORMAL_GRAVITY);
     }
 
     public void ShowBrakeSpin()
@@ -402,7 +400,7 @@ public class TutorialManager : MonoBehaviour
 
         // Needs the car to carry the Dude(Clone) hierarchy down to the mouth, where the spin icon
         // and spotlight are placed.
-        Vector2 mouthPos = ((Vector2)Car.instance.transform.FindChild("Dude(Clone)/Dude Head/Dude Mouth").position);
+        Vector2 mouthPos = Car.instance.transform.FindChild("Dude(Clone)/Dude Head/Dude Mouth").position;
         spinDirection = -1;
         spin.transform.position = mouthPos;
         spin.SetActive(true);
@@ -435,7 +433,7 @@ public class TutorialManager : MonoBehaviour
         arrowStartTime = Time.unscaledTime;
         tutorialState = 3;
         
-        Vector2 mouthPos = ((Vector2)Car.instance.transform.FindChild("Dude(Clone)/Dude Head/Dude Mouth").position);
+        Vector2 mouthPos = Car.instance.transform.FindChild("Dude(Clone)/Dude Head/Dude Mouth").position;
         spinDirection = 1;
         spin.transform.position = mouthPos;
         // Mirrored spin, which Update also plays backward.
