@@ -39,12 +39,12 @@ public class AiHead : MonoBehaviour
 
 
 
-                ContactPoint2D[] hits = coll.contacts;
+                ContactPoint2D[] contacts = coll.contacts;
 
 
 
                 // The particle effect is moved to the first contact point and played there.
-                hitParticle.transform.position = hits[0].point;
+                hitParticle.transform.position = contacts[0].point;
 
                 hitParticle.GetComponent<ParticleSystem>().Play();
 

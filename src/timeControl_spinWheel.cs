@@ -28,19 +28,19 @@ public class timeControl_spinWheel : MonoBehaviour {
 	IEnumerator TimeCountDown (int Seconds)
 	{
 		SetTimeText(Seconds);
-		float deltaTime = 0f;
+		float elapsed = 0f;
 		while (Seconds > 0) {
             // Steps down one second each time more than one second of frame time has built up,
             // keeping the excess and this frame's time.
-            if (deltaTime > 1f)
+            if (elapsed > 1f)
             {
                 --Seconds;
                 SetTimeText(Seconds);
-                deltaTime += Time.deltaTime - 1f;
+                elapsed += Time.deltaTime - 1f;
             }
             else
             {
-                deltaTime += Time.deltaTime;
+                elapsed += Time.deltaTime;
             }
 			yield return new WaitForEndOfFrame ();
 		}
