@@ -7,7 +7,7 @@ public class FuelNotification : MonoBehaviour {
 	private Vector2 startSize;
 	private Vector2 endSize;
 	
-	private bool shrinking = true;
+	private bool growing = true;
 	
 	Vector2 velocity;
 	Vector2 velocity2;
@@ -21,31 +21,31 @@ public class FuelNotification : MonoBehaviour {
 		endSize = startSize + new Vector2(.2f, .2f);
 		textItem = transform.GetComponentInChildren<TextMesh>();
 		if (textItem != null) {
-			((Renderer) textItem.renderer).sortingOrder = 1;
+			textItem.renderer.sortingOrder = 1;
 		}
 	}
 	
 	void Update () {
-		if (shrinking) {
+		if (growing) {
 			transform.localScale = Vector2.SmoothDamp(transform.localScale, endSize, ref velocity, .15f);
 			
 			if (transform.localScale.x > 1.095f)
 			{
-				shrinking = false;
+				growing = false;
 			}
 		} else {
 			transform.localScale = Vector2.SmoothDamp(transform.localScale, startSize, ref velocity2, .15f);
 			
 			if (transform.localScale.x < .95f)
 			{
-				shrinking = true;
+				growing = true;
 			}		
 		}
 	}
 	
 	void OnMouseUp () {
 		if (textItem != null) {
-			((Renderer) textItem.renderer).sortingOrder = 0;
+			textItem.renderer.sortingOrder = 0;
 		}
 	}
 	

@@ -12,7 +12,7 @@ public class LevelNotification : MonoBehaviour {
 
     public static bool needShrinking;
 
-    bool shrinking = true;
+    bool growing = true;
 
     void Start()
     {
@@ -24,19 +24,19 @@ public class LevelNotification : MonoBehaviour {
     {
         if (needShrinking)
         {
-            // While shrinking is true, the scale grows toward endSize. E.g. a start of 1 gives an
+            // While growing is true, the scale grows toward endSize. E.g. a start of 1 gives an
             // end of 1.2: growth stops above 1.1, then the scale shrinks until it is below 1.01.
-            if (shrinking)
+            if (growing)
             {
                 transform.localScale = Vector2.SmoothDamp(transform.localScale, endSize, ref velocity, 0.3f);
                 if (transform.localScale.x > endSize.x - 0.1f)
-                    shrinking = false;
+                    growing = false;
             }
             else
             {
                 transform.localScale = Vector2.SmoothDamp(transform.localScale, startSize, ref velocity2, 0.3f);
                 if (transform.localScale.x < startSize.x + 0.01f)
-                    shrinking = true;
+                    growing = true;
             }
         }
     }
