@@ -9,7 +9,7 @@ public class DropDown : MonoBehaviour
     #region Variables
     private Transform myTransform;
 
-    private Vector3 tempPosition;
+    private Vector3 targetPosition;
     private Vector3 startPoint;
 
     public float OffSet;//how far to move
@@ -41,7 +41,7 @@ public class DropDown : MonoBehaviour
         if (isSliding)
         {
             //Slide the panel
-            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, tempPosition, ref velocity, Slow);
+            myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, targetPosition, ref velocity, Slow);
         }
     }
     #endregion
@@ -58,12 +58,12 @@ public class DropDown : MonoBehaviour
         if (Visible)
         {
             //set final position
-            tempPosition = new Vector3(startPoint.x, startPoint.y + OffSet, startPoint.z);
+            targetPosition = new Vector3(startPoint.x, startPoint.y + OffSet, startPoint.z);
         }
         else
         {
             //return to start position
-            tempPosition = startPoint;
+            targetPosition = startPoint;
         }
     }
     #endregion

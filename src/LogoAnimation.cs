@@ -19,7 +19,7 @@ public class LogoAnimation : MonoBehaviour {
 	Transform myTransform;
 	
 	Vector3 startPosition;
-	Vector3 tempPosition;
+	Vector3 overshootPosition;
 	
 	Vector3 hidePosition;
 	
@@ -33,7 +33,7 @@ public class LogoAnimation : MonoBehaviour {
 		myTransform = transform;
 		
 		startPosition = new Vector3(myTransform.position.x, myTransform.position.y, myTransform.position.z);
-		tempPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
+		overshootPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
 		
 		// Only y changes when hiding, so the logo leaves vertically.
 		hidePosition = new Vector3(startPosition.x, 15, myTransform.position.z);
@@ -43,13 +43,13 @@ public class LogoAnimation : MonoBehaviour {
 	void Update () {	
 		if (isAnimating) {
 			if (!visible) {
-				// When showing, it first overshoots down to tempPosition and then settles back up
+				// When showing, it first overshoots down to overshootPosition and then settles back up
 				// to startPosition.
 				if (!throwBack) {
 					 
-					myTransform.position = Vector3.SmoothDamp(myTransform.position, tempPosition, ref velocity, Slow);
+					myTransform.position = Vector3.SmoothDamp(myTransform.position, overshootPosition, ref velocity, Slow);
 					
-					if (Vector3.Distance(myTransform.position, tempPosition) < .1f) {
+					if (Vector3.Distance(myTransform.position, overshootPosition) < .1f) {
 						throwBack = true;
 					}
 				} else {
@@ -63,7 +63,7 @@ public class LogoAnimation : MonoBehaviour {
 	
 	public void Toggle() {
 		isAnimating = true;
-		// Showing starts with the overshoot to tempPosition.
+		// Showing starts with the overshoot to overshootPosition.
 		throwBack = false;
 		
 		// Animation runs for a fixed 3 seconds, then Flag stops it and flips the visible state.

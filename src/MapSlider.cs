@@ -7,7 +7,7 @@ public class MapSlider : MonoBehaviour {
     private float xVelocity = 0.0f;
     private Vector2 velocity;
 
-    private bool gogogo = false;
+    private bool pauseOver = false;
 
 	// Use this for initialization
 	void Start () {
@@ -21,12 +21,12 @@ public class MapSlider : MonoBehaviour {
 
         // Eases toward 0 with a damping time of about one second, then disables itself once within
         // 1 unit.
-        if(myTransform.localPosition.x < -1 && gogogo)
+        if(myTransform.localPosition.x < -1 && pauseOver)
         {
             float xPositionDamp = Mathf.SmoothDamp(myTransform.localPosition.x, 0f, ref xVelocity, 1f);
             myTransform.localPosition = new Vector3(xPositionDamp, myTransform.localPosition.y, myTransform.localPosition.z);
         }
-        else if(gogogo)
+        else if(pauseOver)
         {
             enabled = false;
         }
@@ -34,6 +34,6 @@ public class MapSlider : MonoBehaviour {
 
     private void ShortPause()
     {
-        gogogo = true;
+        pauseOver = true;
     }
 }

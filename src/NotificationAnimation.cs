@@ -14,7 +14,7 @@ public class NotificationAnimation : MonoBehaviour {
     private bool isAnimating;
     private Transform myTransform;
     private Vector3 startPosition;
-    private Vector3 tempPosition;
+    private Vector3 overshootPosition;
     private Vector3 velocity;
     private Vector3 velocity2;
 
@@ -34,21 +34,21 @@ public class NotificationAnimation : MonoBehaviour {
         {
             case Enums.Direction.Left:
                 myTransform.Translate(Vector3.right * -distance);
-                tempPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
                 break;
             case Enums.Direction.Right:
                 myTransform.Translate(Vector3.right * distance);
-                tempPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
                 break;
             case Enums.Direction.Up:
                 myTransform.Translate(Vector3.up * distance);
-                tempPosition = new Vector3(startPosition.x , startPosition.y - OffLap, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x , startPosition.y - OffLap, startPosition.z);
                 break;
             case Enums.Direction.Down:
                 myTransform.Translate(Vector3.up * -distance);
-                tempPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
                 break;
-            // No overshoot target is set for other directions, so tempPosition keeps its previous
+            // No overshoot target is set for other directions, so overshootPosition keeps its previous
             // value, or zero.
             default:
                 myTransform.Translate(Vector3.up * distance);
@@ -62,10 +62,10 @@ public class NotificationAnimation : MonoBehaviour {
         {
             if (!throwBack)
             {
-                myTransform.position = Vector3.SmoothDamp(myTransform.position, tempPosition, ref velocity, Slow);
+                myTransform.position = Vector3.SmoothDamp(myTransform.position, overshootPosition, ref velocity, Slow);
                 // Switches to the return phase once within 0.1 units of the overshoot point; the
                 // return uses separate velocity state.
-                if (Vector3.Distance(myTransform.position, tempPosition) < 0.1f)
+                if (Vector3.Distance(myTransform.position, overshootPosition) < 0.1f)
                     throwBack = true;
             }
             else

@@ -20,7 +20,7 @@ public class WindowAnimation : MonoBehaviour
 
     private Vector3 startPosition;
 
-    private Vector3 tempPosition;
+    private Vector3 overshootPosition;
 
     private Vector3 velocity;
     private Vector3 velocity2;
@@ -40,19 +40,19 @@ public class WindowAnimation : MonoBehaviour
         {
             case Enums.Direction.Left:
                 myTransform.Translate(Vector3.right * -distance);
-                tempPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x + OffLap, startPosition.y, startPosition.z);
                 break;
             case Enums.Direction.Right:
                 myTransform.Translate(Vector3.right * distance);
-                tempPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x - OffLap, startPosition.y, startPosition.z);
                 break;
             case Enums.Direction.Up:
                 myTransform.Translate(Vector3.up * distance);
-                tempPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x, startPosition.y - OffLap, startPosition.z);
                 break;
             case Enums.Direction.Down:
                 myTransform.Translate(Vector3.up * -distance);
-                tempPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
+                overshootPosition = new Vector3(startPosition.x, startPosition.y + OffLap, startPosition.z);
                 break;
             default:
                 myTransform.Translate(Vector3.up * distance);
@@ -69,8 +69,8 @@ public class WindowAnimation : MonoBehaviour
         {
             if (!throwBack)
             {
-                myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, tempPosition, ref velocity, Slow);
-                if ( Vector3.Distance(myTransform.localPosition, tempPosition) < 0.1f)
+                myTransform.localPosition = Vector3.SmoothDamp(myTransform.localPosition, overshootPosition, ref velocity, Slow);
+                if ( Vector3.Distance(myTransform.localPosition, overshootPosition) < 0.1f)
                     throwBack = true;
             }
             else
