@@ -30,8 +30,8 @@ public class DialogClose : MonoBehaviour
             //Store the Input Point
             Vector2 inputPoint = Input.mousePosition;
             //Transform it from Screen to World Space to use Overlap Function
-            Vector3 temp = Camera.allCameras[1].ScreenToWorldPoint(inputPoint);
-            Vector2 WorldPoint = new Vector2(temp.x, temp.y);
+            Vector3 worldPosition = Camera.allCameras[1].ScreenToWorldPoint(inputPoint);
+            Vector2 WorldPoint = new Vector2(worldPosition.x, worldPosition.y);
             //Check if the ScreenPoint is inside the Collision Bounds
             if (collider2D.OverlapPoint(WorldPoint))
             {

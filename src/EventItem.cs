@@ -63,14 +63,14 @@ public class EventItem : MonoBehaviour {
 
 	private void setUpAmount(int amount, string Path, ref Vector3 _position){
 
-		GameObject obj = transform.FindChild(Path).gameObject;
+		GameObject rewardRow = transform.FindChild(Path).gameObject;
 		if(amount > 0){
-			obj.SetActive(true);
-			obj.GetComponentInChildren<TextMesh>().text = amount.ToString();
-			obj.transform.localPosition = _position;
+			rewardRow.SetActive(true);
+			rewardRow.GetComponentInChildren<TextMesh>().text = amount.ToString();
+			rewardRow.transform.localPosition = _position;
 			_position += Vector3.down;
 		}else{
-			obj.SetActive(false);
+			rewardRow.SetActive(false);
 		}
 
 	}

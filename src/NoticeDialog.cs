@@ -8,16 +8,16 @@ public class NoticeDialog : VerticalScroll {
     protected override void Start () {
         if (TopSnap == null)
         {
-            TopSnap = transform.FindChild("Top Snap Point"); ;
+            TopSnap = transform.FindChild("Top Snap Point");
         }
         if (BottomSnap == null)
         {
-            BottomSnap = transform.FindChild("Bottom Snap Point"); ;
+            BottomSnap = transform.FindChild("Bottom Snap Point");
         }
 
         Title.text = DataConnectHandler.Instance.title;
-        int num = SetText(DataConnectHandler.Instance.content);
-        TopSnap.transform.localPosition = BottomSnap.transform.localPosition + offSet * num * Vector3.up;
+        int addedLines = SetText(DataConnectHandler.Instance.content);
+        TopSnap.transform.localPosition = BottomSnap.transform.localPosition + offSet * addedLines * Vector3.up;
 	}
 	
     /// <summary>
@@ -27,21 +27,21 @@ public class NoticeDialog : VerticalScroll {
     int SetText(string text)
     {
         char[] chars = text.ToCharArray();
-        string res = " " + chars[0];
+        string wrapped = " " + chars[0];
         int i = 1;
-        int num = 0;
+        int addedLines = 0;
         while (i < chars.Length)
         {
-            Content.text = res + chars[i];
+            Content.text = wrapped + chars[i];
             if (Content.renderer.bounds.size.x > DragArea.size.x)
             {
-                res += "\n";
-                num++;
+                wrapped += "\n";
+                addedLines++;
             }
-            res += chars[i];
+            wrapped += chars[i];
             i++;
         }
-        Content.text = res;
-        return num;
+        Content.text = wrapped;
+        return addedLines;
     }
 }

@@ -47,7 +47,7 @@ public class event_tabs_scroll : HorizontalScroll<event_tabs_scroll>
 	
 		this.event_tabs = new List<Button>(allTabs);
 
-		Vector3 StartTransform = new Vector3(this.StartTransform.x, this.StartTransform.y);
+		Vector3 tabPosition = new Vector3(this.StartTransform.x, this.StartTransform.y);
 		for(int i=0; i < event_tabs.Count; i++)
 		{
 			Button tab = event_tabs[i];
@@ -56,15 +56,15 @@ public class event_tabs_scroll : HorizontalScroll<event_tabs_scroll>
 			if( currPack != null && currPack.checkEnable())//this offer should appear
 			{
 				tab.gameObject.SetActive(true);
-				tab.transform.localPosition = StartTransform;
-				StartTransform += new Vector3(5, 0, 0); 
+				tab.transform.localPosition = tabPosition;
+				tabPosition += new Vector3(5, 0, 0); 
 			}
 			else
 			{
 				tab.gameObject.SetActive(false);
 				event_tabs.RemoveAt(i);
-				GameObject temp = tab.transform.GetChild(0).gameObject;
-				snapPoints.Remove(temp);
+				GameObject snapPoint = tab.transform.GetChild(0).gameObject;
+				snapPoints.Remove(snapPoint);
 				i--;
 			}
 		}
