@@ -134,8 +134,8 @@ public class MapScroll : MonoBehaviour {
 		}
 
         //get current episode x location
-        currentEpisodex = NextEpisode().transform.parent.localPosition.x;
-        currentCheckpointx = NextEpisode().transform.localPosition.x;
+        currentEpisodex = LatestUnlockedCheckpoint().transform.parent.localPosition.x;
+        currentCheckpointx = LatestUnlockedCheckpoint().transform.localPosition.x;
 
         // The left button shows once the map is more than 10 units past the latest unlocked
         // checkpoint. For example, with a checkpoint at x 20 in an episode at x 30, it shows below
@@ -146,7 +146,7 @@ public class MapScroll : MonoBehaviour {
             slideDirection = "left";
             leftSlideFromPos = new Vector3(0, 0, -9);
             leftSlideToPos = new Vector3(5, 0, -9);
-            StartCoroutine(SlideButtonCourutine(leftSlideFromPos, leftSlideToPos));
+            StartCoroutine(SlideButtonCoroutine(leftSlideFromPos, leftSlideToPos));
         }
         else if (mapTransform.position.x > -currentCheckpointx - 10 - currentEpisodex && leftButton && slideDirection == "left")
         {
@@ -154,7 +154,7 @@ public class MapScroll : MonoBehaviour {
             timeFlag = false;
             leftSlideFromPos = new Vector3(5, 0, -9);
             leftSlideToPos = new Vector3(0, 0, -9);
-            StartCoroutine(SlideButtonCourutine(leftSlideFromPos, leftSlideToPos));
+            StartCoroutine(SlideButtonCoroutine(leftSlideFromPos, leftSlideToPos));
         }
 
         // The right button uses the mirrored threshold: in the same example, it shows above -40.
@@ -164,7 +164,7 @@ public class MapScroll : MonoBehaviour {
             slideDirection = "right";
             rightSlideFromPos = new Vector3(0, 0, -9);
             rightSlideToPos = new Vector3(-5, 0, -9);
-            StartCoroutine(SlideButtonCourutine(rightSlideFromPos, rightSlideToPos));
+            StartCoroutine(SlideButtonCoroutine(rightSlideFromPos, rightSlideToPos));
         }
         else if(mapTransform.position.x < -currentCheckpointx + 10 - currentEpisodex && rightButton && slideDirection == "right")
         {
@@ -172,7 +172,7 @@ public class MapScroll : MonoBehaviour {
             timeFlag = false;
             rightSlideFromPos = new Vector3(-5, 0, -9);
             rightSlideToPos = new Vector3(0, 0, -9);
-            StartCoroutine(SlideButtonCourutine(rightSlideFromPos, rightSlideToPos));
+            StartCoroutine(SlideButtonCoroutine(rightSlideFromPos, rightSlideToPos));
         }
 
         if (Input.GetMouseButtonDown(0))
@@ -240,7 +240,7 @@ public class MapScroll : MonoBehaviour {
     /// Slides a button over about a third of a second. Which button moves is read from
     /// slideDirection on every frame, so changing the direction mid-slide switches buttons.
     /// </summary>
-    private IEnumerator SlideButtonCourutine(Vector3 fromPos, Vector3 toPos)
+    private IEnumerator SlideButtonCoroutine(Vector3 fromPos, Vector3 toPos)
     {
         float animTime = 0.0f;
         float startTime = Time.time;
@@ -268,10 +268,10 @@ public class MapScroll : MonoBehaviour {
     /// Returns the child of the last unlocked checkpoint in the last active episode. Checkpoint
     /// order must match child order under each episode holder.
     /// </summary>
-    private GameObject NextEpisode()
+    private GameObject LatestUnlockedCheckpoint()
     {
         GameObject episodeHolder;
-        GameObject mapObject = null;
+        GameObject latestCheckpoint = null;
         foreach (FreakData.Episode episode in PlayerProgression.Episodes)
         {
             // FindChild returning null makes .gameObject throw before the null check can run.
@@ -284,12 +284,12 @@ public class MapScroll : MonoBehaviour {
                     GameObject checkpointObject = episodeHolder.transform.GetChild(i).gameObject;
                     if (checkpoint.Unlocked)
                     {
-                        mapObject = checkpointObject;
+                        latestCheckpoint = checkpointObject;
                     }
                     i++;
                 }
             }
         }
-        return mapObject;
+        return latestCheckpoint;
     }
 }
