@@ -187,13 +187,13 @@ public class UIManagerMenu : MonoBehaviour
 				{
 					switch (Application.loadedLevel)
 					{
-						case 0:
+						case (int)Enums.Scene.Splash:
 							GameInfo.CurrentWindow = Enums.Window.Splash;
 							break;
-						case 2:
+						case (int)Enums.Scene.Init:
 							GameInfo.CurrentWindow = Enums.Window.Start;
 							break;
-						case 3:
+						case (int)Enums.Scene.Preloader:
 							GameInfo.CurrentWindow = Enums.Window.Game;
 							break;
 					}
@@ -852,7 +852,7 @@ public class UIManagerMenu : MonoBehaviour
 		// before Instance is used, because Instance is only available once the prefab exists.
 		if (!PlayerProgression.ShopTutorialCompleted && BaseTutorialManager<TutorialShopManager>.Instance == null)
 		{
-            GameObject tutorialManager = (GameObject)Instantiate(Resources.Load("Tutorial/ShopTutorial"));
+            Instantiate(Resources.Load("Tutorial/ShopTutorial"));
             BaseTutorialManager<TutorialShopManager>.Instance.ShowTutorial();
 		}
     }
@@ -896,15 +896,15 @@ public class UIManagerMenu : MonoBehaviour
 	/// </summary>
 	private void UpdateTabs()
 	{
-		float backZ = -1.0f;
-		float frontLowZ = 0.1f;
+		float selectedTabZ = -1.0f;
+		float otherTabZ = 0.1f;
 
 		switch (GameInfo.CurrentTab)
 		{
 			case Enums.Tab.Car:
-				carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, backZ);
-				characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, frontLowZ);
-				freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, frontLowZ);
+				carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, selectedTabZ);
+				characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, otherTabZ);
+				freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, otherTabZ);
 				
 				carTabContent.SetActive(true);
 				characterTabContent.SetActive(false);
@@ -916,9 +916,9 @@ public class UIManagerMenu : MonoBehaviour
 				freakStuffTab.transform.FindChild("RedPoint").gameObject.SetActive(true);
                 break;
 			case Enums.Tab.Character:
-	            carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, frontLowZ);
-	            characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, backZ);
-	            freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, frontLowZ);
+	            carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, otherTabZ);
+	            characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, selectedTabZ);
+	            freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, otherTabZ);
 	
 	            carTabContent.SetActive(false);
 	            characterTabContent.SetActive(true);
@@ -932,9 +932,9 @@ public class UIManagerMenu : MonoBehaviour
 	        // The red point on the third tab is hidden only while that tab is open. Every other
 	        // case, except default, shows it again.
 	        case Enums.Tab.FreakStuff:
-	            carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, frontLowZ);
-	            characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, frontLowZ);
-	            freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, backZ);
+	            carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, otherTabZ);
+	            characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, otherTabZ);
+	            freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, selectedTabZ);
 	
 	            carTabContent.SetActive(false);
 	            characterTabContent.SetActive(false);
@@ -946,9 +946,9 @@ public class UIManagerMenu : MonoBehaviour
                 freakStuffTab.transform.FindChild("RedPoint").gameObject.SetActive(false);
                 break;
             default:
-				carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, backZ);
-				characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, frontLowZ);
-				freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, frontLowZ);
+				carTab.transform.localPosition = new Vector3(carTab.transform.localPosition.x, carTab.transform.localPosition.y, selectedTabZ);
+				characterTab.transform.localPosition = new Vector3(characterTab.transform.localPosition.x, characterTab.transform.localPosition.y, otherTabZ);
+				freakStuffTab.transform.localPosition = new Vector3(freakStuffTab.transform.localPosition.x, freakStuffTab.transform.localPosition.y, otherTabZ);
 				
 				carTabContent.SetActive(true);
 				characterTabContent.SetActive(false);
@@ -1017,21 +1017,21 @@ public class UIManagerMenu : MonoBehaviour
         {
             if (BaseTutorialManager<TutorialCharacterManager>.Instance == null)
             {
-                GameObject tutorialManager = (GameObject)Instantiate(Resources.Load("Tutorial/CharacterTutorial"));
+                Instantiate(Resources.Load("Tutorial/CharacterTutorial"));
                 BaseTutorialManager<TutorialCharacterManager>.Instance.ShowTutorial();
             }
         } else if (!PlayerProgression.AchievementTutorialCompleted)
         {
             if (BaseTutorialManager<TutorialAchievementManager>.Instance == null)
             {
-                GameObject tutorialManager = (GameObject)Instantiate(Resources.Load("Tutorial/AchievementTutorial"));
+                Instantiate(Resources.Load("Tutorial/AchievementTutorial"));
                 BaseTutorialManager<TutorialAchievementManager>.Instance.ShowTutorial();
             }
         } else if (!PlayerProgression.ShopTutorialCompleted)
         {
             if (BaseTutorialManager<TutorialShopManager>.Instance == null)
             {
-                GameObject tutorialManager = (GameObject)Instantiate(Resources.Load("Tutorial/ShopTutorial"));
+                Instantiate(Resources.Load("Tutorial/ShopTutorial"));
                 BaseTutorialManager<TutorialShopManager>.Instance.ShowTutorial();
             }
         }
