@@ -40,7 +40,7 @@ public class CurtainPanel : MonoBehaviour
     private int currentShowTipTextIndex;
     // PRIVATE VARIABLES
 
-    private string currentState = "Idle";
+    private string currentState = IDLE;
     #endregion
 
     #region Properties

@@ -82,9 +82,9 @@ public class Mask : MonoBehaviour {
 
         float worldScreenHeight = (float)(Camera.main.orthographicSize * 2.0);
         float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
-        Vector2 sizeX = new Vector2(worldScreenWidth / width / 1, sr.transform.localScale.y);
+        Vector2 sizeX = new Vector2(worldScreenWidth / width, sr.transform.localScale.y);
         sr.transform.localScale = sizeX;
-        Vector2 sizeY = new Vector2(sr.transform.localScale.x, worldScreenHeight / height / 1);
+        Vector2 sizeY = new Vector2(sr.transform.localScale.x, worldScreenHeight / height);
         sr.transform.localScale= sizeY;
 	}
 }
