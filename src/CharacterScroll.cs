@@ -215,10 +215,10 @@ public class CharacterScroll : HorizontalScroll<CharacterScroll>
 			else
 			{
 				// Coin price is 4 per missing exp point. Example: 200 needed, 50 held, price 600.
-				UpgradeCreditPriceText.text = ((character.ExpForUpgrade[character.CurrentLevel - 1] - character.CurrentExp) * 4).ToString();
+				UpgradeCreditPriceText.text = ((character.ExpForUpgrade[character.CurrentLevel - 1] - character.CurrentExp) * Constants.CreditUpgradeRate).ToString();
 				
 			}
-			UpgradePremiumCreditPriceText.text = ((int)300).ToString();
+			UpgradePremiumCreditPriceText.text = Constants.PremiumCreditUpgradeCost.ToString();
 		}
 	}
 	

@@ -81,7 +81,7 @@ public class FuelDialog : MonoBehaviour {
 			// The label shows remaining ad refills out of a fixed 10, e.g. "Watch Ad 3/10".
 			WatchADButton.transform.FindChild("Watch Ad Text").GetComponent<TextMesh>().text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"), 
 			                                                                                                 PlayerProgression.FuelADTimes, 
-			                                                                                                 10);
+			                                                                                                 Constants.FUEL_AD_TIME_PERDAY);
 			if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
 				// Each Refresh while not full starts another repeating invoke; SetTimer cancels
 				// all of them once the tank is full.

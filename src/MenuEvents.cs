@@ -1332,7 +1332,7 @@ public class MenuEvents : MonoBehaviour
             int price = 0;
             if (GameInfo.CurrentCharacter.ID != 0 || GameInfo.CurrentCharacter.CurrentLevel != 1)
             {
-                price = (GameInfo.CurrentCharacter.ExpForUpgrade[GameInfo.CurrentCharacter.CurrentLevel - 1] - GameInfo.CurrentCharacter.CurrentExp) * 4;
+                price = (GameInfo.CurrentCharacter.ExpForUpgrade[GameInfo.CurrentCharacter.CurrentLevel - 1] - GameInfo.CurrentCharacter.CurrentExp) * Constants.CreditUpgradeRate;
             }
             if (Shop.PurchaseItem(Enums.CreditType.Credits, price, "CharacterLevelUp"))
             {
@@ -1379,7 +1379,7 @@ public class MenuEvents : MonoBehaviour
     {
         if (GameInfo.CurrentCharacter.CurrentLevel < GameInfo.CurrentCharacter.MaxLevel)
         {
-            if (Shop.PurchaseItem(Enums.CreditType.PremiumCredits, 300, "CharacterMaxLevel"))
+            if (Shop.PurchaseItem(Enums.CreditType.PremiumCredits, Constants.PremiumCreditUpgradeCost, "CharacterMaxLevel"))
             {
                 currentSound = Enums.UISounds.CashRegister;
                 GameInfo.CurrentCharacter.CurrentLevel = GameInfo.CurrentCharacter.MaxLevel;

@@ -44,8 +44,8 @@ public class ShopDialog : MonoBehaviour {
 
 		RefreshForbbidenIcon();
 		// The 5 is written into the label as the cap, e.g. "3/5".
-		gemADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd", false), PlayerProgression.GemADTimes, 5);
-		coinADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd", false), PlayerProgression.CoinADTimes, 5);
+		gemADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd", false), PlayerProgression.GemADTimes, Constants.GEM_AD_TIME_PERDAY);
+		coinADText.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd", false), PlayerProgression.CoinADTimes, Constants.COIN_AD_TIME_PERDAY);
 	}
 
 	/// <summary>

@@ -67,24 +67,24 @@ public class ShowCarSetting : MonoBehaviour
     #region SetUpSize
     private void SetUpUpgradeSizeValues()
     {
-        float MaxUpdrage = 7;
+        float maxUpgrade = Constants.VEHICLE_TOP_UPGRADE;
         float ValueUpgrade = 0f;
         //Hastighed
-        ValueUpgrade = vehicle.TopSpeedUpgrades < MaxUpdrage ? Mathf.Lerp(setting.speedMultiplier, setting.maxSpeed, 1f / (MaxUpdrage - vehicle.TopSpeedUpgrades)) : setting.maxSpeed;
+        ValueUpgrade = vehicle.TopSpeedUpgrades < maxUpgrade ? Mathf.Lerp(setting.speedMultiplier, setting.maxSpeed, 1f / (maxUpgrade - vehicle.TopSpeedUpgrades)) : setting.maxSpeed;
         sizeX[8] = (ValueUpgrade - allCarSettings.MINSpeed) / (allCarSettings.MAXSpeed - allCarSettings.MINSpeed);
         // Max is true at or above the top of the range and shows the "_right" end cap of the bar.
         Max[8] = ValueUpgrade > allCarSettings.MAXSpeed || Mathf.Approximately(ValueUpgrade, allCarSettings.MAXSpeed);
         //drift
-        ValueUpgrade = vehicle.SpinUpgrades < MaxUpdrage ? Mathf.Lerp(setting.spinMultiplier, setting.maxSpin, 1f / (MaxUpdrage - vehicle.SpinUpgrades)) : setting.maxSpin;
+        ValueUpgrade = vehicle.SpinUpgrades < maxUpgrade ? Mathf.Lerp(setting.spinMultiplier, setting.maxSpin, 1f / (maxUpgrade - vehicle.SpinUpgrades)) : setting.maxSpin;
         // Control is spin divided by gravity, so heavier gravity shows as less control.
         sizeX[9] = (ValueUpgrade / setting.gravity - allCarSettings.MINCarControl) / (allCarSettings.MAXCarControl - allCarSettings.MINCarControl);
         Max[9] = ValueUpgrade / setting.gravity > allCarSettings.MAXCarControl || Mathf.Approximately(ValueUpgrade / setting.gravity, allCarSettings.MAXCarControl);
         //tire
-        ValueUpgrade = vehicle.TireUpgrades < MaxUpdrage ? Mathf.Lerp(setting.tire, setting.maxTire, 1f / (MaxUpdrage - vehicle.TireUpgrades)) : setting.maxTire;
+        ValueUpgrade = vehicle.TireUpgrades < maxUpgrade ? Mathf.Lerp(setting.tire, setting.maxTire, 1f / (maxUpgrade - vehicle.TireUpgrades)) : setting.maxTire;
         sizeX[10] = (ValueUpgrade - allCarSettings.MINGrip) / (allCarSettings.MAXGrip - allCarSettings.MINGrip);
         Max[10] = ValueUpgrade > allCarSettings.MAXGrip || Mathf.Approximately(ValueUpgrade, allCarSettings.MAXGrip);
         //Down
-        ValueUpgrade = vehicle.SuspensionUpgrades < MaxUpdrage ? Mathf.Lerp(setting.downForce, setting.maxDownForce, 1f / (MaxUpdrage - vehicle.SuspensionUpgrades)) : setting.maxDownForce;
+        ValueUpgrade = vehicle.SuspensionUpgrades < maxUpgrade ? Mathf.Lerp(setting.downForce, setting.maxDownForce, 1f / (maxUpgrade - vehicle.SuspensionUpgrades)) : setting.maxDownForce;
         sizeX[11] = (ValueUpgrade - allCarSettings.MINDownForce) / (allCarSettings.MAXDownForce - allCarSettings.MINDownForce);
         Max[11] = ValueUpgrade > allCarSettings.MAXDownForce || Mathf.Approximately(ValueUpgrade, allCarSettings.MAXDownForce);
     }

@@ -56,7 +56,7 @@ public class UpgradeItem : ShopItem {
 
 		// Level 7 or above is treated as the cap: the price tag is hidden and the collider is
 		// turned off, so the item cannot be tapped.
-		if (Level >= 7) {
+		if (Level >= Constants.VEHICLE_TOP_UPGRADE) {
 			MaxLevel = true;
 			SetPriceTag(false);
 			collider2D.enabled = false;
