@@ -57,7 +57,7 @@ public class Button : MonoBehaviour {
 		// Without an assigned sprite the first child SpriteRenderer is used; failing that an empty
 		// placeholder object stands in so scale changes don't hit null.
 		if (ButtonSpriteObject == null) {
-			SpriteRenderer s = (SpriteRenderer)this.gameObject.GetComponentInChildren<SpriteRenderer> ();
+			SpriteRenderer s = this.gameObject.GetComponentInChildren<SpriteRenderer> ();
 			if (s != null) {
 				ButtonSpriteObject = s.gameObject;
 			}

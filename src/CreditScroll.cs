@@ -82,8 +82,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 			}
 			else
 			{
-				object o		= Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject);
-				temp = o as GameObject;
+				temp = Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
 
 				_transform += new Vector3(2.8f, 0.0f, 0.0f);
 

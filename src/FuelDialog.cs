@@ -55,11 +55,10 @@ public class FuelDialog : MonoBehaviour {
 	/// </summary>
 	void SetTimer() {
 		if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
-			string time = string.Empty;
 			var timeSpan = GameInfo.TimeForFullTank - System.DateTime.Now;
 			// Only the Minutes and Seconds parts are shown, so a wait of an hour or more loses its
 			// hours, e.g. 1:05:30 displays as 5:30.
-			time = string.Format("{0:D1}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
+			string time = string.Format("{0:D1}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
 			NormalFuelContent.transform.FindChild("ReFuel Time").gameObject.SetActive(true);
 			NormalFuelContent.transform.FindChild("ReFuel Time Description").GetComponent<TextMesh>().text = Translatable.GetTranslation("UI.FuelDescription");
 			NormalFuelContent.transform.FindChild("ReFuel Time").GetComponent<TextMesh>().text = time;

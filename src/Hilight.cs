@@ -25,7 +25,7 @@ public class Hilight : MonoBehaviour {
 		endSize = startSize + new Vector2(-MinSize, -MinSize);
 		textItem = transform.GetComponentInChildren<TextMesh>();
 		if (textItem != null) {
-			((Renderer) textItem.renderer).sortingOrder = 1;
+			textItem.renderer.sortingOrder = 1;
 		}
 	}
 	
@@ -49,7 +49,7 @@ public class Hilight : MonoBehaviour {
 	
 	void OnMouseUp () {
 		if (textItem != null) {
-			((Renderer) textItem.renderer).sortingOrder = 0;
+			textItem.renderer.sortingOrder = 0;
 		}
 	}
 }

@@ -776,8 +776,7 @@ public class MenuEvents : MonoBehaviour
         GameInfo.CarPrefab.GetComponent<UpgradeGraphics>().UpdateParts(GameInfo.CurrentVehicle);
 
         //update car setting
-        ShowCarSetting ss = GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>();
-        ss.refresh();
+        GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>().refresh();
 
         if (PlayerProgression.Vehicles[vehicleIndex].MaxUpgrade)
             StatsCounter_Menu.instance.AddMaxUpgrade();
@@ -849,8 +848,7 @@ public class MenuEvents : MonoBehaviour
             UIManagerMenu.instance.UpdateStats();
 
             //update car setting
-            ShowCarSetting ss = GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>();
-            ss.refresh();
+            GameObject.Find("show_car_settings").GetComponent<ShowCarSetting>().refresh();
 
             if (PlayerProgression.Vehicles[vehicleIndex].MaxUpgrade)
                 StatsCounter_Menu.instance.AddMaxUpgrade();

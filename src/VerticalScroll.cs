@@ -40,7 +40,7 @@ public class VerticalScroll : MonoBehaviour
             if (scrollDisable)
                 return;
             //Calculate Delta of mouse movement
-            MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint((Vector3)mousePos);
+            MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(mousePos);
 
 			translation = MenuEvents.MouseWP.y - MenuEvents.OldMouseWP.y;
 			
@@ -85,7 +85,7 @@ public class VerticalScroll : MonoBehaviour
         MenuEvents.IsVerticalScrolling = true;
         //Take mouse world pos
         Vector2 mousePos = Input.mousePosition;
-        MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint((Vector3)mousePos);
+        MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint(mousePos);
 		MenuEvents.OldMouseWP = MenuEvents.MouseWP;
 	}
 
