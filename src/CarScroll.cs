@@ -41,15 +41,15 @@ public class CarScroll : HorizontalScroll<CarScroll> {
 		Init();
 	}
 
-	public override void GetCurrentObject(GameObject retVal)
+	public override void GetCurrentObject(GameObject snapPoint)
 	{
-		base.GetCurrentObject (retVal);
+		base.GetCurrentObject (snapPoint);
 
 		// Child names carry a 1-based number, so "Car 3" maps to Vehicles[2].
-		int index	= BellariaUtils.ParseNumber(retVal.transform.parent.gameObject.name);
+		int index	= BellariaUtils.ParseNumber(snapPoint.transform.parent.gameObject.name);
 		GameInfo.CurrentVehicle = PlayerProgression.Vehicles[index - 1];
 
-		UpgradeGraphics graphics = retVal.transform.parent.GetComponentInChildren<UpgradeGraphics>();
+		UpgradeGraphics graphics = snapPoint.transform.parent.GetComponentInChildren<UpgradeGraphics>();
 		if(graphics != null)
 			GameInfo.CarPrefab = graphics.gameObject;
 	}
@@ -58,9 +58,9 @@ public class CarScroll : HorizontalScroll<CarScroll> {
 	{
 		if(carItem is CarItem)
 		{
-			CarItem temp = carItem as CarItem;
-			closestSnapPoint = snapPoints[(int)temp.Vehicle.GetID()];
-			GameInfo.CurrentVehicle = temp.Vehicle;
+			CarItem car = carItem as CarItem;
+			closestSnapPoint = snapPoints[(int)car.Vehicle.GetID()];
+			GameInfo.CurrentVehicle = car.Vehicle;
 			GameInfo.CarPrefab	= carItem.GetComponentInChildren<UpgradeGraphics>().gameObject;
 		}
 	}
@@ -72,18 +72,18 @@ public class CarScroll : HorizontalScroll<CarScroll> {
 			closestSnapPoint = GetClosestSnapPoint();
 		}
 		
-		GameObject game_object	= closestSnapPoint.transform.parent.gameObject;
+		GameObject carObject	= closestSnapPoint.transform.parent.gameObject;
 		// The settings panel is animated only when the bought state changes; the running animation
 		// is stopped first so two never compete.
-		if(game_object.GetComponent<CarItem>().Vehicle.Bought != isShowCarSetting)
+		if(carObject.GetComponent<CarItem>().Vehicle.Bought != isShowCarSetting)
 		{
-			isShowCarSetting = game_object.GetComponent<CarItem>().Vehicle.Bought;
+			isShowCarSetting = carObject.GetComponent<CarItem>().Vehicle.Bought;
 			StopCoroutine("ShowOrHideCarSetting");
 			StartCoroutine("ShowOrHideCarSetting", isShowCarSetting);
 		}
 
 		// The child name's 1-based number is turned into a 0-based index.
-		showCarSetting.IndexOfVehicles = BellariaUtils.ParseNumber(game_object.name) - 1;
+		showCarSetting.IndexOfVehicles = BellariaUtils.ParseNumber(carObject.name) - 1;
 		showCarSetting.refresh();
 	}
 	
@@ -94,10 +94,10 @@ public class CarScroll : HorizontalScroll<CarScroll> {
 			closestSnapPoint = GetClosestSnapPoint();
 		}
 		
-		GameObject game_object	= closestSnapPoint.transform.parent.gameObject;
-		if(game_object.GetComponent<CarItem>().Vehicle.Bought != isShowCarSetting)
+		GameObject carObject	= closestSnapPoint.transform.parent.gameObject;
+		if(carObject.GetComponent<CarItem>().Vehicle.Bought != isShowCarSetting)
 		{
-			isShowCarSetting = game_object.GetComponent<CarItem>().Vehicle.Bought;
+			isShowCarSetting = carObject.GetComponent<CarItem>().Vehicle.Bought;
 			StopCoroutine("ShowOrHideCarSetting");
 			StartCoroutine("ShowOrHideCarSetting", isShowCarSetting);
 		}

@@ -82,9 +82,9 @@ public class CharacterScroll : HorizontalScroll<CharacterScroll>
 			ScrollCamera.SetActive(false);
 	}
 
-	public override void GetCurrentObject(GameObject retVal)
+	public override void GetCurrentObject(GameObject snapPoint)
 	{
-		int index	= BellariaUtils.ParseNumber(retVal.transform.parent.gameObject.name);
+		int index	= BellariaUtils.ParseNumber(snapPoint.transform.parent.gameObject.name);
 		GameInfo.CurrentCharacter = PlayerProgression.Characters[index - 1];
 	}
 	

@@ -13,7 +13,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 	public float ScrollCameraSize;
 	
 	private List<PurchaseItem> purchaseItems;
-	private Vector3 _transform;
+	private Vector3 lastPosition;
 	public float DeltaDistance = 45.0f;
 
 	private bool purchaseEmpty = true;
@@ -70,41 +70,41 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 		foreach(PurchaseItem p in purchaseItems)
 		{	
 			int index = purchaseItems.IndexOf(p);
-			GameObject temp;
+			GameObject item;
 			// Existing children are reused; extra packs clone the last child, placed 2.8 units
 			// right of the previous one.
 			if(index < ScrollContainer.transform.childCount)
 			{
 				//the object already exist in hierarchy
-				temp = ScrollContainer.transform.GetChild(index).gameObject;
-				_transform = temp.transform.position;
+				item = ScrollContainer.transform.GetChild(index).gameObject;
+				lastPosition = item.transform.position;
 							
 			}
 			else
 			{
-				temp = Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
+				item = Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
 
-				_transform += new Vector3(2.8f, 0.0f, 0.0f);
+				lastPosition += new Vector3(2.8f, 0.0f, 0.0f);
 
-				temp.transform.parent = ScrollContainer.transform;
-				temp.transform.position = _transform;
+				item.transform.parent = ScrollContainer.transform;
+				item.transform.position = lastPosition;
 			}
 
-			temp.SetActive(true);
+			item.SetActive(true);
 			
-			temp.name = p.Name;
+			item.name = p.Name;
 			string price = p.PriceToShow.ToString() + Translatable.GetTranslation("Common." + p.Currency);
-			temp.transform.FindChild("Credit Price Text").GetComponent<Translatable>().SetText(price);
-			temp.transform.FindChild("Credit Amount Text").GetComponent<TextMesh>().text = p.Value.ToString();
+			item.transform.FindChild("Credit Price Text").GetComponent<Translatable>().SetText(price);
+			item.transform.FindChild("Credit Amount Text").GetComponent<TextMesh>().text = p.Value.ToString();
 
-			temp.GetComponent<Button>().Parameter = (int)p.Value;
+			item.GetComponent<Button>().Parameter = (int)p.Value;
 
 			if(p.OnSale)
 			{
-				temp.transform.FindChild("Best Value Text").gameObject.SetActive(true);
+				item.transform.FindChild("Best Value Text").gameObject.SetActive(true);
 
 				string textOnSale = Translatable.GetTranslation("Shop.OnSale", p.Discount.ToString());
-				temp.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(textOnSale);
+				item.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(textOnSale);
 				
 
 			}
@@ -112,7 +112,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 			// Snap points are added only from the third pack on.
 			if(index >= 2)
 			{
-				snapPoints.Add(temp.transform.FindChild("snap point shop").gameObject);
+				snapPoints.Add(item.transform.FindChild("snap point shop").gameObject);
 			}
 
 			
@@ -165,7 +165,7 @@ public class CreditScroll : HorizontalScroll<CreditScroll>
 
 		// First clone lands at x = -4.25 + 2.8 only if no child set this first; otherwise clones
 		// follow the last reused child's position.
-		_transform		= new Vector3(-4.25f, 0.0f, -1.0f);
+		lastPosition		= new Vector3(-4.25f, 0.0f, -1.0f);
 		
 		startPosition = new Vector3(startPosition.x, 0.0f, startPosition.z);
 		

@@ -158,7 +158,7 @@ public class HorizontalScroll<T> : MonoBehaviour where T : HorizontalScroll<T> {
 	/// for an empty list.
 	/// </summary>
 	protected virtual GameObject GetClosestSnapPoint() {
-		GameObject retVal = null;
+		GameObject closest = null;
 		float distance = float.PositiveInfinity;
 		
 		foreach (GameObject item in snapPoints)
@@ -167,15 +167,15 @@ public class HorizontalScroll<T> : MonoBehaviour where T : HorizontalScroll<T> {
 			if (d < distance)
 			{
 				distance = d;
-				retVal = item;
+				closest = item;
 			}
 		}
 
-		GetCurrentObject(retVal);
+		GetCurrentObject(closest);
 		
-		return retVal;
+		return closest;
 	}
 
-	public virtual void GetCurrentObject(GameObject retVal) {}
+	public virtual void GetCurrentObject(GameObject snapPoint) {}
 	#endregion
 }

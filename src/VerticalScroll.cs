@@ -14,7 +14,7 @@ public class VerticalScroll : MonoBehaviour
 
     private float translation;
 
-    private Vector3 useless;
+    private Vector3 snapVelocity;
 
     protected BoxCollider2D DragArea;
 
@@ -68,13 +68,13 @@ public class VerticalScroll : MonoBehaviour
 			if(Target.position.y > TopSnap.position.y)
 			{			
 				translation = 0;
-				Target.position = Vector3.SmoothDamp(Target.position, TopSnap.position, ref useless, .2f);
+				Target.position = Vector3.SmoothDamp(Target.position, TopSnap.position, ref snapVelocity, .2f);
 			}
 			//Snap to Bottom
             else if (Target.position.y < BottomSnap.position.y)
 			{			
 				translation = 0;
-				Target.position = Vector3.SmoothDamp(Target.position, BottomSnap.position, ref useless, .2f);
+				Target.position = Vector3.SmoothDamp(Target.position, BottomSnap.position, ref snapVelocity, .2f);
 			}
 		}
 	}
