@@ -11,9 +11,9 @@ public class CarGraphics : MonoBehaviour {
         if (GameInfo.Tutorial)
             return;
 
-        GameObject _VehicleUpgrades = GameObject.Find("Car Deliverer");
-        if (_VehicleUpgrades != null) {
-            Transform UpgradeAssets = _VehicleUpgrades.transform.GetChild(0);
+        GameObject carDeliverer = GameObject.Find("Car Deliverer");
+        if (carDeliverer != null) {
+            Transform UpgradeAssets = carDeliverer.transform.GetChild(0);
 
             // Without boost the "Body/Car Parts/Boost Motors" child must exist, or FindChild
             // returns null and SetActive throws.

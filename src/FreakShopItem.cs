@@ -57,10 +57,10 @@ public class FreakShopItem : ShopItem
     {
         if (Bought)
         {
-            var UIDude = Object.FindObjectOfType<UIDude>();
-            if (UIDude != null)
+            var dude = Object.FindObjectOfType<UIDude>();
+            if (dude != null)
             {
-                UIDude.Refresh();
+                dude.Refresh();
             }
 
         }

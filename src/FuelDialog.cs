@@ -103,8 +103,8 @@ public class FuelDialog : MonoBehaviour {
 	/// <summary>
 	/// On a completed ad, fuel is granted as a "1fuel" purchase; the view refreshes in either case.
 	/// </summary>
-	public void OnRequestADCallback(bool flag) {
-		if (flag) {
+	public void OnRequestADCallback(bool success) {
+		if (success) {
 			DDService.OnPurchaseGasSuccess("1fuel");
 		} else {
 			Debug.Log("RequestAD Error");

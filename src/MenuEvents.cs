@@ -528,12 +528,12 @@ public class MenuEvents : MonoBehaviour
                     UIManagerMenu.instance.LoadTuning();
                 }else
                 {
-                    CarItem[] ads = GameObject.FindObjectsOfType<CarItem>();
-                    foreach(var ad in ads)
+                    CarItem[] carItems = GameObject.FindObjectsOfType<CarItem>();
+                    foreach(var carItem in carItems)
                     {
-                        if (ad.CarCode == GameInfo.CurrentVehicle.GetID())
+                        if (carItem.CarCode == GameInfo.CurrentVehicle.GetID())
                         {
-                            OnCarButtonClick(ad, ref currentSound);
+                            OnCarButtonClick(carItem, ref currentSound);
                             break;
                         }
                     }
@@ -996,31 +996,31 @@ public class MenuEvents : MonoBehaviour
 
     public void OnReclaimButtonClicked(object objectParameter, Component componentParameter)
     {
-        var achievement = componentParameter as AchievementItem;
+        var achievementItem = componentParameter as AchievementItem;
         var objectAchievement = objectParameter as Achievement;
-        int gotReward = achievement.Achievement.PrizeLevels[achievement.Achievement.LevelsReclaimed];
+        int gotReward = achievementItem.Achievement.PrizeLevels[achievementItem.Achievement.LevelsReclaimed];
 
         BellariaUtils.AddPremiumCredits(gotReward);
 
-        bool completed = false;
+        bool found = false;
         foreach(Reclaim record in PlayerProgression.Reclaims) {
             if (record.AchievementType == objectAchievement.AchievementType) 
             {
                 ++record.Level ;
-                completed = true;
+                found = true;
             }
         }
 
-        if (!completed) {
+        if (!found) {
             PlayerProgression.Reclaims.Add(new Reclaim(){
                 AchievementType = objectAchievement.AchievementType, 
                 Level = 1 // level starts from 1
             });
         }
 
-        ++ achievement.Achievement.LevelsReclaimed;
+        ++ achievementItem.Achievement.LevelsReclaimed;
 
-        achievement.RefreshItem();
+        achievementItem.RefreshItem();
         UIManagerMenu.instance.UpdateStats();
 
         if (!PlayerProgression.AchievementTutorialCompleted)
@@ -1092,9 +1092,9 @@ public class MenuEvents : MonoBehaviour
     {
         if (GameInfo.CarPrefab != null)
         {
-            foreach (SpriteRenderer SR in GameInfo.CarPrefab.transform.GetComponentsInChildren<SpriteRenderer>())
+            foreach (SpriteRenderer spriteRenderer in GameInfo.CarPrefab.transform.GetComponentsInChildren<SpriteRenderer>())
             {
-                SR.enabled = false;
+                spriteRenderer.enabled = false;
             }
         }
     }

@@ -75,9 +75,9 @@ public class ShopDialog : MonoBehaviour {
 	/// Refresh runs on both success and failure so the counts and icons always show the latest
 	/// state.
 	/// </summary>
-	public void WatchGemADCallback (bool flag)
+	public void WatchGemADCallback (bool success)
 	{
-		if (flag) {
+		if (success) {
 			DDService.OnGemWatchADSuccess();
 		} else {
 			Debug.Log ("WatchGemADError");
@@ -85,9 +85,9 @@ public class ShopDialog : MonoBehaviour {
 		Refresh();
 	}
 
-	public void WatchCoinADCallback (bool flag)
+	public void WatchCoinADCallback (bool success)
 	{
-		if (flag) {
+		if (success) {
 			DDService.OnCoinWatchADSuccess();
 		} else {
 			Debug.Log ("WatchCoinADError");

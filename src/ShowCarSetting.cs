@@ -168,9 +168,9 @@ public class ShowCarSetting : MonoBehaviour
 
     void ShowUpgrade(float alfa)
     {
-        foreach (GameObject gameObject in UpgradeSliders)
+        foreach (GameObject slider in UpgradeSliders)
         {
-            gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alfa);
+            slider.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alfa);
         }
     }
 }

@@ -104,14 +104,14 @@ public class UpgradeItem : ShopItem {
 		Description = Translatable.GetTranslation(LanguageKey + "Description");
 	}
 
-	void SetPriceTag(bool activeSelf){
-		PriceTag.SetActive(activeSelf);
+	void SetPriceTag(bool visible){
+		PriceTag.SetActive(visible);
 		
 		if(Vehicle != GameInfo.CurrentVehicle){
 			Vehicle = GameInfo.CurrentVehicle;
 		}
 		
-		if(activeSelf){
+		if(visible){
 			// Prices is indexed by Level - 1, so level 1 reads the first entry; a level of 0 would
 			// read index -1 and throw.
 			Price 		= (int) Vehicle.Prices[Level - 1].Value;
