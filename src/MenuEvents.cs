@@ -1141,10 +1141,10 @@ public class MenuEvents : MonoBehaviour
         UIManagerMenu.instance.ShowEventWindow();
     }
 
-    public void OnEventTabClicked(int Parameter)
+    public void OnEventTabClicked(int id)
     {
-        event_Panel.instance.ShowEventContent(Parameter);
-        HorizontalScroll<event_tabs_scroll>.instance.SelectSnapPoint(Parameter);
+        event_Panel.instance.ShowEventContent(id);
+        HorizontalScroll<event_tabs_scroll>.instance.SelectSnapPoint(id);
     }
 
     public void OnPreviousCharacterClick()
