@@ -155,40 +155,33 @@ public class BaseCarSettings
     }
     private float GetSpin(FreakData.Vehicle vehicle)
     {
-        float currentSpin = this.minSpin + (this.maxSpin - this.minSpin) * (vehicle.SpinUpgrades / 7f + vehicle.SpinExtraMagnification);
-        return currentSpin;
+        return this.minSpin + (this.maxSpin - this.minSpin) * (vehicle.SpinUpgrades / 7f + vehicle.SpinExtraMagnification);
     }
     private float GetSuspensionFrequency(FreakData.Vehicle vehicle)
     {
-        float currentSuspensionFrequency = this.minSuspensionFrequency + (this.maxSuspensionFrequency - this.minSuspensionFrequency) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
-        return currentSuspensionFrequency;
+        return this.minSuspensionFrequency + (this.maxSuspensionFrequency - this.minSuspensionFrequency) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
     }
     private float GetSuspensionDamp(FreakData.Vehicle vehicle)
     {
-        float currentSuspensionDamp = this.minSuspensionDamp + (this.maxSuspensionDamp - this.minSuspensionDamp) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
-        return currentSuspensionDamp;
+        return this.minSuspensionDamp + (this.maxSuspensionDamp - this.minSuspensionDamp) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
     }
     private float GetGrip(FreakData.Vehicle vehicle)
     {
-        float currentGrip = this.minGrip + (this.maxGrip - this.minGrip) * (vehicle.TireUpgrades / 7f + vehicle.TireExtraMagnification);
-        return currentGrip;
+        return this.minGrip + (this.maxGrip - this.minGrip) * (vehicle.TireUpgrades / 7f + vehicle.TireExtraMagnification);
     }
     private float GetStabilizer(FreakData.Vehicle vehicle)
     {
-        float currentStabilizer = this.minStabilizer + (this.maxStabilizer - this.minStabilizer) * (vehicle.SpinUpgrades / 7f + vehicle.SpinExtraMagnification);
-        return currentStabilizer;
+        return this.minStabilizer + (this.maxStabilizer - this.minStabilizer) * (vehicle.SpinUpgrades / 7f + vehicle.SpinExtraMagnification);
     }
     private float GetBodyGrip(FreakData.Vehicle vehicle)
     {
         // Body grip goes the other way: it starts at the max value and falls toward the min as
         // upgrades rise.
-        float currentBodyGrip = this.maxBodyGrip + (this.minBodyGrip - this.maxBodyGrip) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
-        return currentBodyGrip;
+        return this.maxBodyGrip + (this.minBodyGrip - this.maxBodyGrip) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
     }
     private float GetDownforce(FreakData.Vehicle vehicle)
     {
-        float currentDownforce = this.minDownforce + (this.maxDownforce - this.minDownforce) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
-        return currentDownforce;
+        return this.minDownforce + (this.maxDownforce - this.minDownforce) * (vehicle.SuspensionUpgrades / 7f + vehicle.SuspensionExtraMagnification);
     }
 
     /// <summary>
