@@ -77,9 +77,9 @@ namespace FreakData
 					else if(StatsCounter.instance != null)
 						StatsCounter.instance.AddCharacter();
 					else {
-						var cS = PlayerProgression.Stats;
-						cS.CharacterCount++;
-						PlayerProgression.Stats = cS;
+						var stats = PlayerProgression.Stats;
+						stats.CharacterCount++;
+						PlayerProgression.Stats = stats;
 					}
 				}
 			}

@@ -106,10 +106,10 @@ namespace FreakData {
 			// FlipCount.
 			if (GameInfo.MagnetEnabled)
 				return;
-			GameEvents.whenFlip += check;
+			GameEvents.whenFlip += CheckFlipCount;
 		}
 
-		private void check () {
+		private void CheckFlipCount () {
 			// Reaching 5 counted flips triggers the magnet and restarts the count from 0.
 			// FlipCount is a static on GameEvents, so every place that changes it affects this
 			// check.
@@ -124,7 +124,7 @@ namespace FreakData {
 		public override void DeactivateMaxUpgradeSkill () {
 			// Removing a handler that was never added is allowed for C# events and changes
 			// nothing.
-			GameEvents.whenFlip -= check;
+			GameEvents.whenFlip -= CheckFlipCount;
 			GameEvents.FlipCount = 0;
 		}
 

@@ -60,8 +60,8 @@ namespace FreakData {
 					// GetRange(0, 8) covers indices 0 to 7. The vehicle at index 8 must override
 					// Bought without calling this setter, or setting it here would re-enter this
 					// same branch.
-					Vehicle v = PlayerProgression.Vehicles.GetRange(0,8).Find(x=> x.Bought == false);
-					if(v == null)
+					Vehicle unboughtVehicle = PlayerProgression.Vehicles.GetRange(0,8).Find(x=> x.Bought == false);
+					if(unboughtVehicle == null)
 						PlayerProgression.Vehicles[8].Bought = true;
 				}
 			}
