@@ -17,7 +17,7 @@ namespace FreakData
 		public Communism ()
 		{
 			// The episode is built with 9 checkpoints.
-			_checkpoints = BellariaUtils.CreateBaseCheckpoints( Enums.Episode.Communism, 9 );
+			_checkpoints = BellariaUtils.CreateBaseCheckpoints( Enums.Episode.Communism, Constants.COMMUNISM_CHECKPOINT_COUNT );
 			// These rewards repeat the values of CreditsReward and PremiumCreditsReward below, so
 			// both have to be changed together.
 			EpisodeRewards = new List<Reward> {
@@ -61,7 +61,7 @@ namespace FreakData
 		
 		
 		public override int BossStarRequirements
-			{ get { return 21; } } // 7 missions * 3 stars = 21
+			{ get { return Constants.COMMUNISM_BOSS_STAR_REQUIREMENTS; } } // 7 missions * 3 stars = 21
 		
 
 
@@ -70,13 +70,13 @@ namespace FreakData
 		
 		
 		public override int CreditsReward
-		{ get { return 30000; } }
+		{ get { return Constants.COMMUNISM_CREDITS_REWARD; } }
 		
 		public override int FuelCost
-		{ get { return 2; } }
+		{ get { return Constants.COMMUNISM_FUEL_COST; } }
 		
 		public override int PremiumCreditsReward
-		{ get { return 75; } }
+		{ get { return Constants.COMMUNISM_PREMIUM_CREDITS_REWARD; } }
 		
 		public override string LevelFolder 
 		{

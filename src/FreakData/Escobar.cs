@@ -12,7 +12,7 @@ namespace FreakData
 		public Escobar ()
 		{
 			// The episode is built with 10 checkpoints.
-			_checkpoints = BellariaUtils. CreateBaseCheckpoints( Enums.Episode.Escobar, 10 );
+			_checkpoints = BellariaUtils. CreateBaseCheckpoints( Enums.Episode.Escobar, Constants.ESCOBAR_CHECKPOINT_COUNT );
 			// The premium reward is only given through this list; CreditsReward and
 			// PremiumCreditsReward below both return 0.
 			EpisodeRewards = new List<Reward>{
@@ -53,7 +53,7 @@ namespace FreakData
 		
 		
 		public override int BossStarRequirements
-			{ get { return 24; } } // 8 missions * 3 stars = 24
+			{ get { return Constants.ESCOBAR_BOSS_STAR_REQUIREMENTS; } } // 8 missions * 3 stars = 24
 		
 
 		
@@ -65,7 +65,7 @@ namespace FreakData
 		{ get { return 0; } }
 		
 		public override int FuelCost
-		{ get { return 2; } }
+		{ get { return Constants.ESCOBAR_FUEL_COST; } }
 		
 		public override int PremiumCreditsReward
 		{ get { return 0; } }

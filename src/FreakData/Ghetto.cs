@@ -14,7 +14,7 @@ namespace FreakData
         {
             // Seven checkpoints are created once, and the Checkpoints getter returns this same
             // list.
-            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.Ghetto, 7);
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.Ghetto, Constants.GHETTO_CHECKPOINT_COUNT);
             // The list holds three rewards: a VehicleReward built with 2, 15000 credits and 25
             // premium credits. The credit amounts equal the CreditsReward and PremiumCreditsReward
             // values below.
@@ -75,7 +75,7 @@ namespace FreakData
         {
             get
             {
-                return 15;
+                return Constants.GHETTO_BOSS_STAR_REQUIREMENTS;
             }
         }
 
@@ -167,7 +167,7 @@ namespace FreakData
         {
             get
             {
-                return 15000;
+                return Constants.GHETTO_CREDITS_REWARD;
             }
         }
 
@@ -178,7 +178,7 @@ namespace FreakData
         {
             get
             {
-                return 1;
+                return Constants.GHETTO_FUEL_COST;
             }
         }
 
@@ -186,7 +186,7 @@ namespace FreakData
         {
             get
             {
-                return 25;
+                return Constants.GHETTO_PREMIUM_CREDITS_REWARD;
             }
         }
 

@@ -13,7 +13,7 @@ namespace FreakData
     {
         public Hillbilly()
         {
-            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.Hillbilly, 6);
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.Hillbilly, Constants.HILLBILLY_CHECKPOINT_COUNT);
             // Goes through the overridden setter into _available; without this line the episode
             // starts with whatever value _available already holds.
             Available = true;
@@ -72,7 +72,7 @@ namespace FreakData
         {
             get
             {
-                return 9;
+                return Constants.HILLBILLY_BOSS_STAR_REQUIREMENTS;
             }
         }
 
@@ -172,7 +172,7 @@ namespace FreakData
         {
             get
             {
-                return 10000;
+                return Constants.HILLBILLY_CREDITS_REWARD;
             }
         }
 
@@ -180,7 +180,7 @@ namespace FreakData
         {
             get
             {
-                return 1;
+                return Constants.HILLBILLY_FUEL_COST;
             }
         }
 
@@ -188,7 +188,7 @@ namespace FreakData
         {
             get
             {
-                return 10;
+                return Constants.HILLBILLY_PREMIUM_CREDITS_REWARD;
             }
         }
 

@@ -13,7 +13,7 @@ namespace FreakData {
         public NorvaVel() {
             // Built once here, so Checkpoints returns the same list on every read; code that edits
             // that list changes this episode's checkpoints.
-            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.NorvaVel, 5);
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.NorvaVel, Constants.NORVAVEL_CHECKPOINT_COUNT);
         }
 
         public override Enums.Episode Code
@@ -70,7 +70,7 @@ namespace FreakData {
         {
             get
             {
-                return 28;
+                return Constants.NORVAVEL_BOSS_STAR_REQUIREMENTS;
             }
         }
 
@@ -139,7 +139,7 @@ namespace FreakData {
         {
             get
             {
-                return 50000;
+                return Constants.NORVAVEL_CREDITS_REWARD;
             }
         }
 
@@ -147,7 +147,7 @@ namespace FreakData {
         {
             get
             {
-                return 2;
+                return Constants.NORVAVEL_FUEL_COST;
             }
         }
 
@@ -155,7 +155,7 @@ namespace FreakData {
         {
             get
             {
-                return 125;
+                return Constants.NORVAVEL_PREMIUM_CREDITS_REWARD;
             }
         }
 

@@ -14,7 +14,7 @@ namespace FreakData
         {
             // Eight checkpoints are stored once; the getter returns this same list, and the setter
             // can swap it for another.
-            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.Scifi, 8);
+            _checkpoints = BellariaUtils.CreateBaseCheckpoints (Enums.Episode.Scifi, Constants.SCIFI_CHECKPOINT_COUNT);
             // Holds a CharacterReward built with 1, then 20000 credits and 50 premium credits.
             // These are the same credit figures that the CreditsReward and PremiumCreditsReward
             // overrides return.
@@ -76,7 +76,7 @@ namespace FreakData
         {
             get
             {
-                return 16;
+                return Constants.SCIFI_BOSS_STAR_REQUIREMENTS;
             }
         }
 
@@ -169,7 +169,7 @@ namespace FreakData
         {
             get
             {
-                return 20000;
+                return Constants.SCIFI_CREDITS_REWARD;
             }
         }
 
@@ -180,7 +180,7 @@ namespace FreakData
         {
             get
             {
-                return 2;
+                return Constants.SCIFI_FUEL_COST;
             }
         }
 
@@ -188,7 +188,7 @@ namespace FreakData
         {
             get
             {
-                return 50;
+                return Constants.SCIFI_PREMIUM_CREDITS_REWARD;
             }
         }
 
