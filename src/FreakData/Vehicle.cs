@@ -26,10 +26,10 @@ namespace FreakData {
 		/// Every upgrade track starts at level 1. MaxUpgrade needs all four tracks to reach 7.
 		/// </summary>
 		public Vehicle() {
-			TopSpeedUpgrades = 1;
-			TireUpgrades = 1;
-			SuspensionUpgrades = 1;
-			SpinUpgrades = 1;
+			TopSpeedUpgrades = Constants.VEHICLE_MIN_UPGRADE;
+			TireUpgrades = Constants.VEHICLE_MIN_UPGRADE;
+			SuspensionUpgrades = Constants.VEHICLE_MIN_UPGRADE;
+			SpinUpgrades = Constants.VEHICLE_MIN_UPGRADE;
 		}
 
 		public abstract Enums.Vehicle GetID ();
@@ -100,7 +100,7 @@ namespace FreakData {
 				// True only when the lowest of the four levels equals 7. For example, levels 7, 7,
 				// 7, 6 give a minimum of 6 and so false.
 				int min = UnityEngine.Mathf.Min (TopSpeedUpgrades, TireUpgrades, SuspensionUpgrades, SpinUpgrades);
-				return min == 7;
+				return min == Constants.VEHICLE_TOP_UPGRADE;
 			}
 		}
 
