@@ -19,7 +19,7 @@ namespace FreakData
             // premium credits. The credit amounts equal the CreditsReward and PremiumCreditsReward
             // values below.
             EpisodeRewards = new List<Reward>{
-                new VehicleReward(2),
+                new VehicleReward((int)Enums.Vehicle.Third),
                 new CreditsReward(15000),
                 new PremiumCreditsReward(25),
             } ;

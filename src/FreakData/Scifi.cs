@@ -19,7 +19,7 @@ namespace FreakData
             // These are the same credit figures that the CreditsReward and PremiumCreditsReward
             // overrides return.
             EpisodeRewards = new List<Reward>{
-                new CharacterReward(1),
+                new CharacterReward((int)Enums.Character.Dude2),
                 new CreditsReward(20000),
                 new PremiumCreditsReward(50),
             } ;
