@@ -247,7 +247,7 @@ public class Car : MonoBehaviour
                     }
                 }
 
-                this.myRigidBody2D.AddTorque(this.carSettings.spinMultiplier * 3.14159274f * this.Direction, ForceMode2D.Impulse);
+                this.myRigidBody2D.AddTorque(this.carSettings.spinMultiplier * Mathf.PI * this.Direction, ForceMode2D.Impulse);
                 this.centerOfMass.localPosition = Vector2.zero;
 
                 this.myRigidBody2D.centerOfMass = this.centerOfMass.localPosition;
@@ -256,12 +256,12 @@ public class Car : MonoBehaviour
             {
                 this.centerOfMass.localPosition = this.carSettings.centerOfMass;
                 this.myRigidBody2D.centerOfMass = this.centerOfMass.localPosition;
-                float num = Mathf.Lerp(this.carSettings.speedMultiplier + this.carSettings.tire / 0.01f, 0f, Mathf.Abs(this.myRigidBody2D.velocity.magnitude / this.carSettings.speedMultiplier));
+                float pushForce = Mathf.Lerp(this.carSettings.speedMultiplier + this.carSettings.tire / 0.01f, 0f, Mathf.Abs(this.myRigidBody2D.velocity.magnitude / this.carSettings.speedMultiplier));
 
                 Vector3 vec = Quaternion.AngleAxis(transform.eulerAngles.z - 5, Vector3.forward) * Vector2.right;
 
-                this.myRigidBody2D.AddForce(vec * Direction * num);
-                rigidbody2D.AddTorque(carSettings.stabilizer * 3.14159274f * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Impulse);
+                this.myRigidBody2D.AddForce(vec * Direction * pushForce);
+                rigidbody2D.AddTorque(carSettings.stabilizer * Mathf.PI * myRigidBody2D.velocity.x * 0.0125f, ForceMode2D.Impulse);
             }
 
         }
@@ -413,9 +413,9 @@ public class Car : MonoBehaviour
             this.throttle = true;
             this.isBraking = false;
 			
-			bool scl = Mathf.Abs (myRigidBody2D.velocity.x) > 6;
+			bool isRolling = Mathf.Abs (myRigidBody2D.velocity.x) > 6;
 
-            if (!scl)
+            if (!isRolling)
             {
                 frontAccelerator = 0f;
             }
@@ -476,11 +476,11 @@ public class Car : MonoBehaviour
     public void Explode()
     {
         this.DisableColliders();
-        MeshPenetration[] array = FindObjectsOfType<MeshPenetration>();
+        MeshPenetration[] meshPenetrations = FindObjectsOfType<MeshPenetration>();
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < meshPenetrations.Length; i++)
         {
-            MeshPenetration meshPenetration = array[i];
+            MeshPenetration meshPenetration = meshPenetrations[i];
 
             if (meshPenetration.transform.root.FindChild("Body").CompareTag("Player"))
             {
@@ -543,31 +543,31 @@ public class Car : MonoBehaviour
 
     void DisableColliders()
     {
-        Collider2D[] componentsInChildren = base.GetComponentsInChildren<Collider2D>();
+        Collider2D[] childColliders = base.GetComponentsInChildren<Collider2D>();
 
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        for (int i = 0; i < childColliders.Length; i++)
         {
-            Collider2D collider2D = componentsInChildren[i];
+            Collider2D childCollider = childColliders[i];
 
-            collider2D.enabled = false;
+            childCollider.enabled = false;
         }
 
-        Collider2D[] componentsInParent = base.GetComponentsInParent<Collider2D>();
+        Collider2D[] parentColliders = base.GetComponentsInParent<Collider2D>();
 
-        for (int j = 0; j < componentsInParent.Length; j++)
+        for (int j = 0; j < parentColliders.Length; j++)
         {
-            Collider2D collider2D2 = componentsInParent[j];
+            Collider2D parentCollider = parentColliders[j];
 
-            collider2D2.enabled = false;
+            parentCollider.enabled = false;
         }
 
-        Collider2D[] componentsInChildren2 = base.transform.parent.GetComponentsInChildren<Collider2D>();
+        Collider2D[] vehicleColliders = base.transform.parent.GetComponentsInChildren<Collider2D>();
 
-        for (int k = 0; k < componentsInChildren2.Length; k++)
+        for (int k = 0; k < vehicleColliders.Length; k++)
         {
-            Collider2D collider2D3 = componentsInChildren2[k];
+            Collider2D vehicleCollider = vehicleColliders[k];
 
-            collider2D3.enabled = false;
+            vehicleCollider.enabled = false;
         }
     }
 

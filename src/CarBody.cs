@@ -51,19 +51,19 @@ public class CarBody : MonoBehaviour
 
     void RayCast()
     {
-        RaycastHit2D[] array = Physics2D.RaycastAll(this.transform.position, Vector2.up * -1);
+        RaycastHit2D[] hits = Physics2D.RaycastAll(this.transform.position, Vector2.up * -1);
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < hits.Length; i++)
         {
-            RaycastHit2D raycastHit2D = array[i];
+            RaycastHit2D hit = hits[i];
 
-            if (raycastHit2D.collider != null)
+            if (hit.collider != null)
             {
-                if (raycastHit2D.collider.CompareTag("terrain") || raycastHit2D.collider.CompareTag("board"))
+                if (hit.collider.CompareTag("terrain") || hit.collider.CompareTag("board"))
                 {
-                    float num = Vector2.Distance(raycastHit2D.point, this.transform.position);
+                    float distance = Vector2.Distance(hit.point, this.transform.position);
 
-                    if (num > 1.5f && bodyAirTime > 0.05f)
+                    if (distance > 1.5f && bodyAirTime > 0.05f)
                     {
                         CarInfo.isBodyAir = true;
                     }

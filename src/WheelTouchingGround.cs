@@ -36,27 +36,27 @@ public class WheelTouchingGround : MonoBehaviour
 		{
 			Debug.DrawRay(transform.position, -carController.frame.transform.up, Color.green);
 		}
-		RaycastHit2D[] array = Physics2D.RaycastAll(transform.position, -carController.frame.transform.up, wheelSize + 0.2f);
-		if (array.Length > 1)
+		RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, -carController.frame.transform.up, wheelSize + 0.2f);
+		if (hits.Length > 1)
 		{
-			for(int i = 1; i < array.Length; i++){
-				RaycastHit2D hit2 = array[i];
-				if(hit2.transform.name.Contains("Terrain")){
+			for(int i = 1; i < hits.Length; i++){
+				RaycastHit2D hit = hits[i];
+				if(hit.transform.name.Contains("Terrain")){
 					return true;
 				}
 			}		
 		}else{
-			bool thingToCheck = false;
-			thingToCheck = DoRayCastCheck(-Vector3.up, ref thingToCheck, 1.5f);
-			if(thingToCheck){
+			bool hitTerrain = false;
+			hitTerrain = DoRayCastCheck(-Vector3.up, ref hitTerrain, 1.5f);
+			if(hitTerrain){
 				return true;
 			}
-			thingToCheck = DoRayCastCheck(Vector3.right, ref thingToCheck, 1f);
-			if(thingToCheck){
+			hitTerrain = DoRayCastCheck(Vector3.right, ref hitTerrain, 1f);
+			if(hitTerrain){
 				return true;
 			}
-			thingToCheck = DoRayCastCheck(-Vector3.right, ref thingToCheck, 1f);
-			if(thingToCheck){
+			hitTerrain = DoRayCastCheck(-Vector3.right, ref hitTerrain, 1f);
+			if(hitTerrain){
 				return true;
 			}
 		}
@@ -64,8 +64,8 @@ public class WheelTouchingGround : MonoBehaviour
     }
 
 
-	private bool DoRayCastCheck(Vector3 direction, ref bool thingToCheck, float distance){
-		if (!thingToCheck)
+	private bool DoRayCastCheck(Vector3 direction, ref bool hitTerrain, float distance){
+		if (!hitTerrain)
 		{
 			Debug.DrawRay(transform.position, direction, Color.red);
 		}
@@ -73,12 +73,12 @@ public class WheelTouchingGround : MonoBehaviour
 		{
 			Debug.DrawRay(transform.position, direction, Color.green);
 		}
-		RaycastHit2D[] array = Physics2D.RaycastAll(transform.position, direction, distance);
-		if (array.Length > 1)
+		RaycastHit2D[] hits = Physics2D.RaycastAll(transform.position, direction, distance);
+		if (hits.Length > 1)
 		{
-			for(int i = 1; i < array.Length; i++){
-				RaycastHit2D hit2 = array[i];
-				if(hit2.transform.name.Contains("Terrain")){
+			for(int i = 1; i < hits.Length; i++){
+				RaycastHit2D hit = hits[i];
+				if(hit.transform.name.Contains("Terrain")){
 					return true;
 				}
 			}		
