@@ -37,12 +37,12 @@ public class FinishLine : MonoBehaviour {
 	void EscobarFinish(){
 		List<Objective> list = PlayerProgression.Episodes[GameInfo.CurrentEpisode-1].Checkpoints[GameInfo.CurrentCheckpoint-1].Objectives;
 		
-		foreach(Objective obj in list){
-			if(obj is BallSack)
+		foreach(Objective objective in list){
+			if(objective is BallSack)
 			{
-				BallSack bs = obj as BallSack;
+				BallSack ballSack = objective as BallSack;
 				if(SackCounter.instance != null){
-					if(SackCounter.instance.SackCount >= bs.Requirement){
+					if(SackCounter.instance.SackCount >= ballSack.Requirement){
 						visited = true;
 						
 						GameEvents.instance.FinishEpisode (true);

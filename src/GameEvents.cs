@@ -294,8 +294,7 @@ public class GameEvents : MonoBehaviour {
 		if (!GameManager.IsDead)
 		{
 			UIManagerGame.instance.SetAirScore(value);			
-			float _value = value;
-			GameSoundManager.instance.PlayAirScoreEffect(_value*0.001f);
+			GameSoundManager.instance.PlayAirScoreEffect(value*0.001f);
 		}
 	}
 	
@@ -571,9 +570,9 @@ public class GameEvents : MonoBehaviour {
 		UIManagerGame.instance.HideCountdownText();
 	}
 	
-	public void GetToken(int tokenCollect)
+	public void GetToken(int amount)
 	{
-		TokenCount += tokenCollect;
+		TokenCount += amount;
 		if (whenGetToken != null){
 			whenGetToken();
 		}

@@ -80,7 +80,7 @@ public class GameInit : MonoBehaviour
         }
         else
         {
-            GameObject objective = null;
+            GameObject level = null;
 
             // Level prefabs are named after the checkpoint number, for example checkpoint 3 loads
             // "<LevelFolder>/3"; endless mode loads "<LevelFolder>/Endless".
@@ -89,7 +89,7 @@ public class GameInit : MonoBehaviour
             {
                 levelName = "Endless";
             }
-            objective = Instantiate(Resources.Load(GameInfo.CurrentEpisodeData.LevelFolder + "/" + levelName)) as GameObject;
+            level = Instantiate(Resources.Load(GameInfo.CurrentEpisodeData.LevelFolder + "/" + levelName)) as GameObject;
         }
 
         // Episode code 0 is the tutorial: it forces owned items, three springs, a fixed car with

@@ -62,16 +62,16 @@ public class StatsCounter : MonoBehaviour
             {
                 checkInterval = 0f;
             }
-            Vector2 a = myTransform.right;
-            float num = Vector3.Angle(a, lastForward);
-            if (num > 0.01f)
+            Vector2 forward = myTransform.right;
+            float angle = Vector3.Angle(forward, lastForward);
+            if (angle > 0.01f)
             {
-                if (Vector3.Cross(a, lastForward).z < 0f)
+                if (Vector3.Cross(forward, lastForward).z < 0f)
                 {
-                    num = 0f - num;
+                    angle = 0f - angle;
                 }
-                spin += num;
-                lastForward = a;
+                spin += angle;
+                lastForward = forward;
             }
             if (Mathf.Abs(spin) > 270)
             {

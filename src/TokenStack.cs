@@ -22,11 +22,11 @@ public class TokenStack : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        int a = 0;
+        int index = 0;
         tokenList = gameObject.GetComponentsInChildren<TokenCollect>();
         foreach(var token in tokenList){
-            tokenSortedList.Add(a, token);
-            a++;
+            tokenSortedList.Add(index, token);
+            index++;
         }
 
         if (Reusable)
@@ -92,21 +92,21 @@ public class TokenStack : MonoBehaviour {
             transform.position = new Vector2(Car.position.x + 75, 0);
             UpdateTokenValues();
 			int distanceMultiplier = 0;
-			int tempY = 0;
+			int previousY = 0;
 			foreach(TokenCollect token in gameObject.GetComponentsInChildren<TokenCollect>())
 			{
 				token.UpdatePosition();
 				
 				// The first token is compared with itself, so only overlap can count for it.
-				if(tempY == 0)
+				if(previousY == 0)
 				{
-					tempY = (int)token.transform.position.y;
+					previousY = (int)token.transform.position.y;
 				}
-				if(token.CheckOverlapping() || token.CheckSteepPlacement(tempY, (int)token.transform.position.y))
+				if(token.CheckOverlapping() || token.CheckSteepPlacement(previousY, (int)token.transform.position.y))
 				{
 					distanceMultiplier++;
 				}
-				tempY = (int)token.transform.position.y;
+				previousY = (int)token.transform.position.y;
 			}
 			
 			if(distanceMultiplier != 0)
@@ -121,20 +121,20 @@ public class TokenStack : MonoBehaviour {
             // are left.
             transform.position = new Vector2(transform.position.x + distanceMultiplier * 5, 0);
             int recursiveMultiplier = 0;
-			int tempY = 0;
+			int previousY = 0;
 			foreach(TokenCollect token in gameObject.GetComponentsInChildren<TokenCollect>())
 			{
 				token.UpdatePosition();
 				
-				if(tempY == 0)
+				if(previousY == 0)
 				{
-					tempY = (int)token.transform.position.y;
+					previousY = (int)token.transform.position.y;
 				}
-				if(token.CheckOverlapping() || token.CheckSteepPlacement(tempY, (int)token.transform.position.y))
+				if(token.CheckOverlapping() || token.CheckSteepPlacement(previousY, (int)token.transform.position.y))
 				{
 					recursiveMultiplier++;
 				}
-				tempY = (int)token.transform.position.y;
+				previousY = (int)token.transform.position.y;
 			}
 
             // Past 200 units from the car the tokens are hidden and their colliders turned off,
