@@ -118,8 +118,7 @@ public class RalvarexGenerator : MonoBehaviour
 		}
 		
 		if(GameInfo.BossBattle){
-			Transform bossCar = GameInit.instance.CreateBoss(GameInfo.CurrentEpisodeData.Code).GetComponentInChildren<AiCar>().transform;
-			bossTarget = bossCar;
+			bossTarget = GameInit.instance.CreateBoss(GameInfo.CurrentEpisodeData.Code).GetComponentInChildren<AiCar>().transform;
 			BlockTypesList.Add (new FinishLineBlock());
 		} else {
 			BlockTypesList.Add(new CheckpointBlock());
@@ -172,11 +171,11 @@ public class RalvarexGenerator : MonoBehaviour
 					reverseRoadblock.GetComponent<Collider2D>().enabled = false;
 
 
-					RaycastHit2D ray = Physics2D.Raycast(reverseRoadblock.transform.position, Vector2.up);
-					if(ray.collider != null)
-						if(ray.collider.gameObject.name == "New Terrain2D" || ray.collider.tag.Equals("terrain"))
+					RaycastHit2D hit = Physics2D.Raycast(reverseRoadblock.transform.position, Vector2.up);
+					if(hit.collider != null)
+						if(hit.collider.gameObject.name == "New Terrain2D" || hit.collider.tag.Equals("terrain"))
 						{
-							reverseRoadblock.position = new Vector2(reverseRoadblock.position.x, ray.point.y);
+							reverseRoadblock.position = new Vector2(reverseRoadblock.position.x, hit.point.y);
 							
 							if(reverseRoadblock.GetComponent<Collider2D>() != null)
 								reverseRoadblock.GetComponent<Collider2D>().enabled = true;
@@ -277,12 +276,12 @@ public class RalvarexGenerator : MonoBehaviour
 				}
 				// PATH
 				else if(BlockTypes[currentTerrainBlock] is DrawnBlock){
-					DrawnBlock l = (DrawnBlock)BlockTypes[currentTerrainBlock];
+					DrawnBlock drawn = (DrawnBlock)BlockTypes[currentTerrainBlock];
 					
 					if(_lastTerrain2D != null) {
-						td2D.Terrain2D(l, _lastTerrain2D.GetComponent<TerrainEditor2D>().GetLastVertexPoint());
+						td2D.Terrain2D(drawn, _lastTerrain2D.GetComponent<TerrainEditor2D>().GetLastVertexPoint());
 					} else {
-						td2D.Terrain2D(l, OFFSET);
+						td2D.Terrain2D(drawn, OFFSET);
 					}
 				}
 				// CHECKPOINT
@@ -333,11 +332,11 @@ public class RalvarexGenerator : MonoBehaviour
 	
 	// Loading paths from Resources >>
 	void LoadGraphics(){
-		GameObject[] tempList = Resources.LoadAll<GameObject> (GameInfo.CurrentEpisodeData.ArtPath);
-		Material[] tempMaterialList = Resources.LoadAll<Material> (GameInfo.CurrentEpisodeData.MaterialPath);
+		GameObject[] artPrefabs = Resources.LoadAll<GameObject> (GameInfo.CurrentEpisodeData.ArtPath);
+		Material[] materials = Resources.LoadAll<Material> (GameInfo.CurrentEpisodeData.MaterialPath);
 		
-		foreach(GameObject g in tempList){
-			GameObject go = Instantiate (g) as GameObject;
+		foreach(GameObject prefab in artPrefabs){
+			GameObject go = Instantiate (prefab) as GameObject;
 			switch (GameInfo.CurrentEpisodeData.Code){
 				case Episode.Hillbilly:
 					if(go.name.Contains ("Parallax Front"))
@@ -360,21 +359,21 @@ public class RalvarexGenerator : MonoBehaviour
 		}
 		
 		// Get the Tile material
-		foreach(Material g in tempMaterialList) {
+		foreach(Material material in materials) {
 			switch (GameInfo.CurrentEpisodeData.Code){
 			case Episode.Scifi:
-				if(g.name.Contains ("cap")){
-					TerrainCapMaterial = g;
-				} else if(g.name.Contains ("road")){
-					Terrain2DMaterial = g;
+				if(material.name.Contains ("cap")){
+					TerrainCapMaterial = material;
+				} else if(material.name.Contains ("road")){
+					Terrain2DMaterial = material;
 				}
 				break;
 				
 			default:
-					if(g.name.Contains ("cap")){
-						TerrainCapMaterial = g;
-					} else if(g.name.Contains ("road")){
-						Terrain2DMaterial = g;
+					if(material.name.Contains ("cap")){
+						TerrainCapMaterial = material;
+					} else if(material.name.Contains ("road")){
+						Terrain2DMaterial = material;
 					}
 					break;
 			}
