@@ -22,7 +22,7 @@ public class CameraFollow : MonoBehaviour
     void LateUpdate()
     {
         // Keeping z stops the camera from collapsing onto the target's depth plane.
-        Vector3 newTransform = new Vector3(target.position.x, target.position.y, transform.position.z);
-        transform.position = newTransform;
+        Vector3 newPosition = new Vector3(target.position.x, target.position.y, transform.position.z);
+        transform.position = newPosition;
     }
 }

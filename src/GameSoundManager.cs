@@ -61,7 +61,7 @@ public class GameSoundManager : MonoBehaviour
   
     private FMODAsset engineSoundInstance;
     private FMODAsset musicInstance;
-    private FMODAsset jumpEffectInstance;
+    private FMODAsset ambientEffectInstance;
 
     private FMODAsset tireScreechInstance;
     private FMODAsset brakeEffectInstance;
@@ -73,7 +73,7 @@ public class GameSoundManager : MonoBehaviour
 
     private FMOD.Studio.EventInstance engine;
     private FMOD.Studio.EventInstance music;
-    private FMOD.Studio.EventInstance jumpEffect;
+    private FMOD.Studio.EventInstance ambientEffect;
 
     private FMOD.Studio.EventInstance headHit;
     private FMOD.Studio.EventInstance bodyHit;
@@ -173,7 +173,7 @@ public class GameSoundManager : MonoBehaviour
         MIN_RPM = GameInfo.CurrentVehicle.MinRpm;
         MAX_RPM = GameInfo.CurrentVehicle.MaxRpm;
         engineSoundInstance = Resources.Load<FMODAsset>( GameInfo.CurrentVehicle.EngineSoundPath);
-        jumpEffectInstance = Resources.Load<FMODAsset>(GameInfo.CurrentEpisodeData.AmbientPath);
+        ambientEffectInstance = Resources.Load<FMODAsset>(GameInfo.CurrentEpisodeData.AmbientPath);
         
 
         // The null checks let preassigned assets or instances survive; on a fresh object they are
@@ -227,10 +227,10 @@ public class GameSoundManager : MonoBehaviour
             engine.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
             engine.release();
         }
-        if (jumpEffect != null)
+        if (ambientEffect != null)
         {
-            jumpEffect.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
-            jumpEffect.release();
+            ambientEffect.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            ambientEffect.release();
         }
         if (music != null)
         {
@@ -526,7 +526,7 @@ public class GameSoundManager : MonoBehaviour
         tireHit.getParameter("intensity", out tireHitINTENSITY);
         tireHitINTENSITY.setValue(1);
 
-        jumpEffect = FMOD_StudioSystem.instance.GetEvent(jumpEffectInstance);
+        ambientEffect = FMOD_StudioSystem.instance.GetEvent(ambientEffectInstance);
          
         airScoreEffect = FMOD_StudioSystem.instance.GetEvent(AirScoreEffect);
         airScoreEffect.getParameter("pitch", out airScorePITCH);
@@ -562,20 +562,20 @@ public class GameSoundManager : MonoBehaviour
             brakeEffect.start();
             brakeEffect.setPaused(true);
 
-            jumpEffect.start();
+            ambientEffect.start();
         }
         else
         {
             engine.start();
-            jumpEffect.start();
+            ambientEffect.start();
 
             engine.setPaused(true);
-            jumpEffect.setPaused(true);
+            ambientEffect.setPaused(true);
         }
 
-        // The excitement parameter comes from the ambient event in jumpEffect, whose asset is the
+        // The excitement parameter comes from the ambient event in ambientEffect, whose asset is the
         // episode's ambient path.
-        jumpEffect.getParameter("excitement", out ambientEXCITEMENT);
+        ambientEffect.getParameter("excitement", out ambientEXCITEMENT);
 
 
         coinPickupSmall = FMOD_StudioSystem.instance.GetEvent(CoinPickupSmall);
@@ -629,7 +629,7 @@ public class GameSoundManager : MonoBehaviour
         {
             music.setPaused(pause);
             engine.setPaused(pause);
-            jumpEffect.setPaused(pause);
+            ambientEffect.setPaused(pause);
 
             // Screech and brake are paused only when effects are enabled, matching the enabled
             // check inside those methods.
@@ -640,7 +640,7 @@ public class GameSoundManager : MonoBehaviour
         {
             music.setPaused(!GameInfo.MusicEnabled);
             engine.setPaused(!GameInfo.SFXEnabled);
-            jumpEffect.setPaused(!GameInfo.SFXEnabled);
+            ambientEffect.setPaused(!GameInfo.SFXEnabled);
             // The next step unpauses the screech and brake loops again if they still sound.
             isScreeching = isBraking = false;
         }
@@ -773,7 +773,7 @@ public class GameSoundManager : MonoBehaviour
     public void SetBossDialogueVolume()
     {
         music.setVolume(0.2f);
-        jumpEffect.setVolume(0.2f);
+        ambientEffect.setVolume(0.2f);
         engine.setVolume(0.2f);
     }
 

@@ -7,8 +7,8 @@ public class SmoothCamera2D : MonoBehaviour
    
     public float DampTimeX = 0.1f;
     public float DampTimeY = 0.25f;
-    float velocity = 0.0f;
-	float velocity2 = 0.0f;
+    float velocityX = 0.0f;
+	float velocityY = 0.0f;
     Vector3 point;
     Vector3 delta;
     Vector3 destination;
@@ -75,7 +75,7 @@ public class SmoothCamera2D : MonoBehaviour
 			destination = myTransform.position + delta;
 			
 			// Z is forced to 0 here, unlike the rigidbody branch.
-			myTransform.position = new Vector3(Mathf.SmoothDamp(myTransform.position.x, destination.x, ref velocity, DampTimeX), Mathf.SmoothDamp(myTransform.position.y, destination.y, ref velocity2, DampTimeY), 0);
+			myTransform.position = new Vector3(Mathf.SmoothDamp(myTransform.position.x, destination.x, ref velocityX, DampTimeX), Mathf.SmoothDamp(myTransform.position.y, destination.y, ref velocityY, DampTimeY), 0);
 		}
 
 		if(target != null && target.rigidbody2D != null){
@@ -95,12 +95,9 @@ public class SmoothCamera2D : MonoBehaviour
 	}
 	
 	Vector3 SuperSmoothLerp(Vector3 pastPosition, Vector3 pastTargetPosition, Vector3 targetPosition, float time, float speed){
-		Vector3 f;
-
 		// Divides by speed * time; the caller only runs this when deltaTime is non-zero.
 		Vector3	 f0 = pastPosition - pastTargetPosition + (targetPosition - pastTargetPosition) / (speed * time);
-		f = targetPosition - (targetPosition - pastTargetPosition) / (speed * time) + f0 * Mathf.Exp(-speed * time);
-		return f;
+		return targetPosition - (targetPosition - pastTargetPosition) / (speed * time) + f0 * Mathf.Exp(-speed * time);
 	}
 	
 	Vector3 SuperSmoothLerp2(Vector3 x0, Vector3 y0, Vector3 yt, float t, float k){
