@@ -6,7 +6,7 @@ using System;
 public class Credit_scroll_ingame : MonoBehaviour 
 {
     private static Credit_scroll_ingame _instance;
-    public static Credit_scroll_ingame instace
+    public static Credit_scroll_ingame instance
     {
         get
         {
@@ -36,7 +36,7 @@ public class Credit_scroll_ingame : MonoBehaviour
 
 
     List<PurchaseItem> purchaseItems;
-    Vector3 _transform;
+    Vector3 itemPosition;
 
     public GameObject ItemEntry;
     public Camera gui_camera;
@@ -95,7 +95,7 @@ public class Credit_scroll_ingame : MonoBehaviour
         }
             purchaseEmpty = purchaseItems == null || !(purchaseItems.Count > 0);
 
-        _transform = new Vector3(-4.25f, 0, -1);//四格顯示
+        itemPosition = new Vector3(-4.25f, 0, -1);//四格顯示
 
         startPosition = new Vector3(startPosition.x, 0, startPosition.z);
         setItems();
@@ -116,44 +116,44 @@ public class Credit_scroll_ingame : MonoBehaviour
 
         foreach (PurchaseItem item in purchaseItems)
         {
-            GameObject obj;
+            GameObject entry;
             int itemIndex = purchaseItems.IndexOf(item);
             if (itemIndex < ScrollContainer.transform.childCount)
             {
-                obj = ScrollContainer.transform.GetChild(itemIndex).gameObject;
-                _transform = obj.transform.position;
+                entry = ScrollContainer.transform.GetChild(itemIndex).gameObject;
+                itemPosition = entry.transform.position;
             }
             else 
             {
-                obj = GameObject.Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
-                _transform += new Vector3(2.8f, 0, 0);//四格顯示
-                obj.transform.parent = ScrollContainer.transform;
-                obj.transform.position = _transform;
+                entry = GameObject.Instantiate(ScrollContainer.transform.GetChild(ScrollContainer.transform.childCount - 1).gameObject) as GameObject;
+                itemPosition += new Vector3(2.8f, 0, 0);//四格顯示
+                entry.transform.parent = ScrollContainer.transform;
+                entry.transform.position = itemPosition;
 
             }
             
-            obj.SetActive(true);
-            obj.name = item.Name;
+            entry.SetActive(true);
+            entry.name = item.Name;
 
             string priceString = item.Price.ToString() +Translatable.GetTranslation( "Common." + item.Currency);
 
-            obj.transform.FindChild("Credit Price Text").GetComponent<Translatable>().SetText(priceString);
+            entry.transform.FindChild("Credit Price Text").GetComponent<Translatable>().SetText(priceString);
 
-            obj.transform.FindChild("Credit Amount Text").GetComponent<TextMesh>().text = item.Value.ToString();
-            obj.GetComponent<InGameButton>().Parameter = (int)item.Value;
+            entry.transform.FindChild("Credit Amount Text").GetComponent<TextMesh>().text = item.Value.ToString();
+            entry.GetComponent<InGameButton>().Parameter = (int)item.Value;
 
             if (item.OnSale)
             {
-                obj.transform.FindChild("Best Value Text").gameObject.SetActive(true);
+                entry.transform.FindChild("Best Value Text").gameObject.SetActive(true);
                 string onSaleString = Translatable.GetTranslation("Shop.OnSale", item.Discount.ToString());
 
-                obj.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(onSaleString);
+                entry.transform.FindChild("Best Value Text").GetComponent<Translatable>().SetText(onSaleString);
             }
 
             if (itemIndex <2)
                 continue;
 
-            snapPoints.Add(obj.transform.FindChild("snap point shop").gameObject);
+            snapPoints.Add(entry.transform.FindChild("snap point shop").gameObject);
         }
 
         closestSnapPoint = snapPoints[0];

@@ -115,9 +115,9 @@ public class InGameButton : MonoBehaviour
 		// scrolling begins and the release is not treated as a press.
 		if(Scrollable && isDragging && Input.touchCount > 0)
 		{
-			Vector2 localPos 			= Input.GetTouch(0).position;
+			Vector2 touchPosition 			= Input.GetTouch(0).position;
 
-			GameEvents.MouseWP 			= gui_camera.ScreenToWorldPoint(localPos);
+			GameEvents.MouseWP 			= gui_camera.ScreenToWorldPoint(touchPosition);
 
 			switch(ScrollDirection)
 			{

@@ -7,18 +7,18 @@ public class TimeTrigger : TerrainObject {
 
     public Enums.TimeScale ScaleMode;
     public float Timer;
-    private bool trigged = false;
+    private bool triggered = false;
 
 
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        // trigged is never reset, so the trigger fires only once per instance.
-        if(!trigged)
+        // triggered is never reset, so the trigger fires only once per instance.
+        if(!triggered)
         {
             if(other.CompareTag("front_tire") || other.CompareTag("rear_tire") || other.CompareTag("Body") || other.CompareTag("Head"))
             {
-                trigged = true;
+                triggered = true;
                 switch (ScaleMode)
                 {
                     case Enums.TimeScale.Slow:

@@ -10,8 +10,8 @@ public class TouchInput : MonoBehaviour {
     public GameObject BrakeSprite;
 
     bool gasDown;
-    Vector3 scaleVector = new Vector3(0.28f, 0.28f, 1);
-    Vector3 normalValue = new Vector3(0.3f, 0.3f, 1);
+    Vector3 pressedScale = new Vector3(0.28f, 0.28f, 1);
+    Vector3 normalScale = new Vector3(0.3f, 0.3f, 1);
     
 
     void Start()
@@ -30,8 +30,8 @@ public class TouchInput : MonoBehaviour {
             // Direction and button scales reset each step, so releasing every touch stops input.
             car.Direction = 0;
 
-            GasSprite.transform.localScale = normalValue;
-            BrakeSprite.transform.localScale = normalValue;
+            GasSprite.transform.localScale = normalScale;
+            BrakeSprite.transform.localScale = normalScale;
             
             // Input.touches is a snapshot; touchCount is read again live, so the two must agree
             // within one step.
@@ -54,13 +54,13 @@ public class TouchInput : MonoBehaviour {
                             // "Break".
                             if (hit.collider.name == "Break")
                             {
-                                BrakeSprite.transform.localScale = scaleVector;
+                                BrakeSprite.transform.localScale = pressedScale;
                                 brakeTouched = true;
                             }
 
                             if (hit.collider.name == "Gas")
                             {
-                                GasSprite.transform.localScale = scaleVector;
+                                GasSprite.transform.localScale = pressedScale;
 
                                 gasTouched = true;
                             }

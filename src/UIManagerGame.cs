@@ -58,8 +58,8 @@ public class UIManagerGame : MonoBehaviour
     private float oldEulerZRpm;
     private float oldEulerZSpeed;
 
-    private float velocity;
-    private float velocity2;
+    private float rpmNeedleVelocity;
+    private float speedNeedleVelocity;
     private float velocity3;
     private float velocity4;
 
@@ -124,14 +124,14 @@ public class UIManagerGame : MonoBehaviour
         // episode 5 then re-enables only the container and its delivery icon.
         if (GameInfo.BossBattle)
         {
-            SpriteRenderer[] s = GameObject.Find("Left Corner/Stars").transform.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer sp in s)
+            SpriteRenderer[] starSprites = GameObject.Find("Left Corner/Stars").transform.GetComponentsInChildren<SpriteRenderer>();
+            foreach (SpriteRenderer sprite in starSprites)
             {
-                sp.enabled = false;
+                sprite.enabled = false;
             }
 
-            TextMesh[] l = GameObject.Find("Left Corner/Stars").transform.GetComponentsInChildren<TextMesh>();
-            foreach (TextMesh t in l)
+            TextMesh[] starTexts = GameObject.Find("Left Corner/Stars").transform.GetComponentsInChildren<TextMesh>();
+            foreach (TextMesh t in starTexts)
             {
                 t.color = new Color(0, 0, 0, 0);
             }
@@ -157,7 +157,7 @@ public class UIManagerGame : MonoBehaviour
                 // Smoothing starts from last frame's angle rather than the current transform, so
                 // the needle eases toward the target; the 0.5 s time makes it far lazier than the
                 // speed needle's 0.05 s.
-                eulerZRpm = Mathf.SmoothDamp(oldEulerZRpm, eulerZRpm, ref velocity, 0.5f);
+                eulerZRpm = Mathf.SmoothDamp(oldEulerZRpm, eulerZRpm, ref rpmNeedleVelocity, 0.5f);
                 RPMPointer.transform.localEulerAngles = new Vector3(0.0f, 0.0f, eulerZRpm);
                 oldEulerZRpm = eulerZRpm;
             }
@@ -167,7 +167,7 @@ public class UIManagerGame : MonoBehaviour
                 // Plain Lerp clamps the ratio, so speeds above MaxSpeed pin the needle at -110 and
                 // reverse speed pins it at 105; half of MaxSpeed gives -2.5.
                 eulerZSpeed = Mathf.Lerp(105.0f, -110.0f, CarInfo.Speed / CarInfo.MaxSpeed);
-                eulerZSpeed = Mathf.SmoothDamp(oldEulerZSpeed, eulerZSpeed, ref velocity2, 0.05f);
+                eulerZSpeed = Mathf.SmoothDamp(oldEulerZSpeed, eulerZSpeed, ref speedNeedleVelocity, 0.05f);
                 SpeedPointer.transform.localEulerAngles = new Vector3(0.0f, 0.0f, eulerZSpeed);
                 oldEulerZSpeed = eulerZSpeed;
             }
@@ -207,22 +207,22 @@ public class UIManagerGame : MonoBehaviour
             switch (GameInfo.CurrentEpisode)
             {
                 case 1:
-                    fuelText.text = 1.ToString();
+                    fuelText.text = Constants.HILLBILLY_FUEL_COST.ToString();
                     break;
                 case 2:
-                    fuelText.text = 1.ToString();
+                    fuelText.text = Constants.GHETTO_FUEL_COST.ToString();
                     break;
                 case 3:
-                    fuelText.text = 2.ToString();
+                    fuelText.text = Constants.SCIFI_FUEL_COST.ToString();
                     break;
                 case 4:
-                    fuelText.text = 2.ToString();
+                    fuelText.text = Constants.COMMUNISM_FUEL_COST.ToString();
                     break;
                 case 5:
-                    fuelText.text = 2.ToString();
+                    fuelText.text = Constants.ESCOBAR_FUEL_COST.ToString();
                     break;
                 case 6:
-                    fuelText.text = 2.ToString();
+                    fuelText.text = Constants.NORVAVEL_FUEL_COST.ToString();
                     break;
             }
         }
@@ -476,41 +476,41 @@ public class UIManagerGame : MonoBehaviour
             time += 0.5f;
         }
 
-        foreach (Objective obj in objectives)
+        foreach (Objective objective in objectives)
         {
-            if (obj is Completed && !obj.Done)
+            if (objective is Completed && !objective.Done)
             {
                 VictoryPanel.transform.FindChild("Challenge Container/Challenge 1/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
             }
 
-            if (obj is FastTime)
+            if (objective is FastTime)
             {
-                if (!obj.Done)
+                if (!objective.Done)
                 {
                     VictoryPanel.transform.FindChild("Challenge Container/Challenge 2/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
                 }
 
-                VictoryPanel.transform.FindChild("Challenge Container/Challenge 2/Challenge Text").GetComponent<Translatable>().SetText("Challenge.BeatTime", " " + BellariaUtils.GetClockFormat((obj as FastTime).Requirement, Enums.ClockFormat.Basic) + GameInfo.ExtraTimeText, false);
+                VictoryPanel.transform.FindChild("Challenge Container/Challenge 2/Challenge Text").GetComponent<Translatable>().SetText("Challenge.BeatTime", " " + BellariaUtils.GetClockFormat((objective as FastTime).Requirement, Enums.ClockFormat.Basic) + GameInfo.ExtraTimeText, false);
             }
 
-            if (obj is NoDamage)
+            if (objective is NoDamage)
             {
                 VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Icon").GetComponent<SpriteRenderer>().sprite = NoDamageIcon;
                 VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<Translatable>().SetText("Challenge.NoDamage", string.Empty, false);
 
-                if (!obj.Done)
+                if (!objective.Done)
                 {
                     VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
                 }
             }
 
-            if (obj is BallSack)
+            if (objective is BallSack)
             {
                 string ballSackKey = string.Empty;
                 VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Icon").GetComponent<SpriteRenderer>().sprite = BallSackIcon;
 
                 // Requirements other than 1 to 3 leave the text empty.
-                switch ((int)(obj as BallSack).Requirement)
+                switch ((int)(objective as BallSack).Requirement)
                 {
                     case 1:
                         ballSackKey = Translatable.GetTranslation("Challenge.DeliverOneSack", false);
@@ -525,7 +525,7 @@ public class UIManagerGame : MonoBehaviour
 
                 VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge Text").GetComponent<Translatable>().SetText(ballSackKey, false);
 
-                if (!obj.Done)
+                if (!objective.Done)
                 {
                     VictoryPanel.transform.FindChild("Challenge Container/Challenge 3/Challenge OK Icon").GetComponent<SpriteRenderer>().enabled = false;
                 }
@@ -610,9 +610,9 @@ public class UIManagerGame : MonoBehaviour
         GameEvents.instance.VehicleToBuy = notBoughtVehicles[Random.Range(0, notBoughtVehicles.Count)];
         int index = (int)GameEvents.instance.VehicleToBuy.GetID();
         // VehicleObjects is indexed by vehicle ID, so its order must match the enum.
-        var obj = Instantiate(VehicleObjects[index]) as GameObject;
-        obj.transform.SetParent(Target.FindChild("vehicle-point"), true);
-        obj.transform.localPosition = Vector3.zero;
+        var vehicle = Instantiate(VehicleObjects[index]) as GameObject;
+        vehicle.transform.SetParent(Target.FindChild("vehicle-point"), true);
+        vehicle.transform.localPosition = Vector3.zero;
 
         Target.FindChild("vehicle-name-text").GetComponent<Translatable>().SetText(GameEvents.instance.VehicleToBuy.LanguageKey, string.Empty, false);
         Target.FindChild("buy-button/price-text").GetComponent<TextMesh>().text = GameEvents.instance.VehicleToBuy.BasePrice.ToString();
@@ -620,8 +620,8 @@ public class UIManagerGame : MonoBehaviour
         if (ShowTip)
         {
             // Tips is also indexed by vehicle ID; only the first nine IDs have an entry.
-            string tipKEy = Tips[index];
-            GameOverNotification.transform.FindChild("ProTip Text").GetComponent<Translatable>().SetText(tipKEy, string.Empty, false);
+            string tipKey = Tips[index];
+            GameOverNotification.transform.FindChild("ProTip Text").GetComponent<Translatable>().SetText(tipKey, string.Empty, false);
         }
     }
 
@@ -833,21 +833,21 @@ public class UIManagerGame : MonoBehaviour
 
     public void SetSackCount(int count)
     {
-        foreach (Objective o in GameInfo.CurrentCheckpointData.Objectives)
+        foreach (Objective objective in GameInfo.CurrentCheckpointData.Objectives)
         {
-            if (o is BallSack)
+            if (objective is BallSack)
             {
-                BallSack so = o as BallSack;
+                BallSack ballSack = objective as BallSack;
 
                 // Only this vehicle type counts delivered sacks; others always show zero against
                 // the requirement.
                 if (GameInfo.CurrentVehicle is FreakData.EscobarCar)
                 {
-                    UpdateSpecialDeliveryText(SackCounter.instance.SackCount, (int)so.Requirement);
+                    UpdateSpecialDeliveryText(SackCounter.instance.SackCount, (int)ballSack.Requirement);
                 }
                 else
                 {
-                    UpdateSpecialDeliveryText(0, (int)so.Requirement);
+                    UpdateSpecialDeliveryText(0, (int)ballSack.Requirement);
                 }
 
             }
