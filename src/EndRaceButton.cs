@@ -20,12 +20,12 @@ public class EndRaceButton : MonoBehaviour {
         if (Input.GetMouseButtonUp(0)) {
             {
                 fingerDown = false;
-                Vector2 posFix = Input.mousePosition;
+                Vector2 mousePosition = Input.mousePosition;
 
                 // Converts with the second active camera, so this must be the one rendering the
                 // button.
-                Vector3 pos = Camera.allCameras[1].ScreenToWorldPoint(posFix);
-                Vector2 point = new Vector2(pos.x, pos.y);
+                Vector3 worldPoint = Camera.allCameras[1].ScreenToWorldPoint(mousePosition);
+                Vector2 point = new Vector2(worldPoint.x, worldPoint.y);
 
                 // Only the release position is tested, so a press that started elsewhere still
                 // counts.

@@ -8,7 +8,7 @@ public class FadeIn : MonoBehaviour {
 	public bool IsFading = false;
 	public float Delay = 0;
 	public float Speed = 1;
-	float i = 0;
+	float brightness = 0;
 	void Awake() {
 		gameObject.renderer.material.SetColor("_Color", Color.black);
 	}
@@ -17,11 +17,11 @@ public class FadeIn : MonoBehaviour {
 	void Update () {
 		Delay -= Time.deltaTime;
 		if (Delay < 0) {
-			// i may overshoot 1 on the last step, so the else branch clamps the colour to pure
+			// brightness may overshoot 1 on the last step, so the else branch clamps the colour to pure
 			// white.
-			if (i < 1) {
-				gameObject.renderer.material.SetColor("_Color", new Color(i, i, i));
-				i += Speed * Time.deltaTime;
+			if (brightness < 1) {
+				gameObject.renderer.material.SetColor("_Color", new Color(brightness, brightness, brightness));
+				brightness += Speed * Time.deltaTime;
 			} else {
 				gameObject.renderer.material.SetColor("_Color", new Color(1, 1, 1));
 			}

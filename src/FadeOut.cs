@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class FadeOut : MonoBehaviour {
 	public bool IsFading = false;
-	float i = 1;
+	float brightness = 1;
 	
 	// Use this for initialization
 	void Start () {
@@ -15,10 +15,10 @@ public class FadeOut : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (IsFading) {
-			if (i > 0) {
-				gameObject.renderer.material.SetColor("_Color", new Color(i,i,i));
+			if (brightness > 0) {
+				gameObject.renderer.material.SetColor("_Color", new Color(brightness,brightness,brightness));
 				
-				i -= Time.deltaTime;
+				brightness -= Time.deltaTime;
 			} else {
 				Destroy(gameObject);
 			}

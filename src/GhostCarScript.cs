@@ -18,7 +18,7 @@ public class GhostCarScript : MonoBehaviour {
     /// One frame counter drives replay and matches the recorded frame count, so replay stays in
     /// step with recording.
     /// </summary>
-    private int i = 0;
+    private int frame = 0;
 
     // Use this for initialization
     private void Start()
@@ -61,15 +61,15 @@ public class GhostCarScript : MonoBehaviour {
         if (play) {
             // When the old run is shorter, the ghost freezes on its last pose. Extra recorded
             // frames beyond its length are ignored.
-            if (i < oldPositions.Count) {
+            if (frame < oldPositions.Count) {
 				
                 // Rotations are read with the position index, which assumes both stored lists are
                 // the same length.
-                ghostCarObject.transform.position = oldPositions[i].Vector3;
-                ghostCarObject.transform.rotation = oldRotations[i].Quaternion;
+                ghostCarObject.transform.position = oldPositions[frame].Vector3;
+                ghostCarObject.transform.rotation = oldRotations[frame].Quaternion;
             }
         }
-        i++;
+        frame++;
     }
 
     private void OnDisable()

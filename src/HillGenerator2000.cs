@@ -34,15 +34,15 @@ public class HillGenerator2000 : TerrainBlock {
 			}
 		}
 		
-		List<Vector2> o = new List<Vector2>();
+		List<Vector2> verts = new List<Vector2>();
 		for (int i = CurrentCount; i < CurrentCount + count; i++) 
 		{
-			o.Add (points[i]);
+			verts.Add (points[i]);
 		}
 		
 		CountLeft -= count;
 		CurrentCount += count;
-		return o.ToArray ();
+		return verts.ToArray ();
 	}
 	
 	Vector2 Noise(float index, float y, float offset)
