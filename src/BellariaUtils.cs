@@ -489,7 +489,7 @@ public class BellariaUtils : ScriptableObject {
     /// </summary>
     public static List<FreakData.Vehicle> CreateBaseVehicles() {
         List<FreakData.Vehicle> vehicles = new List<FreakData.Vehicle>();
-        for (int i = 0; i < 10; i++) {
+        for (int i = 0; i < Constants.VEHICLE_MAX_COUNT; i++) {
             switch (i) {
                 case 1:
                 FreakData.HillbillyCar car1 = new FreakData.HillbillyCar();
@@ -551,7 +551,7 @@ public class BellariaUtils : ScriptableObject {
 
         List<FreakData.Episode> episodes = new List<FreakData.Episode>();
 
-        for (int i = 0; i < 6; i++) {
+        for (int i = 0; i < Constants.EPISODE_MAX_COUNT; i++) {
             switch (i) {
                 case 0:
                     FreakData.Hillbilly episode1 = new FreakData.Hillbilly();
@@ -776,16 +776,16 @@ public class BellariaUtils : ScriptableObject {
         if (PlayerProgression.UnlimitedFuel == false) {
             DateTime tempTime = PlayerProgression.LastRefuel;
             if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
-                while (tempTime.AddMinutes(5) < DateTime.Now && PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
+                while (tempTime.AddMinutes(Constants.FUEL_REFILL_TIME) < DateTime.Now && PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
                     PlayerProgression.Fuel++;
-                    tempTime = tempTime.AddMinutes(5);
+                    tempTime = tempTime.AddMinutes(Constants.FUEL_REFILL_TIME);
                 }
                 PlayerProgression.LastRefuel = tempTime;
 
                 if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
                     int missingFuel = PlayerProgression.MaxFuel - PlayerProgression.Fuel;
 
-                    GameInfo.TimeForFullTank = PlayerProgression.LastRefuel + TimeSpan.FromMinutes(missingFuel * 5);
+                    GameInfo.TimeForFullTank = PlayerProgression.LastRefuel + TimeSpan.FromMinutes(missingFuel * Constants.FUEL_REFILL_TIME);
 
                     if (updateNotifications) LocalNotificationService.Instance.ScheculeLocalNotification(200, "大头赛车", Translatable.GetTranslation("Common.TankFullNotification", false), (int)GameInfo.TimeForFullTank.Subtract(System.DateTime.Now).TotalSeconds);
                 }
@@ -801,7 +801,7 @@ public class BellariaUtils : ScriptableObject {
         TimeSpan result = TimeSpan.Zero;
 
         if (PlayerProgression.Fuel < PlayerProgression.MaxFuel) {
-            result = PlayerProgression.LastRefuel.AddMinutes(5) - System.DateTime.Now;
+            result = PlayerProgression.LastRefuel.AddMinutes(Constants.FUEL_REFILL_TIME) - System.DateTime.Now;
         }
 
         return result;

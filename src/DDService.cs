@@ -140,7 +140,7 @@ public class DDService {
 				UIManagerMenu.instance.HideMenuShareDialog();
 				UIManagerMenu.instance.RefreshShareButton();
 			}
-			BellariaUtils.AddPremiumCredits(100);
+			BellariaUtils.AddPremiumCredits(Constants.MENU_SHARE_REWARD);
 			BellariaUtils.SavePlayerData();
 		}
 		
@@ -163,7 +163,7 @@ public class DDService {
                 // Shows the remaining count over the fixed daily total, e.g. "4/5" after the first
                 // use.
                 UIManagerGame.instance.VictoryPanel.transform.FindChild("Right Container/SharePanel/count").GetComponent<TextMesh>().text =
-                    string.Format("{0}/{1}", PlayerProgression.VictoryADTimes, 5);
+                    string.Format("{0}/{1}", PlayerProgression.VictoryADTimes, Constants.VICTORY_AD_TIME_PERDAY);
                 UIManagerGame.instance.ShowRewards(UIManagerGame.instance.VictoryPanel.transform.FindChild("Rewards Container"));
                 UIManagerGame.instance.UpdateCredits(PlayerProgression.Credits);
             }
@@ -236,7 +236,7 @@ public class DDService {
     /// so a watch at zero still pays and leaves the count at 0.
     /// </summary>
     public static void OnGemWatchADSuccess() {
-        BellariaUtils.AddPremiumCredits(10);
+        BellariaUtils.AddPremiumCredits(Constants.GEM_AD_REWARD);
 
         if (PlayerProgression.GemADTimes > 0) {
             PlayerProgression.GemADTimes -= 1;
@@ -256,7 +256,7 @@ public class DDService {
     /// is refreshed instead of premium credits.
     /// </summary>
     public static void OnCoinWatchADSuccess() {
-        BellariaUtils.AddCredits(10000);
+        BellariaUtils.AddCredits(Constants.COIN_AD_REWARD);
 
         if (PlayerProgression.CoinADTimes > 0) {
             PlayerProgression.CoinADTimes -= 1;
@@ -324,18 +324,18 @@ public class DDService {
             DateTime date = now.AddDays(1);
             PlayerProgression.AdTimesRefreshTime = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0);//下次刷新时间
             //修改气的广告次数
-            PlayerProgression.FuelADTimes = 10;//这里设置后一天的最多看广告次数
-            PlayerProgression.GemADTimes = 5;
-            PlayerProgression.CoinADTimes = 5;
-            PlayerProgression.VictoryADTimes = 5;
+            PlayerProgression.FuelADTimes = Constants.FUEL_AD_TIME_PERDAY;//这里设置后一天的最多看广告次数
+            PlayerProgression.GemADTimes = Constants.GEM_AD_TIME_PERDAY;
+            PlayerProgression.CoinADTimes = Constants.COIN_AD_TIME_PERDAY;
+            PlayerProgression.VictoryADTimes = Constants.VICTORY_AD_TIME_PERDAY;
             needRewrite = true;
         }
         // Spin counts have their own refresh time, so either block can run without the other.
         if (now > PlayerProgression.NextRefreshSpinWheelTime) {
             DateTime date = now.AddDays(1);
             PlayerProgression.NextRefreshSpinWheelTime = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0);//下次刷新时间
-            PlayerProgression.FreeSpinCount = 3;
-            PlayerProgression.ADSpinCount = 10;
+            PlayerProgression.FreeSpinCount = Constants.SPIN_WHELL_FREE_TIME_PERDAY;
+            PlayerProgression.ADSpinCount = Constants.SPIN_WHELL_AD_TIME_PERDAY;
             needRewrite = true;
         }
         // Saves only when a reset happened, so routine calls leave the stored data as it is.
