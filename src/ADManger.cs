@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class ADManger : MonoBehaviour {
 
-	private const string CODE_REUQEST = "100";
-	private const string CODE_REUQEST_ERROR = "101";
-	private const string CODE_REUQEST_OK = "102";
+	private const string CODE_REQUEST = "100";
+	private const string CODE_REQUEST_ERROR = "101";
+	private const string CODE_REQUEST_OK = "102";
 	private const string CODE_PLAY_ERROR = "201";
 	private const string CODE_PLAY_OK = "202";
 	private const string CODE_PLAY_CANCEL = "203";
@@ -29,12 +29,12 @@ public class ADManger : MonoBehaviour {
 
 	public void ADCallBack(string code){
 		switch(code){
-		case CODE_REUQEST:
+		case CODE_REQUEST:
 			break;
-		case CODE_REUQEST_ERROR:
+		case CODE_REQUEST_ERROR:
 			Debug.Log("AD Request Error");			
 			break;
-		case CODE_REUQEST_OK:
+		case CODE_REQUEST_OK:
 			Debug.Log("AD Request OK");
 			break;
 		case CODE_PLAY_ERROR:

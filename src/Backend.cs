@@ -170,8 +170,8 @@ public class Backend : MonoBehaviour {
 		// Always set here, so only a missing device id skips the upload.
 		deviceKey = "id_androidId";
 		try {
-			AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 			AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
 			AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
 			deviceId = secure.CallStatic<string>("getString", contentResolver, "android_id");
@@ -183,12 +183,12 @@ public class Backend : MonoBehaviour {
 			Debug.Log("Fetching user info");
 			// Finds a UserInfo row matching either the Facebook id or the device id, so one row
 			// serves both.
-			var query1 = ParseObject.GetQuery("UserInfo")
+			var facebookIdQuery = ParseObject.GetQuery("UserInfo")
 				.WhereEqualTo("FBId", player.FBId);
-			var query2 = ParseObject.GetQuery("UserInfo")
+			var deviceIdQuery = ParseObject.GetQuery("UserInfo")
 				.WhereEqualTo(deviceKey, deviceId);
 			ParseObject.GetQuery("UserInfo")
-				.Or(new[] { query1, query2 })
+				.Or(new[] { facebookIdQuery, deviceIdQuery })
 					.FirstOrDefaultAsync()
 						.ContinueWith(t =>
 						{

@@ -63,11 +63,11 @@ public class DataConnectHandler : MonoBehaviour
         VkSDK.Instance.submit(data);
     }
 
-    public void postCommonUserLog(int i)
+    public void postCommonUserLog(int code)
     {
         JSONObject obj = new JSONObject();
         // Codes other than 2, 3 and 4 leave the empty object, and its text is still submitted.
-        switch (i)
+        switch (code)
         {
             case 2:
                 obj = this.createSignInJson();
@@ -128,18 +128,18 @@ public class DataConnectHandler : MonoBehaviour
     /// </summary>
     private int characterBought()
     {
-        int binaryString = 0;
+        int boughtMask = 0;
 
         foreach (FreakData.Character ch in PlayerProgression.Characters)
         {
             if (ch.Bought == true)
             {
 				int i = (int)ch.ID;
-                binaryString += (int)Mathf.Pow(2f, i);
+                boughtMask += (int)Mathf.Pow(2f, i);
             }
         }
             
-        return binaryString;
+        return boughtMask;
     }
 
     private JSONArray createCharactersJson()
@@ -162,18 +162,18 @@ public class DataConnectHandler : MonoBehaviour
     /// </summary>
     private int vehicleBought()
     {
-        int binaryString = 0;
+        int boughtMask = 0;
 
         foreach (FreakData.Vehicle ve in PlayerProgression.Vehicles)
         {
             if (ve.Bought == true)
             {
 				int i = (int)ve.GetID();
-                binaryString += (int)Mathf.Pow(2f, i);
+                boughtMask += (int)Mathf.Pow(2f, i);
             }
         }
             
-        return binaryString;
+        return boughtMask;
     }
 
     private JSONArray createVehiclesJson()
@@ -374,8 +374,8 @@ public class DataConnectHandler : MonoBehaviour
 		obj.Add("Cost", cost);
         // Reports the balance as it will be after spending, so this must run before the cost is
         // deducted from PlayerProgression.
-        int g = PlayerProgression.PremiumCredits - cost;
-		obj.Add("GEMS", g);
+        int gemsLeft = PlayerProgression.PremiumCredits - cost;
+		obj.Add("GEMS", gemsLeft);
 		return obj;
 	}
 
@@ -385,8 +385,8 @@ public class DataConnectHandler : MonoBehaviour
         obj.Add(error_code, 6);
         obj.Add("type", type);
         obj.Add("Cost", cost);
-        int g = PlayerProgression.Credits - cost;
-        obj.Add("Credits", g);
+        int creditsLeft = PlayerProgression.Credits - cost;
+        obj.Add("Credits", creditsLeft);
         return obj;
     }
 
@@ -507,8 +507,8 @@ public class DataConnectHandler : MonoBehaviour
                 // claim count and limit are kept.
                 int reclaimed = PlayerProgression.GiftPacks[id].reclaimed;
                 int maxReclaim = PlayerProgression.GiftPacks[id].maxReclaim;
-                GiftPack giftPack_2 = new GiftPack(id, st, et, (GiftPack.cycleType)type,cs, ce, maxReclaim, reclaimed);
-                PlayerProgression.GiftPacks[id] = giftPack_2;
+                GiftPack updatedPack = new GiftPack(id, st, et, (GiftPack.cycleType)type,cs, ce, maxReclaim, reclaimed);
+                PlayerProgression.GiftPacks[id] = updatedPack;
             }
             //第一次获得 
             else

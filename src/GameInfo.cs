@@ -10,15 +10,15 @@ public static class GameInfo
 {
 	/// <summary>
 	/// Default world width in world units for a 16:9 screen with the height of 10 (10 * 1.778 =
-	/// 17.78); CaculateWorldWidth may narrow it.
+	/// 17.78); CalculateWorldWidth may narrow it.
 	/// </summary>
-	public static float widtch = 17.78f; 
+	public static float width = 17.78f; 
 	public static float height = 10f;
 
 	//Game elements events
 	public delegate void RepositionEvent ();
 	/// <summary>
-	/// Invoked by CaculateWorldWidth after the width is worked out, so listeners can re-place
+	/// Invoked by CalculateWorldWidth after the width is worked out, so listeners can re-place
 	/// objects for the new width.
 	/// </summary>
 	public static RepositionEvent repositionListener;
@@ -75,14 +75,14 @@ public static class GameInfo
 
 		// Runs last so that reposition listeners see the state set above; it needs a main camera
 		// in the scene.
-		GameInfo.CaculateWorldWidth();
+		GameInfo.CalculateWorldWidth();
 	}
 
 	/// <summary>
 	/// Keeps the height at 10 and narrows the width on screens narrower than 16:9; wider screens
 	/// keep 17.78. For example a 4:3 screen gives a ratio of 1.333 and a width of 13.33.
 	/// </summary>
-	private static void CaculateWorldWidth()
+	private static void CalculateWorldWidth()
 	{
 		Rect rect = Camera.main.pixelRect;
 
@@ -91,7 +91,7 @@ public static class GameInfo
 		// not restore 17.78.
 		if (ratio < 1.778f)
 		{
-			widtch = ratio * height;
+			width = ratio * height;
 		}
 
 		// Listeners are called even when the width did not change.
@@ -101,7 +101,7 @@ public static class GameInfo
 
 	public static float GetWorldWidth ()
 	{
-		return widtch;	
+		return width;	
 	}
 
 	public static float GetWorldHeight ()
@@ -395,10 +395,10 @@ public static class GameInfo
 	/// </summary>
 	public static GiftPack getGiftPack(int id)
 	{
-		GiftPack f = null;
+		GiftPack giftPack = null;
 		if (PlayerProgression.GiftPacks != null)
-		    PlayerProgression.GiftPacks.TryGetValue(id, out f);
+		    PlayerProgression.GiftPacks.TryGetValue(id, out giftPack);
 		
-		return f;
+		return giftPack;
 	}
 }

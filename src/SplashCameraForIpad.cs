@@ -14,13 +14,13 @@ public class SplashCameraForIpad : MonoBehaviour {
 		}
 
 		float pixelCameraWidth = mainCamera.pixelRect.width;
-		float pixelCameraLength = mainCamera.pixelRect.height;
+		float pixelCameraHeight = mainCamera.pixelRect.height;
 		
 		// 1.78 is about 16:9. For 4:3, 1536x2048 gives ratio 1.333 and size 17.8*2048/1536... , in
 		// landscape 2048x1536 gives size 17.8*0.75 = 13.35.
-		if(pixelCameraWidth / pixelCameraLength < 1.78f)
+		if(pixelCameraWidth / pixelCameraHeight < 1.78f)
 		{
-			mainCamera.orthographicSize = 17.8f * (pixelCameraLength / pixelCameraWidth); 
+			mainCamera.orthographicSize = 17.8f * (pixelCameraHeight / pixelCameraWidth); 
 		}
 
 	}

@@ -7,7 +7,7 @@ public class SplashScene : MonoBehaviour {
     public GameObject ProgressBar;
 
     bool isPro;
-    float i = 0.0f;
+    float brightness = 0.0f;
     AsyncOperation operation;
 
     /// <summary>
@@ -42,10 +42,10 @@ public class SplashScene : MonoBehaviour {
         while (!operation.isDone)
         {
             timer += Time.deltaTime * 0.01f;
-            if (i < 1)
+            if (brightness < 1)
             {
-                Logo.renderer.material.SetColor("_Color", new Color(i, i, i));
-                i += Time.deltaTime * 4; //increase brightness
+                Logo.renderer.material.SetColor("_Color", new Color(brightness, brightness, brightness));
+                brightness += Time.deltaTime * 4; //increase brightness
             }
             else
             {
