@@ -28,8 +28,8 @@ public class AndroidIapHandler : IapHandler
 
 	public override void DoIapPurchase(PurchaseItem item, Action<string> onSuccess, Action<string> onFailure)
 	{
-		VkSDK.Instance.Pay((flag, gameOrder, sdkOrder) => {
-			if (flag)
+		VkSDK.Instance.Pay((paid, gameOrder, sdkOrder) => {
+			if (paid)
 				onSuccess(item.ID);
 			else
 				onFailure(item.ID);

@@ -87,30 +87,30 @@ public class DDService {
     /// <summary>
     /// On a successful share, grants the sign-in reward for the current day when signing in is
     /// still open, otherwise the reward for the previous day. It then moves the share refresh to
-    /// the next local midnight, saves, and shows the reward dialog. A false flag changes nothing.
+    /// the next local midnight, saves, and shows the reward dialog. A failed share changes nothing.
     /// </summary>
-    public static void OnShareFinished(bool flag) {
-        if (flag) {
-            SignReward tempReward;
+    public static void OnShareFinished(bool success) {
+        if (success) {
+            SignReward reward;
             if (SigninPanel.Instance.CanSignin())
             {
-                tempReward = SigninPanel.Instance.GetSigninRewardItem(PlayerProgression.CurrentSigninDay);
+                reward = SigninPanel.Instance.GetSigninRewardItem(PlayerProgression.CurrentSigninDay);
             }
             else
             {
                 // Example: CurrentSigninDay 4 with today's sign-in already done gives the day 3
                 // reward.
-                tempReward = SigninPanel.Instance.GetSigninRewardItem(PlayerProgression.CurrentSigninDay - 1);
+                reward = SigninPanel.Instance.GetSigninRewardItem(PlayerProgression.CurrentSigninDay - 1);
             }
             DateTime tomorrow = DateTime.Now.AddDays(1);
             PlayerProgression.NextShareRewardRefreshTime = new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 0, 0, 0);
             // The reward is applied before SavePlayerData, so the save comes after it.
-            SigninPanel.Instance.GetSigninReward(tempReward);
+            SigninPanel.Instance.GetSigninReward(reward);
             BellariaUtils.SavePlayerData();
 
             //Here show reward process
             #region 显示分享获得的奖励
-            UIManagerMenu.instance.ShowRewardDialog(new List<SignReward>() { tempReward });
+            UIManagerMenu.instance.ShowRewardDialog(new List<SignReward>() { reward });
             #endregion
         }
         
@@ -120,19 +120,19 @@ public class DDService {
     /// Overload that takes a result code: it logs the code on failure, then always hands on to the
     /// single-argument handler.
     /// </summary>
-    public static void OnShareFinished(bool flag, int retCode) {
-        if (!flag) {
+    public static void OnShareFinished(bool success, int retCode) {
+        if (!success) {
             Debug.Log("SignInRequestADError : " + retCode);
         }
-        OnShareFinished(flag);
+        OnShareFinished(success);
     }
 
 	/// <summary>
 	/// A successful menu share sets ShareFinished, grants 100 premium credits and saves. The menu
 	/// refresh is skipped when no UIManagerMenu instance exists, but the credits are still granted.
 	/// </summary>
-	public static void OnMenuSharedFinished(bool flag) {
-		if (flag){
+	public static void OnMenuSharedFinished(bool success) {
+		if (success){
 
 			PlayerProgression.ShareFinished = true;
 			
@@ -146,8 +146,8 @@ public class DDService {
 		
     }
 
-    public static void OnInGameShareFinished(bool flag) {
-        if (flag) {
+    public static void OnInGameShareFinished(bool success) {
+        if (success) {
             // The double reward depends on VictoryADTimes, which the daily reset sets to 5.
             bool canGetDouble = PlayerProgression.VictoryADTimes > 0;
             if (canGetDouble) {//申请双倍成功有权利获得双倍
@@ -174,9 +174,9 @@ public class DDService {
     /// Unlike the share overload above, this one runs the handler first and logs the failure code
     /// afterwards.
     /// </summary>
-    public static void OnInGameShareFinished(bool flag, int retCode) {
-        OnInGameShareFinished(flag);
-        if (!flag) {
+    public static void OnInGameShareFinished(bool success, int retCode) {
+        OnInGameShareFinished(success);
+        if (!success) {
             Debug.Log("OnVictoryRequestADFailed : " + retCode);
         }
     }

@@ -421,9 +421,9 @@ public class DataConnectHandler : MonoBehaviour
         mSdkIapSettingEnd = true;
     }
 
-    public void getIapSettingEvent(bool flag, JSONArray iapSetting)
+    public void getIapSettingEvent(bool success, JSONArray iapSetting)
     {
-        if (flag)
+        if (success)
         {
             GameInfo.CurrentIapHandler = new AndroidIapHandler(iapSetting);
             VkSDK.Instance.mSdkIapSettingSuccess = true;
@@ -466,9 +466,9 @@ public class DataConnectHandler : MonoBehaviour
         mSdkAllSettingEnd = true;
     }
 
-    public void getAllSettingEvent(bool flag, JSONObject noticeData, JSONArray giftsData)
+    public void getAllSettingEvent(bool success, JSONObject noticeData, JSONArray giftsData)
     {
-        if (flag)
+        if (success)
         {
             mSdkAllSettingEnd = true;
             HandleGifts(giftsData);

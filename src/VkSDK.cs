@@ -364,8 +364,8 @@ public class VkSDK : MonoBehaviour {
                 case FC_LOGIN_SUCCESS:
                 if (msCurrentLoginEvent != null)
                 {
-                    string comeGems = responseJson.GetString(FC_USER_GEMS);
-                    msCurrentLoginEvent(true,comeGems);
+                    string userGems = responseJson.GetString(FC_USER_GEMS);
+                    msCurrentLoginEvent(true,userGems);
                 }
                 break;
             case FC_LOGIN_CANCEL:
@@ -471,12 +471,12 @@ public class VkSDK : MonoBehaviour {
         }
     }
 
-    public delegate void SdkCommonEvent(bool flag);
-    public delegate void SdkCommonEventWithExtra(bool flag,JSONArray extra);
-    public delegate void SdkGiftNoticeEvent(bool flag, JSONObject notice, JSONArray giftPacks);
-    public delegate void SdkLoginEvent(bool flag, string extra);
-    public delegate void SdkPayEvent(bool flag, string gameOrder, string sdkOrder);
-    public delegate void SdkRequestADEvent(bool flag);
+    public delegate void SdkCommonEvent(bool success);
+    public delegate void SdkCommonEventWithExtra(bool success,JSONArray extra);
+    public delegate void SdkGiftNoticeEvent(bool success, JSONObject notice, JSONArray giftPacks);
+    public delegate void SdkLoginEvent(bool success, string extra);
+    public delegate void SdkPayEvent(bool success, string gameOrder, string sdkOrder);
+    public delegate void SdkRequestADEvent(bool success);
 
 
     #region TryLogin Minm
@@ -496,10 +496,10 @@ public class VkSDK : MonoBehaviour {
         VkSDK.Instance.mSdkLoginEnd = true;
     }
 
-    private void loginEvent(bool flag, string extraData)
+    private void loginEvent(bool success, string extraData)
     {
-        Debug.Log("VkSDK LOGIN=" + flag.ToString());
-        if (flag)
+        Debug.Log("VkSDK LOGIN=" + success.ToString());
+        if (success)
         {
             CurtainPanel.instance.ToggleLoadingIndicator(false);
             VkSDK.Instance.mSdkLoginSuccess = true;

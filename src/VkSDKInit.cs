@@ -13,14 +13,14 @@ public class VkSDKInit : MonoBehaviour {
         VkSDK.Instance.InitSDK(OnInitSuccess, OnInitFailed);
     }
 
-    private void OnInitSuccess(bool flag)
+    private void OnInitSuccess(bool success)
     {
         Debug.Log("VkSDK Initialize Success!");
         mSdkInitializeFinished = true;
         VkSDK.Instance.getAllSetting(DataConnectHandler.Instance.getAllSettingEvent);
     }
 
-    private void OnInitFailed(bool flag)
+    private void OnInitFailed(bool success)
     {
         Debug.Log("VkSDK Initialize Failed!");
     }
