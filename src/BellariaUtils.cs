@@ -477,10 +477,8 @@ public class BellariaUtils : ScriptableObject {
     /// before writing.
     /// </summary>
     public static string GetGhostCarPath(int episode, int checkpoint) {
-        string ghostPath = string.Empty;
         // Save path (must create a folder under project)
-        ghostPath = Application.persistentDataPath + "/GhostCars/" + episode + "_" + checkpoint + ".dat";
-        return ghostPath;
+        return Application.persistentDataPath + "/GhostCars/" + episode + "_" + checkpoint + ".dat";
     }
 
     /// <summary>
@@ -492,40 +490,31 @@ public class BellariaUtils : ScriptableObject {
         for (int i = 0; i < Constants.VEHICLE_MAX_COUNT; i++) {
             switch (i) {
                 case 1:
-                FreakData.HillbillyCar car1 = new FreakData.HillbillyCar();
-                vehicles.Add(car1);
+                vehicles.Add(new FreakData.HillbillyCar());
                 break;
                 case 2:
-                FreakData.GhettoCar car2 = new FreakData.GhettoCar();
-                vehicles.Add(car2);
+                vehicles.Add(new FreakData.GhettoCar());
                 break;
                 case 3:
-                FreakData.ScifiCar car3 = new FreakData.ScifiCar();
-                vehicles.Add(car3);
+                vehicles.Add(new FreakData.ScifiCar());
                 break;
                 case 4:
-                FreakData.TankCar car4 = new FreakData.TankCar();
-                vehicles.Add(car4);
+                vehicles.Add(new FreakData.TankCar());
                 break;
                 case 5:
-                FreakData.EscobarCar car5 = new FreakData.EscobarCar();
-                vehicles.Add(car5);
+                vehicles.Add(new FreakData.EscobarCar());
                 break;
             case 6:
-                FreakData.BatManCar car6 = new FreakData.BatManCar();
-                vehicles.Add(car6);
+                vehicles.Add(new FreakData.BatManCar());
                 break;
             case 7:
-                FreakData.PandaCar car7 = new FreakData.PandaCar();
-                vehicles.Add(car7);
+                vehicles.Add(new FreakData.PandaCar());
                 break;
             case 8:
-                FreakData.F1 car8 = new FreakData.F1();
-                vehicles.Add(car8);
+                vehicles.Add(new FreakData.F1());
                 break;
             case 9:
-                FreakData.DiggerCar car9 = new FreakData.DiggerCar();
-                vehicles.Add(car9);
+                vehicles.Add(new FreakData.DiggerCar());
                 break;
             }
         }
@@ -534,13 +523,12 @@ public class BellariaUtils : ScriptableObject {
     }
 
     public static List<FreakData.Character> CreateBaseCharacters() {
-        List<FreakData.Character> baseCharacters = new List<FreakData.Character>()
+        return new List<FreakData.Character>()
         {
             new FreakData.Dude(),
             new FreakData.Dude2(),
             new FreakData.Dude3()
         };
-        return baseCharacters;
     }
 
     /// <summary>
@@ -554,28 +542,22 @@ public class BellariaUtils : ScriptableObject {
         for (int i = 0; i < Constants.EPISODE_MAX_COUNT; i++) {
             switch (i) {
                 case 0:
-                    FreakData.Hillbilly episode1 = new FreakData.Hillbilly();
-                    episodes.Add(episode1);
+                    episodes.Add(new FreakData.Hillbilly());
                     break;
                 case 1:
-                    FreakData.Ghetto episode2 = new FreakData.Ghetto();
-                    episodes.Add(episode2);
+                    episodes.Add(new FreakData.Ghetto());
                     break;
                 case 2:
-                    FreakData.Scifi episode3 = new FreakData.Scifi();
-                    episodes.Add(episode3);
+                    episodes.Add(new FreakData.Scifi());
                     break;
                 case 3:
-                    FreakData.Communism episode4 = new FreakData.Communism();
-                    episodes.Add(episode4);
+                    episodes.Add(new FreakData.Communism());
                     break;
                 case 4:
-                    FreakData.Escobar episode5 = new FreakData.Escobar();
-                    episodes.Add(episode5);
+                    episodes.Add(new FreakData.Escobar());
                     break;
                 case 5:
-                    FreakData.NorvaVel episode6 = new FreakData.NorvaVel();
-                    episodes.Add(episode6);
+                    episodes.Add(new FreakData.NorvaVel());
                     break;
             }
         }
@@ -596,7 +578,7 @@ public class BellariaUtils : ScriptableObject {
     }
 
     public static List<FreakData.FreakItem> CreateFreakItems() {
-        List<FreakData.FreakItem> items = new List<FreakData.FreakItem>()
+        return new List<FreakData.FreakItem>()
             {
                 new FreakData.Boost(),
                 new FreakData.Helmet(),
@@ -605,7 +587,6 @@ public class BellariaUtils : ScriptableObject {
                 new FreakData.Ballon(),
                 new FreakData.ExtraTime()
             };
-        return items;
     }
 
     /// <summary>
@@ -808,29 +789,21 @@ public class BellariaUtils : ScriptableObject {
     }
 
     public static string GetFuelText() {
-        string fuelText = string.Empty;
-
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         builder.Append(PlayerProgression.Fuel);
         builder.Append("/");
         builder.Append(PlayerProgression.MaxFuel);
 
-        fuelText = builder.ToString();
-
-        return fuelText;
+        return builder.ToString();
     }
 
     public static string GetStarText(int currentStars, int requiredStars) {
-        string starText = string.Empty;
-
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         builder.Append(currentStars);
         builder.Append("/");
         builder.Append(requiredStars);
 
-        starText = builder.ToString();
-
-        return starText;
+        return builder.ToString();
     }
     /// <summary>
     /// Returns the first episode whose boss isn't beaten, or Hillbilly when all are beaten or the
@@ -906,14 +879,13 @@ public class BellariaUtils : ScriptableObject {
     /// Checks only the viewport x and y in the range 0 to 1 inclusive. The depth z is not tested.
     /// </summary>
     public static bool IsVisibleOnCamera(Camera camera, Vector3 position) {
-        bool onScreen = false;
         Vector3 screenPoint = camera.WorldToViewportPoint(position);
         if (screenPoint.x >= 0 && screenPoint.x <= 1  && screenPoint.y >= 0 && screenPoint.y <= 1)
         {
             return true;
         }
 
-        return onScreen;
+        return false;
     }
 
     /// <summary>

@@ -216,25 +216,21 @@ public class DataConnectHandler : MonoBehaviour
 
     private JSONObject createBaseJson() 
     {
-        JSONObject obj = new JSONObject
+        return new JSONObject
             {
                 {error_code, 1},
                 {"Credit", PlayerProgression.Credits},
                 {"PremiumCredit", PlayerProgression.PremiumCredits},              
             };
-            
-        return obj;
     }
 
     private JSONObject createStatsJson()
     {
-        JSONObject obj = new JSONObject
+        return new JSONObject
             {
                 {"Time", (int)PlayerProgression.Stats.OverallGametime},
 				{"Meters", (int)PlayerProgression.Stats.MetersTravelled},             
             };
-
-        return obj;
     }
 
     private JSONArray createCheckpointsJson()
@@ -304,25 +300,22 @@ public class DataConnectHandler : MonoBehaviour
 
     private JSONArray createEventjson()
     {
-        JSONArray jarray = new JSONArray();
-        return jarray;
+        return new JSONArray();
     }
 
     private JSONObject createSignInJson()
     {
-        JSONObject obj = new JSONObject
+        return new JSONObject
             {
                 {error_code, 2},
                 {"total", PlayerProgression.TotalSigninDay},
                 {"current", PlayerProgression.CurrentSigninDay}
             };
-               
-        return obj;
     }
 
     private JSONObject createStartJson()
     {
-        JSONObject obj = new JSONObject
+        return new JSONObject
             {
                 {error_code, 3},
 				{"episode", (int)GameInfo.CurrentEpisodeData.Code},
@@ -330,8 +323,6 @@ public class DataConnectHandler : MonoBehaviour
 				{"character", (int)GameInfo.CurrentCharacter.ID},
 				{"vehicle", (int)GameInfo.CurrentVehicle.GetID()}                
             };
-
-        return obj;
     }
 
     private JSONObject createEndJson()

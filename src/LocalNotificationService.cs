@@ -48,7 +48,6 @@ public class LocalNotificationService {
     /// Example: 2 minutes and 5 seconds give 125.
     /// </summary>
     public int GetSecondsFromMinutesAndSeconds(int minutes, int seconds) {
-        int totalSeconds = (minutes * 60) + seconds;
-        return totalSeconds;
+        return (minutes * 60) + seconds;
     }
 }
