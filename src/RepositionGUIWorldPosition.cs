@@ -32,7 +32,7 @@ public class RepositionGUIWorldPosition : MonoBehaviour
         {
             // Shrinks for screens narrower than 16:9. For example, at 4:3 (1.33), the scale is
             // about 0.75.
-            float aspectRatio = GUICamera.pixelWidth / GUICamera.pixelHeight;
+            float aspectRatio = (float)GUICamera.pixelWidth / (float)GUICamera.pixelHeight;
             Scale = Mathf.Min(1.0f, aspectRatio / 1.78f);
             transform.localScale *= Scale;
         }
