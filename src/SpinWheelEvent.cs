@@ -149,8 +149,8 @@ public class SpinWheelEvent : MonoBehaviour
 
         RefreshForbbidenIcon();
         // Counts are shown against fixed maxima: 3 free spins and 10 ad spins.
-        freeCount.text = string.Format("{0}/{1}", PlayerProgression.FreeSpinCount, 3);
-        adCount.text = string.Format("{0}/{1}", PlayerProgression.ADSpinCount, 10);
+        freeCount.text = string.Format("{0}/{1}", PlayerProgression.FreeSpinCount, Constants.SPIN_WHELL_FREE_TIME_PERDAY);
+        adCount.text = string.Format("{0}/{1}", PlayerProgression.ADSpinCount, Constants.SPIN_WHELL_AD_TIME_PERDAY);
 
         if (CanSpinAll())
         {

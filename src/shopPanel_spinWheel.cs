@@ -38,8 +38,8 @@ public class shopPanel_spinWheel : MonoBehaviour
         RefreshForbbidenIcon();
         // Remaining ad uses are shown against a fixed maximum of 5, after the translated "watch
         // ad" label.
-        adGemCount.text = string.Format ("{0} {1}/{2}", Translatable.GetTranslation ("UI.WatchAd"),  PlayerProgression.GemADTimes, 5);
-        adCoinCount.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"),  PlayerProgression.CoinADTimes, 5);
+        adGemCount.text = string.Format ("{0} {1}/{2}", Translatable.GetTranslation ("UI.WatchAd"),  PlayerProgression.GemADTimes, Constants.GEM_AD_TIME_PERDAY);
+        adCoinCount.text = string.Format("{0} {1}/{2}", Translatable.GetTranslation("UI.WatchAd"),  PlayerProgression.CoinADTimes, Constants.COIN_AD_TIME_PERDAY);
         spinWheelEvent.SetUpCredits();
     }
 
